@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Pooled bullet particle; all behaviour comes from KPooledGameEntity.
+/// </summary>
+public class KBulletParticleEntity : KPooledGameEntity {
+}

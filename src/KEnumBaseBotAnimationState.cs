@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Animation states for basic bots.
+/// </summary>
+public enum KEnumBaseBotAnimationState { 
+	NONE,
+	IDLE,
+	WALK,
+	RUN,	
+	CROUCH,
+	DEATH,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Primitive collider shapes.
+/// </summary>
+public enum KEnumGameEntityColliderType 
+{
+	Box = 0,
+	Sphere,
+	Capsule,
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class KGUIEventListener : MonoBehaviour {
+
+	public KGUIEventListener() {
+	}
+
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so this component does nothing.
+/// </summary>
+public class KGUILevelName : MonoBehaviour
+{
+	void Start()
+	{
+		
+	}
+	
+	void Update()
+	{
+		
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker type with no behaviour of its own; everything comes from KEntity.
+/// </summary>
+public class KMineEntity : KEntity 
+{
+}

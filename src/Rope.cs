@@ -1,0 +1,10 @@
+using UnityEngine;
+[AddComponentMenu("Platform/Rope")]
+public abstract class  Rope :Platform
+{
+	
+	 public RopeControl control;
+	
+	
+	
+}

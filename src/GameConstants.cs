@@ -53,47 +53,6 @@ public enum KEnumLevelGameType {
 };
 
 /// <summary>
-/// K_NO is -1, outside the zero-based condition values 0–5.
-/// </summary>
-public enum KEnumWhenToChase {
-    K_NO = -1,
-    K_IF_SEE_IT = 0,
-    K_IF_IN_CHASE_RANGE = 1,
-    K_IF_IN_PATROL_RANGE = 2,
-    K_IF_SEE_IT_AND_IN_CHASE_RANGE = 3,
-    K_IF_SEE_IT_AND_NOT_IN_CHASE_RANGE = 4,
-    K_IF_SEE_IT_AND_IN_PATROL_RANGE = 5
-};
-
-public enum KEnumWhenToPatrol {
-    K_NO = -1,
-    K_WAIT_TIME = 0,
-    K_IF_NOT_SEE_IT = 1,
-    K_IF_OUT_OF_PATROL_RANGE = 2,
-    K_IF_NOT_IN_CHASE_RANGE = 3,
-    K_IF_NOT_IN_PATROL_RANGE = 4,
-    K_IF_NOT_IN_CHASE_RANGE_WITH_WAIT_TIME = 5,
-    K_IF_NOT_IN_PATROL_RANGE_WITH_WAIT_TIME = 6
-};
-
-public enum KEnumWhenToIdle {
-	K_NO = -1,
-	K_WAIT_TIME = 0
-};
-
-public enum KEnumWhenToEvade {
-	K_NO = -1,
-	K_IN_NON_ATTACK_RANGE = 0
-};
-
-public enum KEnumWhenToAttack {
-    K_NO = -1,
-    K_IF_SEE_IT = 0,
-    K_IF_IN_ATTACK_RANGE = 1,
-    K_IF_IN_CHASE_RANGE = 2
-};
-
-/// <summary>
 /// Members 0–1 start with K_WAKE and 2–7 with K_SHOOT; inserting one renumbers those after it.
 /// </summary>
 public enum KEnumWhenToTurretState {
@@ -173,7 +132,8 @@ public enum RC_Direction {
 	UP, 
 	DOWN, 
 	LEFT, 
-	RIGHT
+	RIGHT,
+	NONE
 };
 
 public enum TalreLorControllerType {

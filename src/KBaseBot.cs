@@ -45,18 +45,6 @@ public enum KEnumWhenToEvade {
 }
 
 /// <summary>
-/// Tag each concrete state returns from GetState, used for transition checks without type tests.
-/// </summary>
-public enum KEnumBaseBotState {
-	IDLE,
-	CHASE,
-	PATROL,
-	ATTACK,
-	DEATH,
-	EVADE
-}
-
-/// <summary>
 /// Shared base for bot states: state timer, cached sibling states, hit handling and the WhenTo*
 /// transition tests.
 /// </summary>

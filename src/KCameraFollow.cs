@@ -1,22 +1,5 @@
 using UnityEngine;
 
-#region followenum
-/// <summary>
-/// Axis set the camera tracks; axes not named keep the camera's current value.
-/// </summary>
-public enum KEnumCameraFollowAxis
-{
-    X,
-    Y,
-    Z,
-    XY,
-    ZX,
-    YZ,
-    XYZ
-}
-
-#endregion
-
 /// <summary>
 /// Moves the camera toward a target on the chosen axes, either snapping or easing with SmoothDamp.
 /// </summary>

@@ -46,7 +46,7 @@ public class KGUIGameCenterButtonEvent : KGUIElementEvent
 	public virtual void ToggleTransform(KEnumSocialProvider state)
 	{
 		bool bEnabled = true;
-		if (state == KEnumSocialProvider.GameCenter)
+		if (state == KEnumSocialProvider.GameCeneter)
 		{
 			if (talreLorCenterState != null)
 			{

@@ -50,7 +50,7 @@ public class KGUIQuad
 			Vector3 offset = Vector3.zero;
 			// The offset axes follow the same axes as the vertices that getQuadVertices builds for
 			// each direction.
-			if (kQuadDir == KGUIQuadDirection.X_POSTIVE) {
+			if (kQuadDir == KGUIQuadDirection.X_POSITIVE) {
 				offset = new Vector3 (0, size.y, size.x);
 			} else if (kQuadDir == KGUIQuadDirection.X_NEGATIVE) {
 				offset = new Vector3 (0, size.y, -size.x);
@@ -69,7 +69,7 @@ public class KGUIQuad
 			mesh.vertices = verts;
 			mesh.RecalculateBounds();
 			//create texures & backsides
-			if ((kQuadDir == KGUIQuadDirection.X_POSTIVE) || (kQuadDir == KGUIQuadDirection.X_NEGATIVE)) {
+			if ((kQuadDir == KGUIQuadDirection.X_POSITIVE) || (kQuadDir == KGUIQuadDirection.X_NEGATIVE)) {
 				mesh.uv = new Vector2[] {
 					new Vector2 (0, 1),
 					new Vector2 (1, 0),
@@ -93,7 +93,7 @@ public class KGUIQuad
 
 			mesh.RecalculateBounds();
 			
-			if ((kQuadDir == KGUIQuadDirection.X_POSTIVE) || (kQuadDir == KGUIQuadDirection.X_NEGATIVE)) {
+			if ((kQuadDir == KGUIQuadDirection.X_POSITIVE) || (kQuadDir == KGUIQuadDirection.X_NEGATIVE)) {
 				// Both triangle orders use vertex 2 (origin) and vertex 3 (far corner) as a shared
 				// diagonal across the four vertices.
 				mesh.triangles = new int[] { 1, 2, 0, 1, 0, 3 };
@@ -148,7 +148,7 @@ public class KGUIQuad
 	{
 		// Each of the four vertices points the same way, so a quad is flat-shaded along the
 		// direction axis.
-		if(kQuadDir == KGUIQuadDirection.X_POSTIVE)
+		if(kQuadDir == KGUIQuadDirection.X_POSITIVE)
 		{//+X
 			mesh.normals = new Vector3[]{Vector3.right, Vector3.right, Vector3.right, Vector3.right};
 		}
@@ -183,7 +183,7 @@ public class KGUIQuad
 	/// <param name="heightpixels">Heightpixels.</param>
 	private  Vector3[] getQuadVertices(float widthpixels,float heightpixels)
 	{
-		if(kQuadDir == KGUIQuadDirection.X_POSTIVE)
+		if(kQuadDir == KGUIQuadDirection.X_POSITIVE)
 		{
 			// The vertex order is: the height-only corner, the width-only corner, the origin, then
 			// the far corner. UVs and triangles depend on this order.

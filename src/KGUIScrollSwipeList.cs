@@ -96,7 +96,7 @@ public class KGUIScrollSwipeList : KGUIBaseListElement {
         kInternalTouchSensitivity = (kTouchSensitivity / 1.5f) * kScreenRatio;
 
         // Needs kSwipeControl and a KGUIManager on the root; without them this setup throws.
-        kSwipeControl.kSwipeEvent += new KGUISwipeDelegate(OnTouchSwipe);
+        kSwipeControl.kSwipeEvent += new KGUISwipeControl.KGUISwipeDelegate(OnTouchSwipe);
 
 
         if (matrix == Matrix4x4.zero) {

@@ -244,7 +244,7 @@ public class KNonConsumeableStoreItem : KIAPStoreItem
 	public override bool Buy()
 	{
 		// The Level is not Purchased
-		if(kPurchaseState == KEnumIAPPurchaseState.K_LOCKED) {
+		if(kPurchaseState == KEnumIAPPurchaseState.K_NONE) {
 			// Mark it as Purchased
 			kPurchaseState = KEnumIAPPurchaseState.K_PURCHASED;
 			return true;
@@ -299,7 +299,7 @@ public class KNonConsumeableUpgradeableStoreItem : KIAPStoreItem
 	/// </summary>
 	public override bool Buy()
 	{
-		if(kPurchaseState == KEnumIAPPurchaseState.K_LOCKED) {
+		if(kPurchaseState == KEnumIAPPurchaseState.K_NONE) {
 			kPurchaseState = KEnumIAPPurchaseState.K_PURCHASED;
 			return true;
 		}

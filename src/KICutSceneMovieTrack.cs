@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public delegate void KCutSceneMovieOnTrackStart(KICutSceneMovieTrack track);
-public delegate void KCutSceneMovieOnTrackEnd(KICutSceneMovieTrack track);
-
-public delegate void KCutSceneMovieOnItemStart(KICutSceneMovieItem item);
-public delegate void KCutSceneMovieOnItemEnd(KICutSceneMovieItem item);
-
 /// <summary>
 /// Base for a track of timed items; time is counted in frames at kFrameRate.
 /// </summary>

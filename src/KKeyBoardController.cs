@@ -40,7 +40,7 @@ public class KKeyBoardController : TalreLorController {
     public override void Awake() {
         base.Awake();
 		// Marks this controller with a gamepad type value, not a keyboard one.
-		kl = TalreLorControllerType.K_OUYA_CONTROLLER;
+		kType = TalreLorControllerType.K_OUYA_CONTROLLER;
     }
     
     public override void Start() {

@@ -135,7 +135,7 @@ public class KLift : Platform
 	protected void LiftStateOnAwake(KEnumLiftState state)
 	{
 		kLiftState = state;
-		if(state == KEnumLiftState.K_UP)
+		if(state == KEnumLiftState.K_TOP)
 		{
 			kWaitTimer = 0;
 			kEnabled = false;

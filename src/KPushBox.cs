@@ -78,7 +78,7 @@ public class KPushBox : Platform {
 	public override void DoAction (RaycastCollider rcollider, RaycastCharacterController character)
 	{
 		// Contacts are ignored while already pushing or pulling, or while shooting.
-		if(kInput.pushpull || kInput.shoot != KShooterInput.EnumShootState.K_NONE)
+		if(kInput.pushpull || kInput.shoot != 0)
 			return;
 
 		float direction 	= kShooterAnimator.GetDirection();

@@ -173,7 +173,7 @@ public class KShootBotAttackState : KAttackBotState
 	{
 		base.OnStart(entity);
 		KBaseBotState previousState = this.kThisBot.GetState(true) as KBaseBotState;
-		if (previousState != null && previousState.GetState() == KEnumBotState.K_SLEEP)
+		if (previousState != null && previousState.GetState() == KEnumBaseBotState.SLEEP)
 		{
 			this.kEnabled = false;
 			this.kSleepToActiveAnimationTime = this.kThisBot.GetLengthOfTheAnimation(this.kSleepToActiveAnimation);

@@ -67,7 +67,7 @@ public class KShooterGun : MonoBehaviour
 		if(gun != null)
 		{
 			// Any direction other than 1 counts as left.
-			gun.kDirectionOfTheBarrel = direction == 1 ? KEnumBaseGunBarrelDirection.RIGHT : KEnumBaseGunBarrelDirection.LEFT;
+			gun.kDirectionOfTheBarrel = direction == 1 ? KEnumBaseGunBarrelDirection.K_RIGHT : KEnumBaseGunBarrelDirection.K_LEFT;
             gun.Shoot();
         }
 	}

@@ -895,7 +895,7 @@ public class KShooterInput : RaycastCharacterInput {
             if(controller.State == CharacterState.RUNNING ||
                 controller.State == CharacterState.WALKING ||
                 controller.State == CharacterState.SLIDING || 
-                controller.State == CharacterState.IDEL) {
+                controller.State == CharacterState.IDLE) {
                     return true;
             }
         }

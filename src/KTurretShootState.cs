@@ -66,8 +66,8 @@ public class KTurretShootState : KBaseTurretstate
 			kShootTimer += Time.deltaTime;
 
 			// Only an x of exactly 1 counts as forward. Any other value, including fractional
-			// ones, selects BACKWORD.
-			kThisTurret.kGunOfTheTurret.kDirectionOfTheBarrel = kThisTurret.KForward.x == 1 ? KEnumBaseGunBarrelDirection.FORWARD : KEnumBaseGunBarrelDirection.BACKWORD;
+			// ones, selects K_LEFT.
+			kThisTurret.kGunOfTheTurret.kDirectionOfTheBarrel = kThisTurret.KForward.x == 1 ? KEnumBaseGunBarrelDirection.K_RIGHT : KEnumBaseGunBarrelDirection.K_LEFT;
 			kThisTurret.kGunOfTheTurret.SetDepthAsPerDirection(kThisTurret.KForward.x, 0.1f);
 
 			if(!kCanShoot)

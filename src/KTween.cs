@@ -2,11 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-public enum KEnumTweenObject
-{
-	TWEEN_OBJECT_NORMAL_GAMEOBJECT,
-	TWEEN_OBJECT_PLAYER,
-}
 public abstract class KTween
 {
 	public string kTweenName;

@@ -128,7 +128,7 @@ public class TalreLorSubLevelScene : KGUIEvents
                         info.SetKey(isUnlocked);
                     }
 
-                    if (subLevelInfo.GetState() == KEnumLevelState.Locked)
+                    if (subLevelInfo.GetState() == KEnumLevelSaveGameState.K_LOCKED)
                     {
                         kLevelButtons[i].kIsDiabled = true;
                     }

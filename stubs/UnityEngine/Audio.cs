@@ -1,0 +1,279 @@
+// Stand-in for the Unity engine (not Unity's code): AudioClip, AudioSource and AudioListener; playback is timed on unscaled time, no sound is made.
+namespace UnityEngine
+{
+	public sealed class AudioClip : Object
+	{
+		float m_Length = 1.0f;
+		int m_Frequency = 44100;
+		int m_Channels = 1;
+
+		/// <summary>A blank clip, one second long unless length is set.</summary>
+		public AudioClip()
+		{
+		}
+
+		public AudioClip(string name, float length)
+		{
+			this.name = name;
+			m_Length = length;
+		}
+
+		/// <summary>Seconds; settable in the stand-in, as the clip has no data.</summary>
+		public float length
+		{
+			get { return m_Length; }
+			set { m_Length = value < 0.0f ? 0.0f : value; }
+		}
+
+		public int samples { get { return (int)(m_Length * m_Frequency); } }
+		public int frequency { get { return m_Frequency; } }
+		public int channels { get { return m_Channels; } }
+		public bool isReadyToPlay { get { return true; } }
+
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
+		{
+			AudioClip clip = new AudioClip();
+			clip.name = name;
+			clip.m_Frequency = frequency > 0 ? frequency : 44100;
+			clip.m_Channels = channels;
+			clip.m_Length = (float)lengthSamples / clip.m_Frequency;
+			return clip;
+		}
+	}
+
+	public sealed class AudioListener : Behaviour
+	{
+		static float s_Volume = 1.0f;
+
+		/// <summary>While true, sources that do not ignore the listener's pause stand still.</summary>
+		public static bool pause;
+
+		public static float volume
+		{
+			get { return s_Volume; }
+			set { s_Volume = Mathf.Clamp01(value); }
+		}
+	}
+
+	public sealed class AudioSource : Behaviour
+	{
+		AudioClip m_Clip;
+		float m_Volume = 1.0f;
+		float m_Time, m_Delay;
+		bool m_Playing, m_Paused;
+		int m_Self;
+
+		public float pitch = 1.0f;
+		public bool mute;
+		public bool loop;
+		public bool playOnAwake = true;
+		public bool ignoreListenerVolume;
+		public bool ignoreListenerPause;
+		public bool bypassEffects;
+		public int priority = 128;
+		public float minDistance = 1.0f;
+		public float maxDistance = 500.0f;
+		public float panLevel = 1.0f;
+		public float pan;
+		public float spread;
+		public float dopplerLevel = 1.0f;
+
+		/// <summary>Stand-in only (not Unity's API): the clip of the last PlayOneShot, its volume scale and how many there were.</summary>
+		public AudioClip lastOneShotClip;
+		public float lastOneShotVolumeScale;
+		public int oneShotCount;
+
+		AudioSource()
+		{
+			m_Self = GetInstanceID();
+		}
+
+		/// <summary>A clone (Instantiate copies the fields) starts stopped.</summary>
+		void Own()
+		{
+			if (m_Self == GetInstanceID())
+				return;
+			m_Self = GetInstanceID();
+			m_Playing = m_Paused = false;
+			m_Time = m_Delay = 0.0f;
+		}
+
+		/// <summary>Changing the clip stops what plays and rewinds.</summary>
+		public AudioClip clip
+		{
+			get { return m_Clip; }
+			set
+			{
+				Own();
+				if (ReferenceEquals(m_Clip, value))
+					return;
+				m_Clip = value;
+				m_Playing = m_Paused = false;
+				m_Time = m_Delay = 0.0f;
+			}
+		}
+
+		public float volume
+		{
+			get { return m_Volume; }
+			set { m_Volume = Mathf.Clamp01(value); }
+		}
+
+		/// <summary>The playback position in seconds, kept by Pause, reset by Stop and at the clip's end.</summary>
+		public float time
+		{
+			get { Own(); return m_Time; }
+			set
+			{
+				Own();
+				float length = Object.IsNull(m_Clip) ? 0.0f : m_Clip.length;
+				m_Time = Mathf.Clamp(value, 0.0f, length);
+			}
+		}
+
+		public int timeSamples
+		{
+			get { return Object.IsNull(m_Clip) ? 0 : (int)(time * m_Clip.frequency); }
+			set { if (!Object.IsNull(m_Clip)) time = (float)value / m_Clip.frequency; }
+		}
+
+		/// <summary>True from Play until the clip's length has passed in unscaled time (for ever when looping); false while paused.</summary>
+		public bool isPlaying
+		{
+			get { Own(); return m_Playing && !m_Paused; }
+		}
+
+		internal override void EngineEnable()
+		{
+			Own();
+			if (playOnAwake && !Object.IsNull(m_Clip))
+				Play();
+		}
+
+		internal override void EngineDisable()
+		{
+			Own();
+			m_Playing = m_Paused = false;
+			m_Time = m_Delay = 0.0f;
+		}
+
+		internal override void EngineUpdate()
+		{
+			Own();
+			if (!m_Playing || m_Paused || !m_Enabled || (AudioListener.pause && !ignoreListenerPause))
+				return;
+			float dt = Time.unscaledDeltaTime;
+			if (m_Delay > 0.0f)
+			{
+				m_Delay -= dt;
+				if (m_Delay > 0.0f)
+					return;
+				dt = -m_Delay;
+				m_Delay = 0.0f;
+			}
+			if (Object.IsNull(m_Clip))
+			{
+				m_Playing = false;
+				m_Time = 0.0f;
+				return;
+			}
+			float length = m_Clip.length;
+			m_Time += dt * Mathf.Abs(pitch);
+			if (m_Time < length)
+				return;
+			if (loop && length > 0.0f)
+				m_Time %= length;
+			else if (loop)
+				m_Time = 0.0f;
+			else
+			{
+				m_Playing = false;
+				m_Time = 0.0f;
+			}
+		}
+
+		bool CanPlay()
+		{
+			if (isActiveAndEnabled)
+				return true;
+			Debug.LogWarning("Can not play a disabled audio source");
+			return false;
+		}
+
+		/// <summary>Starts the clip: from the start if it was playing, else from time (where Pause left it or as set).</summary>
+		public void Play()
+		{
+			Own();
+			if (!CanPlay() || Object.IsNull(m_Clip))
+				return;
+			if (m_Playing && !m_Paused)
+				m_Time = 0.0f;
+			m_Playing = true;
+			m_Paused = false;
+			m_Delay = 0.0f;
+		}
+
+		/// <summary>Plays after delay samples at 44.1 kHz; isPlaying is true during the delay.</summary>
+		public void Play(ulong delay)
+		{
+			Play();
+			if (m_Playing)
+				m_Delay = delay / 44100.0f;
+		}
+
+		public void PlayDelayed(float delay)
+		{
+			Play();
+			if (m_Playing)
+				m_Delay = delay;
+		}
+
+		public void Stop()
+		{
+			Own();
+			m_Playing = m_Paused = false;
+			m_Time = m_Delay = 0.0f;
+		}
+
+		public void Pause()
+		{
+			Own();
+			if (m_Playing)
+				m_Paused = true;
+		}
+
+		/// <summary>Plays a clip over what plays; it changes neither clip nor isPlaying, and is recorded in lastOneShotClip.</summary>
+		public void PlayOneShot(AudioClip clip)
+		{
+			PlayOneShot(clip, 1.0f);
+		}
+
+		public void PlayOneShot(AudioClip clip, float volumeScale)
+		{
+			if (!CanPlay() || Object.IsNull(clip))
+				return;
+			lastOneShotClip = clip;
+			lastOneShotVolumeScale = volumeScale;
+			oneShotCount++;
+		}
+
+		/// <summary>Plays a clip on a new "One shot audio" object that is destroyed when the clip ends.</summary>
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			PlayClipAtPoint(clip, position, 1.0f);
+		}
+
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
+		{
+			if (Object.IsNull(clip))
+				return;
+			GameObject go = new GameObject("One shot audio");
+			go.transform.position = position;
+			AudioSource source = go.AddComponent<AudioSource>();
+			source.clip = clip;
+			source.volume = volume;
+			source.Play();
+			Object.Destroy(go, clip.length);
+		}
+	}
+}

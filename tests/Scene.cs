@@ -11,13 +11,38 @@ using UnityEngine;
 /// </summary>
 static class Scene
 {
+	public const float Frame = 1.0f / 30.0f;
+
 	public static string Fresh()
 	{
 		EngineHost.Reset();
+		GooglePlayGames.PlayGamesPlatform.Reset();
+		GreenThrottle.Reset();
 		EngineHost.LogWriter = null;
 		string path = Path.Combine(Path.GetTempPath(), "scripts-test-" + Guid.NewGuid().ToString("N"));
 		EngineHost.SetPersistentDataPath(path);
 		return path;
+	}
+
+	/// <summary>A fresh start of the program: the first scene loaded, as the player does it.</summary>
+	public static KApplication Boot()
+	{
+		Fresh();
+		FirstScene.Register();
+		Application.LoadLevel(0);
+		EngineHost.Step(Frame);
+		return KApplication.kInstance;
+	}
+
+	public static void Run(float seconds)
+	{
+		EngineHost.Run(seconds, Frame);
+	}
+
+	/// <summary>A finger tapping the screen where the camera shows a world point.</summary>
+	public static void Tap(Camera camera, Vector3 worldPoint)
+	{
+		EngineHost.Tap(camera.WorldToScreenPoint(worldPoint), Frame);
 	}
 
 	static FieldInfo Find(Type type, string name)

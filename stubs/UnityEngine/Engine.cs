@@ -19,7 +19,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo> s_MethodCache = new Dictionary<string, MethodInfo>();
 		static List<Component> s_Deferred;
 		static int s_DeferDepth;
-		internal static bool s_InFrame;
 		internal static int s_PendingLevel = -1;
 		internal static AsyncOperation s_PendingOperation;
 
@@ -593,7 +592,6 @@ namespace UnityEngine
 
 		internal static void Step(float deltaTime)
 		{
-			s_InFrame = true;
 			Time.BeginFrame(deltaTime);
 
 			foreach (MonoBehaviour mb in Running())
@@ -636,20 +634,13 @@ namespace UnityEngine
 					op.m_IsDone = true;
 			}
 			Input.EndFrame();
-			s_InFrame = false;
 		}
 
+		/// <summary>As in Unity, a level loads at the end of the frame, not during the call.</summary>
 		internal static void RequestLoad(int index, AsyncOperation op)
 		{
-			if (s_InFrame)
-			{
-				s_PendingLevel = index;
-				s_PendingOperation = op;
-				return;
-			}
-			LoadLevel(index);
-			if (op != null)
-				op.m_IsDone = true;
+			s_PendingLevel = index;
+			s_PendingOperation = op;
 		}
 
 		internal static void LoadLevel(int index)
@@ -852,7 +843,6 @@ namespace UnityEngine
 			s_TimedDestroy.Clear();
 			s_PendingLevel = -1;
 			s_PendingOperation = null;
-			s_InFrame = false;
 			s_DeferDepth = 0;
 			s_Deferred = null;
 		}

@@ -123,6 +123,8 @@ namespace UnityEngine
 			Application.s_QuitRequested = false;
 			s_Exceptions.Clear();
 			Social.Active = null;
+			AudioListener.pause = false;
+			AudioListener.volume = 1.0f;
 		}
 
 		#region engine side

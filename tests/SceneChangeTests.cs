@@ -1,0 +1,31 @@
+using UnityEngine;
+using Xunit;
+
+public class SceneChangeTests
+{
+	[Fact]
+	public void LoadSceneByNameAfterADelayAndByIndexSavesOnQuit()
+	{
+		KApplication app = Scene.Boot();
+		Scene.Run(0.1f);
+		app.GetEnvironment().SetInteger("Keys", 3);
+
+		app.LoadScene("MainMenuScene", 1.0f);
+		Scene.Run(0.5f);
+		Assert.Equal("LogoScene", Application.loadedLevelName);
+		Scene.Run(1.0f);
+		Assert.Equal("MainMenuScene", Application.loadedLevelName);
+
+		app.LoadScene(3);
+		Scene.Run(0.1f);
+		Assert.Equal(3, Application.loadedLevel);
+		Assert.True(app != null);
+
+		EngineHost.Reset();
+		FirstScene.Register();
+		Application.LoadLevel(0);
+		EngineHost.Step(Scene.Frame);
+		Assert.Equal(3, KApplication.kInstance.GetEnvironment().GetInterger("Keys"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+}

@@ -80,11 +80,17 @@ public class KEndLessLevelManager : MonoBehaviour
     public virtual void Awake()
     {
         kEvent = GetComponentInChildren<KEndLessLevelEvent>();
+        if (kEvent == null)
+        {
+            kEvent = gameObject.AddComponent<KDefaultEndLessLevelEvent>();
+        }
         kCameraComponent = kCameraOfTheLevel.GetComponent<KCamera>();
     }
 
     public virtual void Start ()
     {
+        kEvent.OnGameStart();
+
         // The delegates are bound before any sample is generated, because every generated object
         // copies them.
         kEndLessLevelObjectOnRemove = OnEndLessLevelObjectRemove;

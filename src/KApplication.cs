@@ -506,7 +506,7 @@ public class KApplication : KBaseSystem
 						{
 							achievement.kTitle = achievetemp.Name;
 							achievement.kDescription = achievetemp.Description;
-							achievement.kIsHidden = achievetemp.IsRevealed;
+							achievement.kIsHidden = !achievetemp.IsRevealed;
 							achievement.kIsCompleted = achievetemp.IsUnlocked;
 							achievement.kPercentCompleted = achievetemp.IsUnlocked == true ? 100.0f : 0.0f;
 							achievementsystem.SetAchievement(i, achievement);

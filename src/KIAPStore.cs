@@ -286,6 +286,13 @@ public class KNonConsumeableUpgradeableStoreItem : KIAPStoreItem
 	public override bool Read(KIOReader reader)
 	{
 		if(base.Read(reader)) {
+			KIOBinaryFileReader br = reader as KIOBinaryFileReader;
+			if(br != null) {
+				kPriceInCoinsForUpgrade = br.ReadInterger();
+				kValue = br.ReadFloat();
+				kValueOfUpgrade = br.ReadFloat();
+				kMaxAllowedUpgrade = br.ReadFloat();
+			}
 			return true;
 		}
 		
@@ -354,6 +361,13 @@ public class KUpgradeableStoreItem : KIAPStoreItem
 	public override bool Read(KIOReader reader)
 	{
 		if(base.Read(reader)) {
+			KIOBinaryFileReader br = reader as KIOBinaryFileReader;
+			if(br != null) {
+				kPriceInCoinsForUpgrade = br.ReadInterger();
+				kValue = br.ReadFloat();
+				kValueOfUpgrade = br.ReadFloat();
+				kMaxAllowedUpgrade = br.ReadFloat();
+			}
 			return true;
 		}
 		
@@ -409,6 +423,11 @@ public class KConsumeableStoreItem : KIAPStoreItem
 	public override bool Read(KIOReader reader)
 	{
 		if(base.Read(reader)) {
+			KIOBinaryFileReader br = reader as KIOBinaryFileReader;
+			if(br != null) {
+				kValue = br.ReadInterger();
+				kMaxAllowedPurchase = br.ReadInterger();
+			}
 			return true;
 		}
 		

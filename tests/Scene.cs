@@ -16,6 +16,8 @@ static class Scene
 	public static string Fresh()
 	{
 		EngineHost.Reset();
+		// A new start of the program: the app's validity flag is static and only ever set false.
+		typeof(KApplication).GetField("kIsInternalValid", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
 		GooglePlayGames.PlayGamesPlatform.Reset();
 		GreenThrottle.Reset();
 		EngineHost.LogWriter = null;

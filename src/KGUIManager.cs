@@ -415,10 +415,8 @@ public class KGUIManager : KBaseComponent
 					}
 					break;
 				}
-				// Buttons other than the d-pad and Select return here, so auto-receive elements
-				// never see them while element events are posted.
 				default:
-					return;
+					break;
 			}
 		}
 		if (kAutoEventReceiveEnabled == true)

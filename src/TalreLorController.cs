@@ -52,6 +52,14 @@ public abstract class TalreLorController : MonoBehaviour
 		return false;
 	}
 
+	/// <summary>
+	/// Unity calls this after a scene finishes loading: the controller registers that scene's KGUIManagers.
+	/// </summary>
+	public virtual void OnLevelWasLoaded(int level)
+	{
+		OnRegisterGUIManager();
+	}
+
 	public virtual void OnRegisterGUIManager()
 	{
 	}

@@ -204,8 +204,6 @@ namespace UnityEngine
 
 		List<AnimationState> m_States = new List<AnimationState>();
 		List<Queued> m_Queue = new List<Queued>();
-		int m_Self;
-
 		/// <summary>The default clip, played by Play() and, with playAutomatically, when the component is enabled.</summary>
 		public AnimationClip clip;
 		public bool playAutomatically = true;
@@ -214,27 +212,19 @@ namespace UnityEngine
 		public AnimationCullingType cullingType = AnimationCullingType.AlwaysAnimate;
 		public Bounds localBounds;
 
-		Animation()
+		/// <summary>A clone gets fresh states of its own on the same clips.</summary>
+		internal override void EngineCloned()
 		{
-			m_Self = GetInstanceID();
+			List<AnimationState> source = m_States;
+			m_States = new List<AnimationState>();
+			foreach (AnimationState s in source)
+				m_States.Add(new AnimationState(this, s.m_Clip, s.name));
+			m_Queue = new List<Queued>();
 		}
 
-		/// <summary>The states; a clone (Instantiate copies the fields) gets fresh states of its own on the same clips.</summary>
 		List<AnimationState> States
 		{
-			get
-			{
-				if (m_Self != GetInstanceID())
-				{
-					m_Self = GetInstanceID();
-					List<AnimationState> source = m_States ?? new List<AnimationState>();
-					m_States = new List<AnimationState>();
-					foreach (AnimationState s in source)
-						m_States.Add(new AnimationState(this, s.m_Clip, s.name));
-					m_Queue = new List<Queued>();
-				}
-				return m_States;
-			}
+			get { return m_States; }
 		}
 
 		AnimationState Find(string name)

@@ -61,7 +61,6 @@ namespace UnityEngine
 		float m_Volume = 1.0f;
 		float m_Time, m_Delay;
 		bool m_Playing, m_Paused;
-		int m_Self;
 
 		public float pitch = 1.0f;
 		public bool mute;
@@ -83,17 +82,9 @@ namespace UnityEngine
 		public float lastOneShotVolumeScale;
 		public int oneShotCount;
 
-		AudioSource()
+		/// <summary>A clone starts stopped.</summary>
+		internal override void EngineCloned()
 		{
-			m_Self = GetInstanceID();
-		}
-
-		/// <summary>A clone (Instantiate copies the fields) starts stopped.</summary>
-		void Own()
-		{
-			if (m_Self == GetInstanceID())
-				return;
-			m_Self = GetInstanceID();
 			m_Playing = m_Paused = false;
 			m_Time = m_Delay = 0.0f;
 		}
@@ -104,7 +95,6 @@ namespace UnityEngine
 			get { return m_Clip; }
 			set
 			{
-				Own();
 				if (ReferenceEquals(m_Clip, value))
 					return;
 				m_Clip = value;
@@ -122,10 +112,9 @@ namespace UnityEngine
 		/// <summary>The playback position in seconds, kept by Pause, reset by Stop and at the clip's end.</summary>
 		public float time
 		{
-			get { Own(); return m_Time; }
+			get { return m_Time; }
 			set
 			{
-				Own();
 				float length = Object.IsNull(m_Clip) ? 0.0f : m_Clip.length;
 				m_Time = Mathf.Clamp(value, 0.0f, length);
 			}
@@ -140,26 +129,23 @@ namespace UnityEngine
 		/// <summary>True from Play until the clip's length has passed in unscaled time (for ever when looping); false while paused.</summary>
 		public bool isPlaying
 		{
-			get { Own(); return m_Playing && !m_Paused; }
+			get { return m_Playing && !m_Paused; }
 		}
 
 		internal override void EngineEnable()
 		{
-			Own();
 			if (playOnAwake && !Object.IsNull(m_Clip))
 				Play();
 		}
 
 		internal override void EngineDisable()
 		{
-			Own();
 			m_Playing = m_Paused = false;
 			m_Time = m_Delay = 0.0f;
 		}
 
 		internal override void EngineUpdate()
 		{
-			Own();
 			if (!m_Playing || m_Paused || !m_Enabled || (AudioListener.pause && !ignoreListenerPause))
 				return;
 			float dt = Time.unscaledDeltaTime;
@@ -203,7 +189,6 @@ namespace UnityEngine
 		/// <summary>Starts the clip: from the start if it was playing, else from time (where Pause left it or as set).</summary>
 		public void Play()
 		{
-			Own();
 			if (!CanPlay() || Object.IsNull(m_Clip))
 				return;
 			if (m_Playing && !m_Paused)
@@ -230,14 +215,12 @@ namespace UnityEngine
 
 		public void Stop()
 		{
-			Own();
 			m_Playing = m_Paused = false;
 			m_Time = m_Delay = 0.0f;
 		}
 
 		public void Pause()
 		{
-			Own();
 			if (m_Playing)
 				m_Paused = true;
 		}

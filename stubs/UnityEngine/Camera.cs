@@ -198,6 +198,13 @@ namespace UnityEngine
 			set { m_Enabled = value; }
 		}
 
+		/// <summary>A clone shares the materials until it asks for its own.</summary>
+		internal override void EngineCloned()
+		{
+			m_MaterialOwned = false;
+			m_Visible = false;
+		}
+
 		public bool isVisible
 		{
 			get { return m_Visible; }

@@ -683,6 +683,7 @@ namespace UnityEngine
 				Object asset = (Object)Activator.CreateInstance(original.GetType(), true);
 				CopyFields(original, asset, new Dictionary<Object, Object>(), true);
 				asset.name = original.name + "(Clone)";
+				asset.EngineCloned();
 				return asset;
 			}
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -697,7 +698,10 @@ namespace UnityEngine
 				foreach (KeyValuePair<Object, Object> pair in map)
 				{
 					if (pair.Key is Component && !(pair.Key is Transform))
+					{
 						CopyFields(pair.Key, pair.Value, map, false);
+						pair.Value.EngineCloned();
+					}
 				}
 			}
 			finally

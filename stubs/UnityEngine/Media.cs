@@ -181,7 +181,6 @@ namespace UnityEngine
 		}
 
 		Properties m_Properties = new Properties();
-		int m_PropertiesOwner;
 
 		public Shader shader;
 		public int renderQueue = 2000;
@@ -189,7 +188,12 @@ namespace UnityEngine
 
 		Material()
 		{
-			m_PropertiesOwner = GetInstanceID();
+		}
+
+		/// <summary>A clone has its own copy of the properties.</summary>
+		internal override void EngineCloned()
+		{
+			m_Properties = m_Properties.Copy();
 		}
 
 		public Material(Shader shader) : this()
@@ -211,15 +215,7 @@ namespace UnityEngine
 
 		Properties Props
 		{
-			get
-			{
-				if (m_PropertiesOwner != GetInstanceID())
-				{
-					m_Properties = m_Properties == null ? new Properties() : m_Properties.Copy();
-					m_PropertiesOwner = GetInstanceID();
-				}
-				return m_Properties;
-			}
+			get { return m_Properties; }
 		}
 
 		public Color color
@@ -314,7 +310,6 @@ namespace UnityEngine
 			if (!Object.IsNull(source))
 			{
 				m_Properties = source.Props.Copy();
-				m_PropertiesOwner = GetInstanceID();
 			}
 		}
 	}
@@ -548,7 +543,6 @@ namespace UnityEngine
 		bool m_Playing, m_Paused;
 		float m_Time, m_Clock;
 		List<float> m_Deaths = new List<float>();
-		int m_Self;
 
 		public float duration = 5.0f;
 		public bool loop = true;
@@ -566,33 +560,24 @@ namespace UnityEngine
 		public int maxParticles = 1000;
 		public uint randomSeed;
 
-		ParticleSystem()
+		/// <summary>A clone starts stopped, with no particles of its own.</summary>
+		internal override void EngineCloned()
 		{
-			m_Self = GetInstanceID();
-		}
-
-		/// <summary>A clone (Instantiate copies the fields) starts stopped, with no particles of its own.</summary>
-		void Own()
-		{
-			if (m_Self == GetInstanceID())
-				return;
-			m_Self = GetInstanceID();
 			m_Playing = m_Paused = false;
 			m_Time = 0.0f;
 			m_Deaths = new List<float>();
 		}
 
-		public bool isPlaying { get { Own(); return m_Playing && !m_Paused; } }
-		public bool isPaused { get { Own(); return m_Paused; } }
-		public bool isStopped { get { Own(); return !m_Playing && !m_Paused; } }
-		public float time { get { Own(); return m_Time; } set { Own(); m_Time = value; } }
+		public bool isPlaying { get { return m_Playing && !m_Paused; } }
+		public bool isPaused { get { return m_Paused; } }
+		public bool isStopped { get { return !m_Playing && !m_Paused; } }
+		public float time { get { return m_Time; } set { m_Time = value; } }
 
 		/// <summary>Particles made by Emit that are still alive (continuous emission is not counted).</summary>
 		public int particleCount
 		{
 			get
 			{
-				Own();
 				m_Deaths.RemoveAll(d => d <= m_Clock);
 				return m_Deaths.Count;
 			}
@@ -606,7 +591,6 @@ namespace UnityEngine
 
 		internal override void EngineUpdate()
 		{
-			Own();
 			if (m_Paused)
 				return;
 			float dt = Time.deltaTime * playbackSpeed;
@@ -630,8 +614,6 @@ namespace UnityEngine
 				list.AddRange(gameObject.GetComponentsInChildren<ParticleSystem>());
 			if (!list.Contains(this))
 				list.Insert(0, this);
-			foreach (ParticleSystem p in list)
-				p.Own();
 			return list;
 		}
 
@@ -678,7 +660,6 @@ namespace UnityEngine
 
 		public void Emit(int count)
 		{
-			Own();
 			for (int i = 0; i < count && m_Deaths.Count < maxParticles; i++)
 				m_Deaths.Add(m_Clock + startLifetime);
 		}

@@ -11,6 +11,9 @@ namespace UnityEngine
 		string m_Name = "";
 		internal bool m_Destroyed;
 
+		/// <summary>Called on a clone made by Instantiate once its fields are copied: runtime state starts afresh.</summary>
+		internal virtual void EngineCloned() { }
+
 		public virtual string name
 		{
 			get { return m_Name; }

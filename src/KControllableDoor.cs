@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class KControllableDoor : KBaseDoor {
+public class KControllableDoor : KSimpleDoor {
 
 	public override void Update()
 	{

@@ -11,6 +11,7 @@ public class KDoorTriggerEvent : TalreLorEntityTriggerEvent {
 		if(collider.gameObject.layer == 9 && kDoor != null && !kDoor.IsOpenDoor())
 		{
 			kDoor.OpenTheDoor();
+			if(kDoor.IsOpenDoor()) kDoor.enabled = true;
 		}
 	}
 

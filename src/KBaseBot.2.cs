@@ -474,7 +474,7 @@ public sealed class KBaseBot : KStateGameEntity {
 		}
 	}
 	
-	private void OnTriggerEnd(Collider collider) {
+	private void OnTriggerExit(Collider collider) {
 		KBaseBotState state = this.GetState(false) as KBaseBotState;
 		if(state != null) {
 			state.OnCollideEnd(collider);

@@ -10,6 +10,11 @@ public sealed class KHomingMissile : KAmmunition {
 		
 		public override void OnStart ()
 		{
+			// Homes on the shooter's cat, the target of the turrets that launch it.
+			KBotCat cat = FindObjectOfType(typeof(KBotCat)) as KBotCat;
+			if(cat != null) {
+				SetTarget(cat.kTransform);
+			}
 		}
 		
 		public override void OnMove ()
@@ -18,8 +23,7 @@ public sealed class KHomingMissile : KAmmunition {
 			kTransform.Translate(kVelocity * Time.deltaTime);
 			Vector3 tt_ToDirct= kTarget.position - kTransform.position;
 			Quaternion to = Quaternion.LookRotation( tt_ToDirct);
-			// Turns a fraction 1.1 × deltaTime toward the target each frame. SetTarget must be
-			// called before the first update.
+			// Turns a fraction 1.1 × deltaTime toward the target each frame.
 			kTransform.rotation = Quaternion.Slerp(kTransform.rotation, to, Time.deltaTime * 1.1f);
 		}
 		

@@ -12,34 +12,6 @@ public class AchievementTests
 	const string LevelScene = "Level1_15";
 
 	#region scene helpers
-	static GameObject Child(Transform parent, string name, Vector3 localPosition)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.transform.localPosition = localPosition;
-		return go;
-	}
-
-	/// <summary>The orthographic camera tagged GUICAMERA that the KGUIManagers cast touches from.</summary>
-	static Camera GuiCamera()
-	{
-		GameObject go = new GameObject("GUICamera");
-		go.tag = "GUICAMERA";
-		go.transform.position = new Vector3(0.0f, 0.0f, -10.0f);
-		Camera camera = go.AddComponent<Camera>();
-		camera.orthographic = true;
-		return camera;
-	}
-
-	static T Manager<T>(string name, Vector3 position) where T : KGUIManager
-	{
-		GameObject go = new GameObject(name);
-		go.transform.position = position;
-		T manager = go.AddComponent<T>();
-		manager.kInputType = KGUIInputType.K_TOUCH_ONLY;
-		return manager;
-	}
-
 	/// <summary>The first scene, the achievements panel of the main menu and the level scene of world 1, sub-level 15.</summary>
 	static KApplication Start()
 	{
@@ -61,27 +33,27 @@ public class AchievementTests
 	/// <summary>The achievements panel: a vertical list of twenty achievement items and the sign-in/show-all button 0.</summary>
 	static void BuildAchievementScreen()
 	{
-		GuiCamera();
-		KGUIManager panel = Manager<KGUIManager>("AchievementPanel", Vector3.zero);
+		Scene.GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
+		KGUIManager panel = Scene.Manager<KGUIManager>("AchievementPanel", Vector3.zero);
 		panel.kIsFocusOnLoad = true;
 		panel.gameObject.AddComponent<TalreLorAchievementScene>();
-		GameObject list = Child(panel.transform, "List", new Vector3(-4.0f, 3.0f, 0.0f));
+		GameObject list = Scene.Child(panel.transform, "List", new Vector3(-4.0f, 3.0f, 0.0f));
 		list.AddComponent<SwipeControlY>();
 		KSwipeControListY swipe = list.AddComponent<KSwipeControListY>();
 		list.AddComponent<KGUIAchievementList>();
-		Transform container = Child(list.transform, "_container", Vector3.zero).transform;
+		Transform container = Scene.Child(list.transform, "_container", Vector3.zero).transform;
 		swipe.kListItems = new KGUIListItem[20];
 		for (int i = 0; i < swipe.kListItems.Length; i++)
 		{
-			GameObject item = Child(container, "Item" + i, new Vector3(0.0f, -i * 2.0f, 0.0f));
+			GameObject item = Scene.Child(container, "Item" + i, new Vector3(0.0f, -i * 2.0f, 0.0f));
 			foreach (string part in new[] { "_title", "_info" })
-				Child(item.transform, part, Vector3.zero).AddComponent<TextMesh>();
-			Child(item.transform, "_acquired", Vector3.zero);
-			Child(item.transform, "_locked", Vector3.zero);
+				Scene.Child(item.transform, part, Vector3.zero).AddComponent<TextMesh>();
+			Scene.Child(item.transform, "_acquired", Vector3.zero);
+			Scene.Child(item.transform, "_locked", Vector3.zero);
 			swipe.kListItems[i] = item.AddComponent<KGUIListItem>();
 			item.AddComponent<KGUIAchievementItem>();
 		}
-		KGUISimpleButton button = Child(panel.transform, "Button0", new Vector3(5.0f, -3.0f, 0.0f)).AddComponent<KGUISimpleButton>();
+		KGUISimpleButton button = Scene.Child(panel.transform, "Button0", new Vector3(5.0f, -3.0f, 0.0f)).AddComponent<KGUISimpleButton>();
 		button.kId = 0;
 		button.kBoundOfTheElement = new Bounds(Vector3.zero, new Vector3(4.0f, 4.0f, 1.0f));
 	}
@@ -90,14 +62,14 @@ public class AchievementTests
 	/// the spawn point with the spy, a suicide point and the level's end trigger.</summary>
 	static void BuildLevel()
 	{
-		GuiCamera();
-		Manager<KGUIManager>("Hud", Vector3.zero).gameObject.AddComponent<KGUIHudEvent>();
+		Scene.GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
+		Scene.Manager<KGUIManager>("Hud", Vector3.zero).gameObject.AddComponent<KGUIHudEvent>();
 		for (int id = 0; id < 3; id++)
-			Manager<KGUIDialog>("Dialog" + id, new Vector3(0.0f, 100.0f, 0.0f)).UniqueManagerId = id;
-		KGUIMessageDialog toast = Manager<KGUIMessageDialog>("AchievementDialog", new Vector3(0.0f, 100.0f, 0.0f));
+			Scene.Manager<KGUIDialog>("Dialog" + id, new Vector3(0.0f, 100.0f, 0.0f)).UniqueManagerId = id;
+		KGUIMessageDialog toast = Scene.Manager<KGUIMessageDialog>("AchievementDialog", new Vector3(0.0f, 100.0f, 0.0f));
 		toast.UniqueManagerId = (int)KEnumGUIHudDialog.Achievement;
-		Child(toast.transform, "_title", Vector3.zero).AddComponent<TextMesh>();
-		GameObject message = Child(toast.transform, "_message", Vector3.zero);
+		Scene.Child(toast.transform, "_title", Vector3.zero).AddComponent<TextMesh>();
+		GameObject message = Scene.Child(toast.transform, "_message", Vector3.zero);
 		message.AddComponent<TextMesh>();
 		message.AddComponent<KGUIMultilineTextMesh>();
 
@@ -121,17 +93,7 @@ public class AchievementTests
 		end.transform.position = new Vector3(70.0f, 0.0f, 0.0f);
 		end.AddComponent<BoxCollider>().isTrigger = true;
 		end.AddComponent<KLevelEndTrigger>();
-		Child(end.transform, "PlayerEnterParticle", Vector3.zero).AddComponent<KBeam>().kParticles = new ParticleSystem[0];
-	}
-
-	static void Tap(Component element)
-	{
-		Scene.Tap(GameObject.FindWithTag("GUICAMERA").GetComponent<Camera>(), element.transform.position);
-	}
-
-	static string Text(Component root, string path)
-	{
-		return root.transform.Find(path).GetComponent<TextMesh>().text;
+		Scene.Child(end.transform, "PlayerEnterParticle", Vector3.zero).AddComponent<KBeam>().kParticles = new ParticleSystem[0];
 	}
 	#endregion
 
@@ -145,12 +107,12 @@ public class AchievementTests
 		KGUISimpleButton button = screen.GetComponentInChildren<KGUISimpleButton>();
 
 		// Signed out, button 0 signs in and the achievements take the Play Games state; signed in, it shows them all.
-		Tap(button);
+		Scene.Tap(button);
 		Assert.True(app.IsSignedIn());
 		Assert.Equal(1, app.GetEnvironment().GetInterger("AndroidSignIn"));
 		Assert.Equal("achievement_1", app.GetAchievement().GetAchievement(0).kTitle);
 		Assert.True(app.GetAchievement().GetAchievement(0).kIsHidden);
-		Tap(button);
+		Scene.Tap(button);
 		Assert.Equal(new[] { "ShowAchievementsUI" }, PlayGamesPlatform.Instance.UICalls);
 
 		// World 1 is cleared up to sub-level 14; sub-level 15 is the one played.
@@ -166,8 +128,8 @@ public class AchievementTests
 		player.transform.position = GameObject.Find("SuicidePoint").transform.position;
 		Scene.Run(0.1f);
 		Assert.True(toast.IsShown);
-		Assert.Equal("Achievement Unlocked", Text(toast, "_title"));
-		Assert.StartsWith("achievement_16", Text(toast, "_message"));
+		Assert.Equal("Achievement Unlocked", Scene.Text(toast, "_title"));
+		Assert.StartsWith("achievement_16", Scene.Text(toast, "_message"));
 		Assert.True(PlayGamesPlatform.Instance.GetAchievement("achievement_16").IsUnlocked);
 		Scene.Run(2.5f);
 		Assert.False(toast.IsShown);
@@ -176,7 +138,7 @@ public class AchievementTests
 		Scene.Run(1.5f);
 		Assert.True(app.GetLevelInfo().GetGameInfo(0, 14).IsCompleted());
 		Assert.True(toast.IsShown);
-		Assert.StartsWith("achievement_1\n", Text(toast, "_message"));
+		Assert.StartsWith("achievement_1\n", Scene.Text(toast, "_message"));
 		Assert.True(PlayGamesPlatform.Instance.GetAchievement("achievement_1").IsUnlocked);
 		Assert.False(PlayGamesPlatform.Instance.GetAchievement("achievement_2").IsUnlocked);
 		Scene.Run(4.5f);
@@ -190,7 +152,7 @@ public class AchievementTests
 		Assert.True(items[0].GetState());
 		Assert.True(items[15].GetState());
 		Assert.False(items[1].GetState());
-		Assert.Equal("achievement_1", Text(items[0], "_title"));
+		Assert.Equal("achievement_1", Scene.Text(items[0], "_title"));
 		Assert.Empty(EngineHost.Exceptions);
 
 		EngineHost.Reset();

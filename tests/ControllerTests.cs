@@ -3,11 +3,6 @@ using Xunit;
 
 public class ControllerTests
 {
-	static RaycastCollider Ray(RC_Direction direction, float x, float y, float distance)
-	{
-		return new RaycastCollider { direction = direction, offset = new Vector3(x, y, 0), distance = distance };
-	}
-
 	[Fact]
 	public void CharacterWalksJumpsAndLandsOnAPassthroughPlatform()
 	{
@@ -26,9 +21,9 @@ public class ControllerTests
 			player.transform.position = new Vector3(0, 2, 0);
 			player.AddComponent<SimpleCharacterInput>();
 			controller = player.AddComponent<RaycastCharacterController>();
-			controller.feetColliders = new[] { Ray(RC_Direction.DOWN, -0.3f, 0, 1), Ray(RC_Direction.DOWN, 0.3f, 0, 1) };
-			controller.headColliders = new[] { Ray(RC_Direction.UP, -0.3f, 0, 1), Ray(RC_Direction.UP, 0.3f, 0, 1) };
-			controller.sides = new[] { Ray(RC_Direction.LEFT, 0, 0.5f, 0.4f), Ray(RC_Direction.RIGHT, 0, 0.5f, 0.4f) };
+			controller.feetColliders = new[] { Scene.Ray(RC_Direction.DOWN, -0.3f, 0, 1), Scene.Ray(RC_Direction.DOWN, 0.3f, 0, 1) };
+			controller.headColliders = new[] { Scene.Ray(RC_Direction.UP, -0.3f, 0, 1), Scene.Ray(RC_Direction.UP, 0.3f, 0, 1) };
+			controller.sides = new[] { Scene.Ray(RC_Direction.LEFT, 0, 0.5f, 0.4f), Scene.Ray(RC_Direction.RIGHT, 0, 0.5f, 0.4f) };
 			controller.kFeetColliderLayerMask = 1 << 10;
 			controller.kHeadColliderLayerMask = 1 << 10;
 			controller.kSideColliderLayerMask = 1 << 10;

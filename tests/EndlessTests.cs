@@ -27,14 +27,6 @@ public class EndlessTests
 		}
 	}
 
-	/// <summary>A prefab asset: not part of the scene, so it is kept inactive and gets no messages.</summary>
-	static GameObject Prefab(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		return go;
-	}
-
 	static KEndLessLevel Level(KEnumEndLessLevelType type, float time, int bankIndex)
 	{
 		KEndLessLevelGroup group = new KEndLessLevelGroup();
@@ -72,8 +64,8 @@ public class EndlessTests
 			body.useGravity = false;
 			body.velocity = new Vector3(10, 0, 0);
 
-			b = new KPoolObject { kName = "Block", kNumberOfClone = 3, kPoolGameObject = Prefab("Block") };
-			s = new KPoolObject { kName = "Spike", kNumberOfClone = 3, kPoolGameObject = Prefab("Spike") };
+			b = new KPoolObject { kName = "Block", kNumberOfClone = 3, kPoolGameObject = Scene.Prefab("Block") };
+			s = new KPoolObject { kName = "Spike", kNumberOfClone = 3, kPoolGameObject = Scene.Prefab("Spike") };
 			KEndLessLevelPoolManager pool = new GameObject("LevelPool").AddComponent<KEndLessLevelPoolManager>();
 			pool.kPoolObjectGroups.Add(new KPoolObjectGroup { kNameOfPoolGroup = "Platforms", kPoolObjects = new[] { b, s } });
 

@@ -18,39 +18,12 @@ public class EnemyTests
 		Scene.Run(0.1f);
 	}
 
-	static GameObject Box(string name, int layer, Vector3 center, Vector3 size, bool trigger, Transform parent = null)
-	{
-		GameObject go = new GameObject(name);
-		go.layer = layer;
-		if (parent != null)
-			go.transform.parent = parent;
-		go.transform.position = center;
-		BoxCollider box = go.AddComponent<BoxCollider>();
-		box.size = size;
-		box.isTrigger = trigger;
-		return go;
-	}
-
-	static GameObject Child(string name, Transform parent, Vector3 localPosition)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null)
-			go.transform.parent = parent;
-		go.transform.localPosition = localPosition;
-		return go;
-	}
-
-	static RaycastCollider Ray(RC_Direction direction, float x, float y, float distance)
-	{
-		return new RaycastCollider { direction = direction, offset = new Vector3(x, y, 0), distance = distance };
-	}
-
 	/// <summary>The level's common part: level events, the floor and the entity pool with its prefabs (kept under an
 	/// inactive holder, as assets outside the scene).</summary>
 	static KPoolGameEntityGroup Level(out Transform prefabs)
 	{
 		new GameObject("LevelEvents").AddComponent<KSimpleSpyLevelEvent>();
-		Box("Floor", Floor, new Vector3(10, -0.5f, 0), new Vector3(60, 1, 1), false);
+		Scene.Box("Floor", Floor, new Vector3(10, -0.5f, 0), new Vector3(60, 1, 1), false);
 		prefabs = new GameObject("Prefabs").transform;
 		prefabs.gameObject.SetActive(false);
 		KPoolGameEntityGroup group = new KPoolGameEntityGroup { kNameOfPoolGroup = "enemies" };
@@ -60,7 +33,7 @@ public class EnemyTests
 
 	static T Pooled<T>(string name, Transform prefabs, KPoolGameEntityGroup group, int layer = 0, string tag = "Untagged") where T : KPooledGameEntity
 	{
-		GameObject go = Box(name, layer, Vector3.zero, new Vector3(0.2f, 0.2f, 1), true, prefabs);
+		GameObject go = Scene.Box(name, layer, Vector3.zero, new Vector3(0.2f, 0.2f, 1), true, prefabs);
 		go.tag = tag;
 		T entity = go.AddComponent<T>();
 		group.AddEntity(new KPoolGameEntity { kName = name, kNumberOfClone = 4, kPoolGameEntity = entity });
@@ -70,7 +43,7 @@ public class EnemyTests
 	/// <summary>The spy on the floor at x, moved by the keyboard, with its death state.</summary>
 	static KSimpleSpy Spy(float x)
 	{
-		GameObject go = Box("Agent", Player, new Vector3(x, 1, 0), new Vector3(0.8f, 2, 1), false);
+		GameObject go = Scene.Box("Agent", Player, new Vector3(x, 1, 0), new Vector3(0.8f, 2, 1), false);
 		go.tag = "Player";
 		Rigidbody body = go.AddComponent<Rigidbody>();
 		body.isKinematic = true;
@@ -78,8 +51,8 @@ public class EnemyTests
 		spy.kIsInitOnAwake = true;
 		spy.kIsChilds = true;
 		RaycastCharacterController controller = go.AddComponent<RaycastCharacterController>();
-		controller.feetColliders = new[] { Ray(RC_Direction.DOWN, -0.3f, 0, 1), Ray(RC_Direction.DOWN, 0.3f, 0, 1) };
-		controller.sides = new[] { Ray(RC_Direction.LEFT, 0, 0.5f, 0.4f), Ray(RC_Direction.RIGHT, 0, 0.5f, 0.4f) };
+		controller.feetColliders = new[] { Scene.Ray(RC_Direction.DOWN, -0.3f, 0, 1), Scene.Ray(RC_Direction.DOWN, 0.3f, 0, 1) };
+		controller.sides = new[] { Scene.Ray(RC_Direction.LEFT, 0, 0.5f, 0.4f), Scene.Ray(RC_Direction.RIGHT, 0, 0.5f, 0.4f) };
 		controller.kFeetColliderLayerMask = controller.kSideColliderLayerMask = (1 << Floor) | (1 << Wall);
 		go.AddComponent<SimpleCharacterInput>();
 		go.AddComponent<KSimpleSpyDeath>().kName = "death";
@@ -88,7 +61,7 @@ public class EnemyTests
 
 	static Animation Model(string name, Transform parent, params string[] clips)
 	{
-		Animation animation = Child(name, parent, Vector3.zero).AddComponent<Animation>();
+		Animation animation = Scene.Child(parent, name, Vector3.zero).AddComponent<Animation>();
 		foreach (string clip in clips)
 		{
 			AnimationClip c = new AnimationClip();
@@ -101,10 +74,10 @@ public class EnemyTests
 	/// <summary>A gun firing along -z of its parent model (the way the model faces), from point A, with pooled ammunition.</summary>
 	static T Gun<T>(Transform model, KAmmunition ammunition) where T : KBaseGun
 	{
-		GameObject go = Child("Gun", model, new Vector3(0, 0, -0.3f));
+		GameObject go = Scene.Child(model, "Gun", new Vector3(0, 0, -0.3f));
 		T gun = go.AddComponent<T>();
-		gun.kGunPointA = Child("A", model, new Vector3(0, 0, -1)).transform;
-		gun.kGunPointB = Child("B", model, new Vector3(0, 0.5f, -1)).transform;
+		gun.kGunPointA = Scene.Child(model, "A", new Vector3(0, 0, -1)).transform;
+		gun.kGunPointB = Scene.Child(model, "B", new Vector3(0, 0.5f, -1)).transform;
 		gun.kAmmunition = ammunition;
 		gun.kRateOfFire = 0.5f;
 		gun.kSpeedOfAmmo = 8;
@@ -129,7 +102,7 @@ public class EnemyTests
 	{
 		FenviViaPointManager path = new GameObject("PatrolPath").AddComponent<FenviViaPointManager>();
 		foreach (float x in xs)
-			path.fenviViaPoints.Add(Child("ViaPoint", path.transform, new Vector3(x, 1, 0)).AddComponent<FenviViaPoint>());
+			path.fenviViaPoints.Add(Scene.Child(path.transform, "ViaPoint", new Vector3(x, 1, 0)).AddComponent<FenviViaPoint>());
 		return path;
 	}
 
@@ -173,12 +146,12 @@ public class EnemyTests
 		cat.kBotRendererComponent = go.AddComponent<MeshRenderer>();
 		cat.kBotMaterial = new[] { new Material((Shader)null), new Material((Shader)null) };
 		RaycastCharacterController controller = go.AddComponent<RaycastCharacterController>();
-		controller.feetColliders = new[] { Ray(RC_Direction.DOWN, -0.3f, 0, 1), Ray(RC_Direction.DOWN, 0.3f, 0, 1) };
+		controller.feetColliders = new[] { Scene.Ray(RC_Direction.DOWN, -0.3f, 0, 1), Scene.Ray(RC_Direction.DOWN, 0.3f, 0, 1) };
 		controller.kFeetColliderLayerMask = 1 << Floor;
 		go.AddComponent<SimpleCharacterInput>();
 		Transform model = Model("Model", go.transform).transform;
 		model.eulerAngles = new Vector3(0, 270, 0);
-		GameObject photon = Box("Photon", Ammo, Vector3.zero, new Vector3(0.2f, 0.2f, 1), true, prefabs);
+		GameObject photon = Scene.Box("Photon", Ammo, Vector3.zero, new Vector3(0.2f, 0.2f, 1), true, prefabs);
 		photon.tag = "Ammo";
 		KPhotonAmmo ammo = photon.AddComponent<KPhotonAmmo>();
 		ammo.kLayer = KAmmunitionLayer.K_PLAYER;
@@ -196,8 +169,8 @@ public class EnemyTests
 		go.transform.position = new Vector3(x, top, 0);
 		go.transform.eulerAngles = new Vector3(0, 0, 180);
 		T beam = go.AddComponent<T>();
-		beam.kBeam = Child("Body", go.transform, Vector3.zero).transform;
-		beam.kBeamHead = Child("Head", go.transform, Vector3.zero).transform;
+		beam.kBeam = Scene.Child(go.transform, "Body", Vector3.zero).transform;
+		beam.kBeamHead = Scene.Child(go.transform, "Head", Vector3.zero).transform;
 		BoxCollider box = go.AddComponent<BoxCollider>();
 		box.isTrigger = true;
 		beam.kColliderOfTheEntity = box;
@@ -268,7 +241,7 @@ public class EnemyTests
 			Spy(-30);
 			bot = Bot("Bot", 4, Path(2, 16), Popup(prefabs, group), Debris(prefabs, group));
 			bot.kObstacleLayers = 1 << Wall;
-			Box("Crate", Wall, new Vector3(8, 1, 0), new Vector3(1, 2, 1), false).tag = "Obstacle";
+			Scene.Box("Crate", Wall, new Vector3(8, 1, 0), new Vector3(1, 2, 1), false).tag = "Obstacle";
 		});
 		KBaseBotState patrol = bot.GetComponent<KPatrolBotState>();
 
@@ -328,9 +301,9 @@ public class EnemyTests
 			bullet.kLife = 3;
 			cat = Cat(-10, prefabs);
 
-			GameObject go = Box("Turret", 0, new Vector3(5, 1, 0), Vector3.one, false);
+			GameObject go = Scene.Box("Turret", 0, new Vector3(5, 1, 0), Vector3.one, false);
 			Transform model = Model("Model", go.transform, "shoot").transform;
-			Transform holder = Child("GunHolder", model, Vector3.zero).transform;
+			Transform holder = Scene.Child(model, "GunHolder", Vector3.zero).transform;
 			turret = go.AddComponent<KBaseTurret>();
 			turret.kIsInitOnAwake = true;
 			turret.kTurret = model;
@@ -387,14 +360,14 @@ public class EnemyTests
 			Transform prefabs;
 			Level(out prefabs);
 			cat = Cat(0, prefabs);
-			GameObject laser = Box("BlueLaser", 0, new Vector3(0, 2, 0), new Vector3(0.5f, 4, 1), true);
+			GameObject laser = Scene.Box("BlueLaser", 0, new Vector3(0, 2, 0), new Vector3(0.5f, 4, 1), true);
 			KBlueLaserBeam blue = laser.AddComponent<KBlueLaserBeam>();
 			blue.kStartTime = 0.5f;
 			blue.kDuration = 1.0f;
 			blue.kPauseTime = 1.0f;
 			blue.kBeamHitTime = 0.3f;
 			blue.kParticles = new ParticleSystem[0];
-			beam = Child("Beam", laser.transform, Vector3.zero);
+			beam = Scene.Child(laser.transform, "Beam", Vector3.zero);
 			beam.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
 		});
 
@@ -451,9 +424,9 @@ public class EnemyTests
 			beam = Beam<KDynamicBeamEntity>("DynamicBeam", 5, 4);
 			beam.kIsStatic = false;
 			beam.kIsEndPointIsRay = true;
-			beam.kStartPoint = Child("Start", null, new Vector3(5, 4, 0)).transform;
-			beam.kStartPointOffset = Child("Offset", null, new Vector3(4, 4, 0)).transform;
-			beam.kEndPoint = Child("End", null, Vector3.zero).transform;
+			beam.kStartPoint = Scene.Child(null, "Start", new Vector3(5, 4, 0)).transform;
+			beam.kStartPointOffset = Scene.Child(null, "Offset", new Vector3(4, 4, 0)).transform;
+			beam.kEndPoint = Scene.Child(null, "End", Vector3.zero).transform;
 		});
 		Scene.Run(0.2f);
 		Assert.Equal(new Vector3(5, 0, 0), beam.kEndPoint.position);

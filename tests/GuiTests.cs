@@ -9,42 +9,10 @@ using Xunit;
 public class GuiTests
 {
 	#region scene helpers
-	static Transform Child(Transform parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.transform.localPosition = Vector3.zero;
-		return go.transform;
-	}
-
-	/// <summary>The orthographic camera tagged GUICAMERA that every KGUIManager casts its touches from.</summary>
-	static Camera GuiCamera(Vector3 position)
-	{
-		GameObject go = new GameObject("GUICamera");
-		go.tag = "GUICAMERA";
-		go.transform.position = position;
-		Camera camera = go.AddComponent<Camera>();
-		camera.orthographic = true;
-		camera.orthographicSize = 5.0f;
-		return camera;
-	}
-
-	/// <summary>A panel root: its KGUIManager (touch input, elements collected from its children) and its scene class.</summary>
-	static KGUIManager Panel<T>(string name, Vector3 position) where T : KGUIEvents
-	{
-		GameObject go = new GameObject(name);
-		go.transform.position = position;
-		KGUIManager manager = go.AddComponent<KGUIManager>();
-		manager.kInputType = KGUIInputType.K_TOUCH_ONLY;
-		go.AddComponent<T>();
-		return manager;
-	}
-
 	/// <summary>A GUI element with its id and a 2x2 hit box (the element's collider is half its bound).</summary>
 	static T Element<T>(Transform parent, int id, Vector3 localPosition) where T : KGUIElement
 	{
-		Transform t = Child(parent, typeof(T).Name + id);
-		t.localPosition = localPosition;
+		Transform t = Scene.Child(parent, typeof(T).Name + id, localPosition).transform;
 		T element = t.gameObject.AddComponent<T>();
 		element.kId = id;
 		element.kBoundOfTheElement = new Bounds(Vector3.zero, new Vector3(4.0f, 4.0f, 1.0f));
@@ -64,22 +32,17 @@ public class GuiTests
 
 	static Transform Look(Transform button, string name, params string[] parts)
 	{
-		Transform look = Child(button, name);
+		Transform look = Scene.Child(button, name).transform;
 		look.gameObject.AddComponent<MeshRenderer>();
 		foreach (string part in parts)
 		{
-			GameObject go = Child(look, part).gameObject;
+			GameObject go = Scene.Child(look, part);
 			if (part.Contains("text"))
 				go.AddComponent<TextMesh>();
 			else
 				go.AddComponent<MeshRenderer>();
 		}
 		return look;
-	}
-
-	static string Text(Component root, string path)
-	{
-		return root.transform.Find(path).GetComponent<TextMesh>().text;
 	}
 
 	/// <summary>A simple button keeping its own scale in every state (the scene's state scales are offsets of zero).</summary>
@@ -98,8 +61,8 @@ public class GuiTests
 		KGUIMessageDialog dialog = go.AddComponent<KGUIMessageDialog>();
 		dialog.kInputType = KGUIInputType.K_TOUCH_ONLY;
 		go.AddComponent<TalreLorMessageDialogEvent>();
-		Child(go.transform, "_title").gameObject.AddComponent<TextMesh>();
-		GameObject message = Child(go.transform, "_message").gameObject;
+		Scene.Child(go.transform, "_title").AddComponent<TextMesh>();
+		GameObject message = Scene.Child(go.transform, "_message");
 		message.AddComponent<TextMesh>();
 		message.AddComponent<KGUIMultilineTextMesh>();
 		SimpleButton(go.transform, 0, new Vector3(0.0f, -3.0f, 0.0f));
@@ -122,21 +85,11 @@ public class GuiTests
 		return app;
 	}
 
-	static Camera TheGuiCamera()
-	{
-		return GameObject.FindWithTag("GUICAMERA").GetComponent<Camera>();
-	}
-
-	static void Tap(Component element)
-	{
-		Scene.Tap(TheGuiCamera(), element.transform.position);
-	}
-
 	/// <summary>A finger put down at one world point, moved in steps of a frame to another and lifted there.</summary>
 	static void Drag(Vector3 from, Vector3 to, int steps)
 	{
-		Vector2 start = TheGuiCamera().WorldToScreenPoint(from);
-		Vector2 end = TheGuiCamera().WorldToScreenPoint(to);
+		Vector2 start = Scene.FindGuiCamera().WorldToScreenPoint(from);
+		Vector2 end = Scene.FindGuiCamera().WorldToScreenPoint(to);
 		EngineHost.Touch(0, start, TouchPhase.Began);
 		EngineHost.Step(Scene.Frame);
 		for (int i = 1; i <= steps; i++)
@@ -167,8 +120,8 @@ public class GuiTests
 		KGUIManager panel = null;
 		EngineHost.Build(() =>
 		{
-			GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
-			panel = Panel<RecordingEvents>("ControlPanel", Vector3.zero);
+			Scene.GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
+			panel = Scene.Panel<RecordingEvents>("ControlPanel", Vector3.zero);
 			panel.kIsFocusOnLoad = true;
 			build(panel);
 		});
@@ -193,11 +146,11 @@ public class GuiTests
 		list.kEnableChildEvent = true;
 		list.kSwipeSmoothFactor = 10.0f;
 		list.gameObject.AddComponent<SwipeControl>();
-		Transform container = Child(list.transform, "_container");
+		Transform container = Scene.Child(list.transform, "_container").transform;
 		list.kListItems = new KGUIListItem[pages];
 		for (int p = 0; p < pages; p++)
 		{
-			KGUIListItem page = Child(container, "Page" + p).gameObject.AddComponent<KGUIListItem>();
+			KGUIListItem page = Scene.Child(container, "Page" + p).AddComponent<KGUIListItem>();
 			page.kItemWidth = 1024.0f;
 			page.kItemHeight = 768.0f;
 			list.kListItems[p] = page;
@@ -211,8 +164,8 @@ public class GuiTests
 	/// navigable by controller), the camera tween between them, the message dialog and the preloader.</summary>
 	static void BuildLevelSelectScene()
 	{
-		Camera camera = GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
-		KGUIManager worlds = Panel<TalreLorLevelScene>("LevelPanel", Vector3.zero);
+		Camera camera = Scene.GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
+		KGUIManager worlds = Scene.Panel<TalreLorLevelScene>("LevelPanel", Vector3.zero);
 		worlds.GetComponent<TalreLorLevelScene>().kNextSceneToLoad = "MainMenuScene";
 		ButtonPages(worlds.transform, FirstScene.Worlds, 1, (page, id, position) =>
 		{
@@ -222,7 +175,7 @@ public class GuiTests
 		});
 		SimpleButton(worlds.transform, 99, new Vector3(-5.0f, 4.0f, 0.0f));
 
-		KGUIManager subLevels = Panel<TalreLorSubLevelScene>("SubLevelPanel", kSubLevelPanel);
+		KGUIManager subLevels = Scene.Panel<TalreLorSubLevelScene>("SubLevelPanel", kSubLevelPanel);
 		List<KGUIElement> elements = new List<KGUIElement>();
 		KSwipeControList subList = ButtonPages(subLevels.transform, 2, FirstScene.SubLevels / 2, (page, id, position) =>
 		{
@@ -272,17 +225,17 @@ public class GuiTests
 		KGUIListItemButton[] worldButtons = worlds.GetComponentsInChildren<KGUIListItemButton>();
 		Assert.True(worlds.kIsFocus);
 		Assert.Equal(new[] { false, false, true, true }, System.Array.ConvertAll(worldButtons, b => b.kIsDiabled));
-		Assert.Equal("1/15", Text(worldButtons[0], "_normal/_key_text"));
+		Assert.Equal("1/15", Scene.Text(worldButtons[0], "_normal/_key_text"));
 
-		Tap(worldButtons[0]);
+		Scene.Tap(worldButtons[0]);
 		Scene.Run(1.5f);
 		KGUIManager subLevels = GameObject.Find("SubLevelPanel").GetComponent<KGUIManager>();
 		KGUIListItemButton[] subButtons = subLevels.GetComponentsInChildren<KGUIListItemButton>();
 		Assert.True(subLevels.kIsFocus);
-		Assert.Equal("1", Text(subButtons[0], "_normal/_text"));
-		Assert.Equal("B", Text(subButtons[0], "_normal/_text_grade"));
+		Assert.Equal("1", Scene.Text(subButtons[0], "_normal/_text"));
+		Assert.Equal("B", Scene.Text(subButtons[0], "_normal/_text_grade"));
 		Assert.True(subButtons[0].transform.Find("_normal/_key_image").gameObject.activeSelf);
-		Assert.Equal("", Text(subButtons[1], "_normal/_text_grade"));
+		Assert.Equal("", Scene.Text(subButtons[1], "_normal/_text_grade"));
 		Assert.False(subButtons[1].transform.Find("_normal/_key_image").gameObject.activeSelf);
 		Assert.True(subButtons[2].kIsDiabled);
 		Assert.True(subButtons[2].kDisable.GetComponent<Renderer>().enabled);
@@ -294,18 +247,18 @@ public class GuiTests
 		Assert.Equal(kSubLevelPanel.x, subButtons[9].transform.parent.position.x, 1);
 
 		// The locked bonus explains itself in the message dialog; OK closes it and gives the panel back.
-		Tap(subButtons[15]);
+		Scene.Tap(subButtons[15]);
 		KGUIMessageDialog dialog = Object.FindObjectOfType(typeof(KGUIMessageDialog)) as KGUIMessageDialog;
 		Assert.True(dialog.IsShown);
 		Assert.False(subLevels.kIsFocus);
-		Assert.StartsWith("Clear all 15 levels", Text(dialog, "_message"));
-		Tap(dialog.kElements[0]);
+		Assert.StartsWith("Clear all 15 levels", Scene.Text(dialog, "_message"));
+		Scene.Tap(dialog.kElements[0]);
 		Assert.False(dialog.IsShown);
 		Assert.True(subLevels.kIsFocus);
 
 		KGUIPreLoader preLoader = Scene.Get<KGUIPreLoader>(subLevels.GetComponent<TalreLorSubLevelScene>(), "kPreLoader");
 		Assert.False(preLoader.IsShown());
-		Tap(subButtons[9]);
+		Scene.Tap(subButtons[9]);
 		Assert.True(preLoader.IsShown());
 		Scene.Run(1.2f);
 		Assert.Equal(FirstScene.FirstLevelScene + 9, Application.loadedLevel);
@@ -334,13 +287,13 @@ public class GuiTests
 		list.kTouchSensitivity = 0.4f;
 		list.kSwipeControl = new KGUISwipeControl { kTouchMinTime = 0.5f, kTouchMinDistance = 50.0f, kMaxSwipeSpeed = 5.0f };
 		list.kListItems = new KGUILinkedListItem[3];
-		KGUIScrollPageNavigator dots = Child(panel.transform, "_dots").gameObject.AddComponent<KGUIScrollPageNavigator>();
+		KGUIScrollPageNavigator dots = Scene.Child(panel.transform, "_dots").AddComponent<KGUIScrollPageNavigator>();
 		for (int i = 0; i < 3; i++)
 		{
-			list.kListItems[i] = Child(list.transform, "Page" + i).gameObject.AddComponent<KGUILinkedListItem>();
+			list.kListItems[i] = Scene.Child(list.transform, "Page" + i).AddComponent<KGUILinkedListItem>();
 			list.kListItems[i].kItemWidth = 1024.0f;
-			KGUISimpleNavigatorItem dot = Child(dots.transform, "Dot" + i).gameObject.AddComponent<KGUISimpleNavigatorItem>();
-			dot.kSelected = Child(dot.transform, "_selected").gameObject;
+			KGUISimpleNavigatorItem dot = Scene.Child(dots.transform, "Dot" + i).AddComponent<KGUISimpleNavigatorItem>();
+			dot.kSelected = Scene.Child(dot.transform, "_selected");
 			dots.kNavigatorItems.Add(dot);
 		}
 		list.kPageNavigator = dots;
@@ -370,8 +323,8 @@ public class GuiTests
 		});
 		Assert.False(toggle.kToggleOn.GetComponent<Renderer>().enabled);
 
-		Tap(button);
-		Tap(toggle);
+		Scene.Tap(button);
+		Scene.Tap(toggle);
 		Drag(slider.transform.position, slider.transform.position + new Vector3(2.0f, 0.0f, 0.0f), 2);
 
 		Assert.True(toggle.kToggleState);
@@ -390,7 +343,7 @@ public class GuiTests
 		KGUISwipeList list = null;
 		EngineHost.Build(() =>
 		{
-			GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
+			Scene.GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
 			list = PagedList(Vector3.zero);
 		});
 		EngineHost.Step(Scene.Frame);
@@ -419,10 +372,10 @@ public class GuiTests
 
 		dialog.ShowDialog(new Vector3(0.0f, 0.0f, -5.0f), "Unlock", "Spend 3 keys?", KEnumGUIMessageDialog.YesOrNo);
 		Assert.False(panel.kIsFocus);
-		Assert.Equal("Unlock", Text(dialog, "_title"));
+		Assert.Equal("Unlock", Scene.Text(dialog, "_title"));
 		Assert.False(dialog.kElements[0].gameObject.activeSelf);
 		Assert.True(dialog.kElements[2].gameObject.activeSelf);
-		Tap(dialog.kElements[2]);
+		Scene.Tap(dialog.kElements[2]);
 		Assert.Equal(2, answer);
 		Assert.False(dialog.IsShown);
 		Assert.True(panel.kIsFocus);
@@ -439,9 +392,9 @@ public class GuiTests
 
 	static T Widget<T>(Transform parent, string name, params string[] texts) where T : Component
 	{
-		Transform widget = Child(parent, name);
+		Transform widget = Scene.Child(parent, name).transform;
 		foreach (string text in texts)
-			Child(widget, text).gameObject.AddComponent<TextMesh>();
+			Scene.Child(widget, text).AddComponent<TextMesh>();
 		return widget.gameObject.AddComponent<T>();
 	}
 
@@ -454,7 +407,7 @@ public class GuiTests
 		Scene.Fresh();
 		EngineHost.Build(() =>
 		{
-			GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
+			Scene.GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
 			GameObject go = new GameObject("FinishedDialog");
 			go.transform.position = new Vector3(0.0f, 100.0f, 0.0f);
 			go.AddComponent<KGUIDialog>().kInputType = KGUIInputType.K_TOUCH_ONLY;
@@ -468,7 +421,7 @@ public class GuiTests
 			Widget<KGUIHudTries>(go.transform, "Tries", "_try_text", "_try");
 			keys = Widget<KGUIKey>(go.transform, "Keys", "_text");
 			foreach (string widget in new[] { "BestTime", "Rank" })
-				Child(go.transform.Find(widget), "_blink_green").gameObject.AddComponent<Animator>();
+				Scene.Child(go.transform.Find(widget), "_blink_green").AddComponent<Animator>();
 			stars = Widget<KGUIHudStar>(go.transform, "Stars");
 			stars.kStarGameObjects = new GameObject[3];
 			stars.kStarOutLineGameObjects = new GameObject[3];
@@ -489,12 +442,12 @@ public class GuiTests
 		keys.SetKeyCount(3);
 
 		Assert.True(dialog.IsShown);
-		Assert.Equal("12:50", Text(dialog, "Time/_text"));
-		Assert.Equal("10:25", Text(dialog, "BestTime/_text"));
-		Assert.Equal("A", Text(dialog, "Rank/_text"));
-		Assert.Equal("Try", Text(dialog, "Tries/_try_text"));
-		Assert.Equal("1", Text(dialog, "Tries/_try"));
-		Assert.Equal("3", Text(dialog, "Keys/_text"));
+		Assert.Equal("12:50", Scene.Text(dialog, "Time/_text"));
+		Assert.Equal("10:25", Scene.Text(dialog, "BestTime/_text"));
+		Assert.Equal("A", Scene.Text(dialog, "Rank/_text"));
+		Assert.Equal("Try", Scene.Text(dialog, "Tries/_try_text"));
+		Assert.Equal("1", Scene.Text(dialog, "Tries/_try"));
+		Assert.Equal("3", Scene.Text(dialog, "Keys/_text"));
 		Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(stars.kStarGameObjects, s => s.GetComponent<Renderer>().enabled));
 		Assert.Equal(new[] { false, false, true }, System.Array.ConvertAll(stars.kStarOutLineGameObjects, s => s.GetComponent<Renderer>().enabled));
 		Assert.True(dialog.transform.Find("Rank/_blink_green").gameObject.activeSelf);
@@ -544,7 +497,7 @@ public class GuiTests
 		GameObject padHint = null;
 		KApplication app = Boot("MainMenuScene", () =>
 		{
-			GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
+			Scene.GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
 			list = PagedList(Vector3.zero);
 			padHint = new GameObject("PadHint");
 			padHint.AddComponent<TalreLorControllerElement>();

@@ -9,7 +9,7 @@ public class MechanismTests
 {
 	static Transform Part(Transform parent, string name, int layer, Vector3 localPosition, Vector3 size)
 	{
-		GameObject go = ShooterLevel.Box(name, layer, Vector3.zero, size);
+		GameObject go = Scene.Box(name, layer, Vector3.zero, size);
 		go.transform.parent = parent;
 		go.transform.localPosition = localPosition;
 		return go.transform;
@@ -28,7 +28,7 @@ public class MechanismTests
 		ShooterLevel level = ShooterLevel.Build(0, l =>
 		{
 			door = TwoPartDoor<KSimpleDoor>(4);
-			GameObject trigger = ShooterLevel.Box("DoorTrigger", KLayer.K_TRIGGER, new Vector3(2, 1, 0), new Vector3(1, 2, 1), true);
+			GameObject trigger = Scene.Box("DoorTrigger", KLayer.K_TRIGGER, new Vector3(2, 1, 0), new Vector3(1, 2, 1), true);
 			trigger.AddComponent<KDoorTriggerEvent>().kDoor = door;
 		});
 		Scene.Run(0.2f);
@@ -94,8 +94,8 @@ public class MechanismTests
 			GameObject pistonObject = new GameObject("Piston");
 			pistonObject.transform.position = new Vector3(8, 0, 0);
 			KPistonEntity pistonEntity = pistonObject.AddComponent<KPistonEntity>();
-			Transform top = ShooterLevel.Child(pistonObject.transform, "Top", new Vector3(0, 3, 0));
-			Transform bottom = ShooterLevel.Child(pistonObject.transform, "Bottom", new Vector3(0, 1, 0));
+			Transform top = Scene.Child(pistonObject.transform, "Top", new Vector3(0, 3, 0)).transform;
+			Transform bottom = Scene.Child(pistonObject.transform, "Bottom", new Vector3(0, 1, 0)).transform;
 			piston = Part(pistonObject.transform, "Head", ShooterLevel.WallLayer, Vector3.zero, Vector3.one);
 			KPistonEntityTranslate mover = piston.gameObject.AddComponent<KPistonEntityTranslate>();
 			mover.kIsLoop = true;
@@ -145,13 +145,13 @@ public class MechanismTests
 		KControllableLift lift = null;
 		ShooterLevel level = ShooterLevel.Build(0, l =>
 		{
-			GameObject liftObject = ShooterLevel.Box("Lift", ShooterLevel.FloorLayer, new Vector3(6, -0.1f, 0), new Vector3(2, 0.2f, 1));
+			GameObject liftObject = Scene.Box("Lift", ShooterLevel.FloorLayer, new Vector3(6, -0.1f, 0), new Vector3(2, 0.2f, 1));
 			lift = liftObject.AddComponent<KControllableLift>();
 			lift.kSpeed = 2;
 			lift.kMinHeight = -0.1f;
 			lift.kMaxHeight = 3;
 			lift.kLiftStateOnAwake = KEnumLiftState.K_BOTTOM;
-			GameObject consoleObject = ShooterLevel.Box("Console", KLayer.K_TRIGGER, new Vector3(3, 1.05f, 0), new Vector3(1, 1.9f, 1), true);
+			GameObject consoleObject = Scene.Box("Console", KLayer.K_TRIGGER, new Vector3(3, 1.05f, 0), new Vector3(1, 1.9f, 1), true);
 			KLiftConsole console = consoleObject.AddComponent<KLiftConsole>();
 			console.kLiftEntity = lift;
 			console.kLiftStateTo = KEnumLiftState.K_TOP;
@@ -177,7 +177,7 @@ public class MechanismTests
 		Scene.Fresh();
 		ShooterLevel level = ShooterLevel.Build(0, l =>
 		{
-			GameObject pad = ShooterLevel.Box("JumpPad", ShooterLevel.FloorLayer, new Vector3(3, 0.1f, 0), new Vector3(1, 0.2f, 1));
+			GameObject pad = Scene.Box("JumpPad", ShooterLevel.FloorLayer, new Vector3(3, 0.1f, 0), new Vector3(1, 0.2f, 1));
 			pad.AddComponent<KJumpPad>().kForce = 12;
 		});
 		Scene.Run(0.2f);
@@ -200,7 +200,7 @@ public class MechanismTests
 		KMovingPlatform platform = null;
 		ShooterLevel level = ShooterLevel.Build(0, l =>
 		{
-			GameObject go = ShooterLevel.Box("Platform", ShooterLevel.FloorLayer, new Vector3(0, 2.9f, 0), new Vector3(2, 0.2f, 1));
+			GameObject go = Scene.Box("Platform", ShooterLevel.FloorLayer, new Vector3(0, 2.9f, 0), new Vector3(2, 0.2f, 1));
 			platform = go.AddComponent<KMovingPlatform>();
 			platform.velocity = new Vector3(1, 0, 0);
 		});
@@ -219,7 +219,7 @@ public class MechanismTests
 		KEntityChange change = null;
 		ShooterLevel level = ShooterLevel.Build(0, l =>
 		{
-			GameObject go = ShooterLevel.Box("Timed", ShooterLevel.FloorLayer, new Vector3(0, 2.9f, 0), new Vector3(2, 0.2f, 1));
+			GameObject go = Scene.Box("Timed", ShooterLevel.FloorLayer, new Vector3(0, 2.9f, 0), new Vector3(2, 0.2f, 1));
 			MeshRenderer renderer = go.AddComponent<MeshRenderer>();
 			change = go.AddComponent<KEntityChange>();
 			change.kEnabled = true;
@@ -253,7 +253,7 @@ public class MechanismTests
 		KDraggableBox box = null;
 		ShooterLevel level = ShooterLevel.Build(0, l =>
 		{
-			GameObject go = ShooterLevel.Box("Box", KLayer.K_TRIGGER, new Vector3(3, 1, 0), new Vector3(3, 2, 1), true);
+			GameObject go = Scene.Box("Box", KLayer.K_TRIGGER, new Vector3(3, 1, 0), new Vector3(3, 2, 1), true);
 			Part(go.transform, "Solid", ShooterLevel.WallLayer, Vector3.zero, new Vector3(1, 2, 1));
 			box = go.AddComponent<KDraggableBox>();
 			box.kWidthOfTheDragObject = 1;

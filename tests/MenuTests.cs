@@ -54,13 +54,9 @@ public class MenuTests
 
 			new GameObject("Background").AddComponent<KGUIBackground>();
 
-			GameObject cameraObject = new GameObject("GUICamera");
-			cameraObject.tag = "GUICAMERA";
-			cameraObject.transform.position = new Vector3(0.0f, 0.0f, -10.0f);
-			Camera = cameraObject.AddComponent<Camera>();
-			Camera.orthographic = true;
-			Camera.orthographicSize = 5.0f;
-			Fade = Child(cameraObject.transform, "fadeobject", new Vector3(0.0f, 0.0f, 1.0f)).AddComponent<MeshRenderer>();
+			Camera = Scene.GuiCamera(new Vector3(0.0f, 0.0f, -10.0f));
+			GameObject cameraObject = Camera.gameObject;
+			Fade = Scene.Child(cameraObject.transform, "fadeobject", new Vector3(0.0f, 0.0f, 1.0f)).AddComponent<MeshRenderer>();
 			cameraObject.AddComponent<KCamera>().kInitOnAwake = true;
 			KGUICameraTween tween = cameraObject.AddComponent<KGUICameraTween>();
 			tween.kEnabled = true;
@@ -81,8 +77,8 @@ public class MenuTests
 			Dialog = dialog.AddComponent<KGUIMessageDialog>();
 			Dialog.kInputType = KGUIInputType.K_TOUCH_ONLY;
 			dialog.AddComponent<TalreLorMessageDialogEvent>();
-			Child(dialog.transform, "_title", new Vector3(0.0f, 2.0f, 0.0f)).AddComponent<TextMesh>();
-			GameObject message = Child(dialog.transform, "_message", Vector3.zero);
+			Scene.Child(dialog.transform, "_title", new Vector3(0.0f, 2.0f, 0.0f)).AddComponent<TextMesh>();
+			GameObject message = Scene.Child(dialog.transform, "_message", Vector3.zero);
 			message.AddComponent<TextMesh>();
 			message.AddComponent<KGUIMultilineTextMesh>();
 			// Slots OK, Yes, No in this order; Yes and OK answer 0, No answers 1.
@@ -94,24 +90,24 @@ public class MenuTests
 		void BuildCharacters(KGUIManager panel)
 		{
 			TalreLorCharacterScene scene = panel.GetComponent<TalreLorCharacterScene>();
-			GameObject frame = Child(panel.transform, "_character_big_frame", new Vector3(0.0f, 2.0f, 0.0f));
-			Child(frame.transform, "_spy_name_text", Vector3.zero).AddComponent<TextMesh>();
-			GameObject keys = Child(panel.transform, "_keys", new Vector3(5.0f, 3.0f, 0.0f));
-			Child(keys.transform, "_text", Vector3.zero).AddComponent<TextMesh>();
+			GameObject frame = Scene.Child(panel.transform, "_character_big_frame", new Vector3(0.0f, 2.0f, 0.0f));
+			Scene.Child(frame.transform, "_spy_name_text", Vector3.zero).AddComponent<TextMesh>();
+			GameObject keys = Scene.Child(panel.transform, "_keys", new Vector3(5.0f, 3.0f, 0.0f));
+			Scene.Child(keys.transform, "_text", Vector3.zero).AddComponent<TextMesh>();
 			keys.AddComponent<KGUIKey>();
 			scene.kCharacterList = new Transform[FirstScene.Characters];
 			for (int i = 0; i < FirstScene.Characters; i++)
 			{
-				scene.kCharacterList[i] = Child(frame.transform, "_spy" + i, Vector3.zero).transform;
+				scene.kCharacterList[i] = Scene.Child(frame.transform, "_spy" + i, Vector3.zero).transform;
 				KGUICharacterButton button = Button<KGUICharacterButton>(panel, "_character" + i, i, new Vector3(-4.5f + i * 3.0f, -3.0f, 0.0f));
 				button.kName = "Agent " + i;
 				Scene.Set(button, "kUnLockNumber", 3 * i);
-				Child(button.transform, "_name_text", new Vector3(0.0f, -1.0f, 0.0f)).AddComponent<TextMesh>();
-				GameObject locked = Child(Child(button.transform, "_button", Vector3.zero).transform, "Locked", Vector3.zero);
-				Child(locked.transform, "_unlock_text", Vector3.zero).AddComponent<TextMesh>();
+				Scene.Child(button.transform, "_name_text", new Vector3(0.0f, -1.0f, 0.0f)).AddComponent<TextMesh>();
+				GameObject locked = Scene.Child(Scene.Child(button.transform, "_button", Vector3.zero).transform, "Locked", Vector3.zero);
+				Scene.Child(locked.transform, "_unlock_text", Vector3.zero).AddComponent<TextMesh>();
 				KGUICharacterToggleEvent toggle = button.gameObject.AddComponent<KGUICharacterToggleEvent>();
-				toggle.kNormalState = Child(button.transform, "_normal", Vector3.zero).transform;
-				toggle.kSelectedState = Child(button.transform, "_selected", Vector3.zero).transform;
+				toggle.kNormalState = Scene.Child(button.transform, "_normal", Vector3.zero).transform;
+				toggle.kSelectedState = Scene.Child(button.transform, "_selected", Vector3.zero).transform;
 				toggle.kDisabledState = locked.transform;
 			}
 			Button<KGUISimpleButton>(panel, "_close", 99, new Vector3(-5.0f, 3.0f, 0.0f));
@@ -119,7 +115,7 @@ public class MenuTests
 
 		void BuildHelp(KGUIManager panel)
 		{
-			GameObject list = Child(panel.transform, "_help_list", Vector3.zero);
+			GameObject list = Scene.Child(panel.transform, "_help_list", Vector3.zero);
 			list.AddComponent<SwipeControl>();
 			HelpList = list.AddComponent<KSwipeControList>();
 			HelpList.kListWidth = 1024.0f;
@@ -127,11 +123,11 @@ public class MenuTests
 			HelpList.kAutoBoundAxis = KEnumAutoBoundAxis.XY;
 			HelpList.kFirstListItemStartAt = KGUIAlign.KGUI_TOP;
 			HelpList.kSwipeSmoothFactor = 10.0f;
-			GameObject container = Child(list.transform, "_container", Vector3.zero);
+			GameObject container = Scene.Child(list.transform, "_container", Vector3.zero);
 			HelpList.kListItems = new KGUIListItem[3];
 			for (int i = 0; i < 3; i++)
 			{
-				KGUIListItem page = Child(container.transform, "_page" + i, Vector3.zero).AddComponent<KGUIListItem>();
+				KGUIListItem page = Scene.Child(container.transform, "_page" + i, Vector3.zero).AddComponent<KGUIListItem>();
 				page.kItemWidth = 1024.0f;
 				page.kItemHeight = 768.0f;
 				HelpList.kListItems[i] = page;
@@ -180,25 +176,12 @@ public class MenuTests
 
 	static KGUIManager Panel<T>(int index) where T : KGUIEvents
 	{
-		GameObject go = new GameObject(typeof(T).Name);
-		go.transform.position = new Vector3(index * PanelSpacing, 0.0f, 0.0f);
-		KGUIManager manager = go.AddComponent<KGUIManager>();
-		manager.kInputType = KGUIInputType.K_TOUCH_ONLY;
-		go.AddComponent<T>();
-		return manager;
-	}
-
-	static GameObject Child(Transform parent, string name, Vector3 localPosition)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.transform.localPosition = localPosition;
-		return go;
+		return Scene.Panel<T>(typeof(T).Name, new Vector3(index * PanelSpacing, 0.0f, 0.0f));
 	}
 
 	static T Button<T>(Component panel, string name, int id, Vector3 localPosition) where T : KGUIControlElement
 	{
-		T button = Child(panel.transform, name, localPosition).AddComponent<T>();
+		T button = Scene.Child(panel.transform, name, localPosition).AddComponent<T>();
 		button.kId = id;
 		button.kBoundOfTheElement = new Bounds(Vector3.zero, new Vector3(2.0f, 2.0f, 1.0f));
 		KGUISimpleButton simple = button as KGUISimpleButton;
@@ -210,8 +193,8 @@ public class MenuTests
 	static KGUIToggleButton Toggle(KGUIManager panel, string name, int id, Vector3 localPosition)
 	{
 		KGUIToggleButton toggle = Button<KGUIToggleButton>(panel, name, id, localPosition);
-		toggle.kToggleOn = Child(toggle.transform, "_on", Vector3.zero).AddComponent<MeshRenderer>().transform;
-		toggle.kToggleOff = Child(toggle.transform, "_off", Vector3.zero).AddComponent<MeshRenderer>().transform;
+		toggle.kToggleOn = Scene.Child(toggle.transform, "_on", Vector3.zero).AddComponent<MeshRenderer>().transform;
+		toggle.kToggleOff = Scene.Child(toggle.transform, "_off", Vector3.zero).AddComponent<MeshRenderer>().transform;
 		return toggle;
 	}
 

@@ -12,19 +12,6 @@ public class PoolTests
 		Assert.Equal(FirstScene.SceneNames[1], Application.loadedLevelName);
 	}
 
-	/// <summary>A prefab asset: not part of the scene, so it is kept inactive and gets no messages.</summary>
-	static GameObject Prefab(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		return go;
-	}
-
-	static T Prefab<T>(string name) where T : Component
-	{
-		return Prefab(name).AddComponent<T>();
-	}
-
 	/// <summary>The scene's entity pool manager with one group holding the given entries.</summary>
 	static TalreLorEntityPoolManager EntityPool(params KPoolGameEntity[] entries)
 	{
@@ -64,7 +51,7 @@ public class PoolTests
 		KPoolGameEntity bullets = null;
 		EngineHost.Build(() =>
 		{
-			KBulletEntity bullet = Prefab<KBulletEntity>("Bullet");
+			KBulletEntity bullet = Scene.Prefab<KBulletEntity>("Bullet");
 			bullet.kLife = 0.5f;
 			bullets = new KPoolGameEntity { kName = "Bullet", kNumberOfClone = 2, kPoolGameEntity = bullet };
 			EntityPool(bullets);
@@ -100,7 +87,7 @@ public class PoolTests
 		GameObject smoke = null;
 		EngineHost.Build(() =>
 		{
-			smoke = Prefab("Smoke");
+			smoke = Scene.Prefab("Smoke");
 			new GameObject("Puff").transform.parent = smoke.transform;
 			KResourceCacheManager cache = new GameObject("ResourceCache").AddComponent<KResourceCacheManager>();
 			cache.talreLorObjects = new[] { new TalreLorObjectCache { kName = "Smoke", kCacheSize = 2, talreLorObject = smoke } };

@@ -47,6 +47,96 @@ static class Scene
 		EngineHost.Tap(camera.WorldToScreenPoint(worldPoint), Frame);
 	}
 
+	/// <summary>An object with a box collider, standing at a world position (under parent, where one is given).</summary>
+	public static GameObject Box(string name, int layer, Vector3 position, Vector3 size, bool trigger = false, Transform parent = null)
+	{
+		GameObject go = new GameObject(name);
+		go.layer = layer;
+		if (parent != null)
+			go.transform.parent = parent;
+		go.transform.position = position;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = trigger;
+		return go;
+	}
+
+	/// <summary>An empty object under parent (none: at the root) at a local position.</summary>
+	public static GameObject Child(Transform parent, string name, Vector3 localPosition = default(Vector3))
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		go.transform.localPosition = localPosition;
+		return go;
+	}
+
+	/// <summary>One ray of a character controller, offset (x, y) from its transform.</summary>
+	public static RaycastCollider Ray(RC_Direction direction, float x, float y, float distance)
+	{
+		return new RaycastCollider { direction = direction, offset = new Vector3(x, y, 0), distance = distance };
+	}
+
+	/// <summary>A prefab asset: not part of the scene, so it is kept inactive and gets no messages.</summary>
+	public static GameObject Prefab(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	public static T Prefab<T>(string name) where T : Component
+	{
+		return Prefab(name).AddComponent<T>();
+	}
+
+	/// <summary>The orthographic camera tagged GUICAMERA that the KGUIManagers cast touches from.</summary>
+	public static Camera GuiCamera(Vector3 position)
+	{
+		GameObject go = new GameObject("GUICamera");
+		go.tag = "GUICAMERA";
+		go.transform.position = position;
+		Camera camera = go.AddComponent<Camera>();
+		camera.orthographic = true;
+		camera.orthographicSize = 5.0f;
+		return camera;
+	}
+
+	/// <summary>The scene's GUI camera, found by its tag.</summary>
+	public static Camera FindGuiCamera()
+	{
+		return GameObject.FindWithTag("GUICAMERA").GetComponent<Camera>();
+	}
+
+	/// <summary>A finger tapping the screen where the GUI camera shows the element.</summary>
+	public static void Tap(Component element)
+	{
+		Tap(FindGuiCamera(), element.transform.position);
+	}
+
+	/// <summary>A GUI manager on touch input, on a new object at a world position.</summary>
+	public static T Manager<T>(string name, Vector3 position) where T : KGUIManager
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = position;
+		T manager = go.AddComponent<T>();
+		manager.kInputType = KGUIInputType.K_TOUCH_ONLY;
+		return manager;
+	}
+
+	/// <summary>A panel root: its KGUIManager (touch input, elements collected from its children) and its scene class.</summary>
+	public static KGUIManager Panel<T>(string name, Vector3 position) where T : KGUIEvents
+	{
+		KGUIManager manager = Manager<KGUIManager>(name, position);
+		manager.gameObject.AddComponent<T>();
+		return manager;
+	}
+
+	/// <summary>The text of the text mesh at path below root.</summary>
+	public static string Text(Component root, string path)
+	{
+		return root.transform.Find(path).GetComponent<TextMesh>().text;
+	}
+
 	static FieldInfo Find(Type type, string name)
 	{
 		for (Type t = type; t != null; t = t.BaseType)

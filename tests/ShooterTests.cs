@@ -39,24 +39,13 @@ sealed class ShooterLevel
 		{
 			level.Pools = new GameObject("Pools").AddComponent<TalreLorEntityPoolManager>();
 			level.Audio = new GameObject("LevelAudio").AddComponent<KLevelAudioManager>();
-			Box("Floor", FloorLayer, new Vector3(0, -0.5f, 0), new Vector3(60, 1, 1));
+			Scene.Box("Floor", FloorLayer, new Vector3(0, -0.5f, 0), new Vector3(60, 1, 1));
 			level.BuildHud();
 			level.BuildPlayer(new Vector3(x, 1, 0));
 			if (extra != null)
 				extra(level);
 		});
 		return level;
-	}
-
-	public static GameObject Box(string name, int layer, Vector3 position, Vector3 size, bool trigger = false)
-	{
-		GameObject go = new GameObject(name);
-		go.layer = layer;
-		go.transform.position = position;
-		BoxCollider box = go.AddComponent<BoxCollider>();
-		box.size = size;
-		box.isTrigger = trigger;
-		return go;
 	}
 
 	/// <summary>An inactive object standing for a prefab, put in a pool group of its own.</summary>
@@ -100,11 +89,6 @@ sealed class ShooterLevel
 		return clip;
 	}
 
-	static RaycastCollider Ray(float x, float y, RC_Direction direction, float distance)
-	{
-		return new RaycastCollider { offset = new Vector3(x, y, 0), direction = direction, distance = distance };
-	}
-
 	/// <summary>A HUD control; its state scales are zero, as a scene sets them (they are added to the base scale).</summary>
 	static T Button<T>(Transform hud, string name, float x, float y) where T : KGUIControlElement
 	{
@@ -122,12 +106,8 @@ sealed class ShooterLevel
 
 	void BuildHud()
 	{
-		GameObject cameraObject = new GameObject("GUICamera");
-		cameraObject.tag = "GUICAMERA";
-		cameraObject.transform.position = new Vector3(1000, 0, -10);
-		GuiCamera = cameraObject.AddComponent<Camera>();
-		GuiCamera.orthographic = true;
-		GuiCamera.orthographicSize = 5;
+		GuiCamera = Scene.GuiCamera(new Vector3(1000, 0, -10));
+		GameObject cameraObject = GuiCamera.gameObject;
 		KGUICameraEvents events = cameraObject.AddComponent<KGUICameraEvents>();
 
 		GameObject hud = new GameObject("Hud");
@@ -164,8 +144,8 @@ sealed class ShooterLevel
 	public static KLaserGun LaserGun(string name, KLaserAmmo ammo, KAmmunitionLayer layer)
 	{
 		KLaserGun gun = new GameObject(name).AddComponent<KLaserGun>();
-		gun.kGunPointA = Child(gun.transform, "PointA", Vector3.zero);
-		gun.kGunPointB = Child(gun.transform, "PointB", Vector3.up);
+		gun.kGunPointA = Scene.Child(gun.transform, "PointA", Vector3.zero).transform;
+		gun.kGunPointB = Scene.Child(gun.transform, "PointB", Vector3.up).transform;
 		gun.kAmmunition = ammo;
 		gun.kLayer = layer;
 		gun.kFireOnStart = true;
@@ -181,18 +161,16 @@ sealed class ShooterLevel
 		player.layer = KLayerManager.Player;
 		player.transform.position = position;
 
-		GameObject model = new GameObject("Model");
-		model.transform.parent = player.transform;
-		model.transform.localPosition = Vector3.zero;
+		GameObject model = Scene.Child(player.transform, "Model");
 		MeshRenderer body = model.AddComponent<MeshRenderer>();
-		Transform holder = Child(model.transform, "GunHolder", new Vector3(0, 0.2f, 0.8f));
+		Transform holder = Scene.Child(model.transform, "GunHolder", new Vector3(0, 0.2f, 0.8f)).transform;
 		Gun = LaserGun("LaserGun", LaserAmmo("LaserAmmo", KAmmunitionLayer.K_PLAYER), KAmmunitionLayer.K_PLAYER);
 
 		Controller = player.AddComponent<RaycastCharacterController>();
-		Controller.feetColliders = new[] { Ray(-0.3f, 0, RC_Direction.DOWN, 1), Ray(0.3f, 0, RC_Direction.DOWN, 1) };
-		Controller.headColliders = new[] { Ray(-0.3f, 0, RC_Direction.UP, 1), Ray(0.3f, 0, RC_Direction.UP, 1) };
-		Controller.sides = new[] { Ray(0, 0.5f, RC_Direction.LEFT, 0.4f), Ray(0, -0.5f, RC_Direction.LEFT, 0.4f),
-			Ray(0, 0.5f, RC_Direction.RIGHT, 0.4f), Ray(0, -0.5f, RC_Direction.RIGHT, 0.4f) };
+		Controller.feetColliders = new[] { Scene.Ray(RC_Direction.DOWN, -0.3f, 0, 1), Scene.Ray(RC_Direction.DOWN, 0.3f, 0, 1) };
+		Controller.headColliders = new[] { Scene.Ray(RC_Direction.UP, -0.3f, 0, 1), Scene.Ray(RC_Direction.UP, 0.3f, 0, 1) };
+		Controller.sides = new[] { Scene.Ray(RC_Direction.LEFT, 0, 0.5f, 0.4f), Scene.Ray(RC_Direction.LEFT, 0, -0.5f, 0.4f),
+			Scene.Ray(RC_Direction.RIGHT, 0, 0.5f, 0.4f), Scene.Ray(RC_Direction.RIGHT, 0, -0.5f, 0.4f) };
 		int solid = (1 << FloorLayer) | (1 << WallLayer);
 		Controller.kFeetColliderLayerMask = solid;
 		Controller.kHeadColliderLayerMask = solid;
@@ -257,14 +235,6 @@ sealed class ShooterLevel
 				ray.transform = controller.transform;
 		}
 		return bound;
-	}
-
-	public static Transform Child(Transform parent, string name, Vector3 localPosition)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.transform.localPosition = localPosition;
-		return go.transform;
 	}
 
 	#region input

@@ -46,24 +46,6 @@ public class SpyLevelTests
 		return app;
 	}
 
-	static GameObject Box(string name, int layer, Vector3 center, Vector3 size, bool trigger, Transform parent = null)
-	{
-		GameObject go = new GameObject(name);
-		go.layer = layer;
-		if (parent != null)
-			go.transform.parent = parent;
-		go.transform.position = center;
-		BoxCollider box = go.AddComponent<BoxCollider>();
-		box.size = size;
-		box.isTrigger = trigger;
-		return go;
-	}
-
-	static RaycastCollider Ray(RC_Direction direction, float x, float y, float distance)
-	{
-		return new RaycastCollider { direction = direction, offset = new Vector3(x, y, 0), distance = distance };
-	}
-
 	static T Pooled<T>(string name, Transform prefabs, KPoolGameEntityGroup group) where T : KPooledGameEntity
 	{
 		GameObject go = new GameObject(name);
@@ -84,7 +66,7 @@ public class SpyLevelTests
 	/// <summary>A spy prefab: controller with its rays, mobile input, animation states and the model's clips.</summary>
 	static KSimpleSpy Spy(string name, Transform prefabs, KSimpleSpyFootStep footStep, KExplodeBot explode)
 	{
-		GameObject go = Box(name, Player, Vector3.zero, new Vector3(0.8f, 2, 1), false, prefabs);
+		GameObject go = Scene.Box(name, Player, Vector3.zero, new Vector3(0.8f, 2, 1), false, prefabs);
 		go.tag = "Player";
 		Rigidbody body = go.AddComponent<Rigidbody>();
 		body.isKinematic = true;
@@ -93,9 +75,9 @@ public class SpyLevelTests
 		spy.kIsInitOnAwake = true;
 		spy.kIsChilds = true;
 		RaycastCharacterController controller = go.AddComponent<RaycastCharacterController>();
-		controller.feetColliders = new[] { Ray(RC_Direction.DOWN, -0.3f, 0, 1), Ray(RC_Direction.DOWN, 0.3f, 0, 1) };
-		controller.headColliders = new[] { Ray(RC_Direction.UP, -0.3f, 0, 1), Ray(RC_Direction.UP, 0.3f, 0, 1) };
-		controller.sides = new[] { Ray(RC_Direction.LEFT, 0, 0.5f, 0.4f), Ray(RC_Direction.LEFT, 0, -0.5f, 0.4f), Ray(RC_Direction.RIGHT, 0, 0.5f, 0.4f), Ray(RC_Direction.RIGHT, 0, -0.5f, 0.4f) };
+		controller.feetColliders = new[] { Scene.Ray(RC_Direction.DOWN, -0.3f, 0, 1), Scene.Ray(RC_Direction.DOWN, 0.3f, 0, 1) };
+		controller.headColliders = new[] { Scene.Ray(RC_Direction.UP, -0.3f, 0, 1), Scene.Ray(RC_Direction.UP, 0.3f, 0, 1) };
+		controller.sides = new[] { Scene.Ray(RC_Direction.LEFT, 0, 0.5f, 0.4f), Scene.Ray(RC_Direction.LEFT, 0, -0.5f, 0.4f), Scene.Ray(RC_Direction.RIGHT, 0, 0.5f, 0.4f), Scene.Ray(RC_Direction.RIGHT, 0, -0.5f, 0.4f) };
 		controller.kFeetColliderLayerMask = controller.kHeadColliderLayerMask = controller.kSideColliderLayerMask = (1 << Floor) | (1 << Wall);
 		controller.walldetails.allowWallSlide = true;
 		controller.walldetails.wallJumpVelocity = 4;
@@ -189,14 +171,14 @@ public class SpyLevelTests
 
 		new GameObject("LevelEvents").AddComponent<KSimpleSpyLevelEvent>();
 
-		Box("Floor", Floor, new Vector3(15, -0.5f, 0), new Vector3(50, 1, 1), false);
-		Box("Wall", Wall, new Vector3(-3.5f, 3, 0), new Vector3(1, 6, 1), false);
+		Scene.Box("Floor", Floor, new Vector3(15, -0.5f, 0), new Vector3(50, 1, 1), false);
+		Scene.Box("Wall", Wall, new Vector3(-3.5f, 3, 0), new Vector3(1, 6, 1), false);
 
-		GameObject card = Box("MemoryCard", 0, new Vector3(3, 1, 0), new Vector3(0.5f, 0.5f, 1), true);
+		GameObject card = Scene.Box("MemoryCard", 0, new Vector3(3, 1, 0), new Vector3(0.5f, 0.5f, 1), true);
 		card.AddComponent<KMemoryCard>().kKeyParticleAsset = keyParticle;
-		Box("SuicidePoint", 0, new Vector3(5, 1, 0), new Vector3(0.5f, 2, 1), true).AddComponent<KSuicidePoint>();
-		Box("Spikes", 0, new Vector3(s_HazardX, 0.25f, 0), new Vector3(1, 0.5f, 1), true).AddComponent<KEntity>();
-		GameObject end = Box("ExitPoint", 0, new Vector3(s_EndX, 1, 0), new Vector3(1, 2, 1), true);
+		Scene.Box("SuicidePoint", 0, new Vector3(5, 1, 0), new Vector3(0.5f, 2, 1), true).AddComponent<KSuicidePoint>();
+		Scene.Box("Spikes", 0, new Vector3(s_HazardX, 0.25f, 0), new Vector3(1, 0.5f, 1), true).AddComponent<KEntity>();
+		GameObject end = Scene.Box("ExitPoint", 0, new Vector3(s_EndX, 1, 0), new Vector3(1, 2, 1), true);
 		end.AddComponent<KLevelEndTrigger>();
 		GameObject beam = new GameObject("PlayerEnterParticle");
 		beam.transform.parent = end.transform;
@@ -207,11 +189,7 @@ public class SpyLevelTests
 		KSpawnPlayer spawner = spawn.AddComponent<KSpawnPlayer>();
 		spawner.kListOfSpys = new[] { Spy("Agent", prefabs, footStep, explode), Spy("Agent2", prefabs, footStep, explode) };
 
-		GameObject guiCamera = new GameObject("GUICamera");
-		guiCamera.tag = "GUICAMERA";
-		guiCamera.transform.position = Hud + new Vector3(0, 0, -10);
-		Camera camera = guiCamera.AddComponent<Camera>();
-		camera.orthographic = true;
+		GameObject guiCamera = Scene.GuiCamera(Hud + new Vector3(0, 0, -10)).gameObject;
 
 		GameObject hud = new GameObject("HUD");
 		hud.transform.position = Hud;
@@ -254,20 +232,15 @@ public class SpyLevelTests
 	#endregion
 
 	#region input
-	static Camera GuiCamera
-	{
-		get { return GameObject.FindWithTag("GUICAMERA").GetComponent<Camera>(); }
-	}
-
 	/// <summary>A finger held on a HUD button (by finger id) until Release.</summary>
 	static void Press(int finger, Vector3 button)
 	{
-		EngineHost.Touch(finger, GuiCamera.WorldToScreenPoint(button), TouchPhase.Began);
+		EngineHost.Touch(finger, Scene.FindGuiCamera().WorldToScreenPoint(button), TouchPhase.Began);
 	}
 
 	static void Release(int finger, Vector3 button)
 	{
-		EngineHost.Touch(finger, GuiCamera.WorldToScreenPoint(button), TouchPhase.Ended);
+		EngineHost.Touch(finger, Scene.FindGuiCamera().WorldToScreenPoint(button), TouchPhase.Ended);
 	}
 
 	static KSimpleSpy Spy()
@@ -317,7 +290,7 @@ public class SpyLevelTests
 		Assert.Equal("A", GameObject.Find("Rank").transform.FindChild("_text").GetComponent<TextMesh>().text);
 		Assert.Equal("1", GameObject.Find("Tries").transform.FindChild("_try").GetComponent<TextMesh>().text);
 
-		Scene.Tap(GuiCamera, DialogButton[2]);
+		Scene.Tap(Scene.FindGuiCamera(), DialogButton[2]);
 		Scene.Run(1.5f);
 		Assert.Equal("Level1_4", Application.loadedLevelName);
 		Assert.Equal(3, app.GetEnvironment().GetInterger("SubLevel"));
@@ -370,14 +343,14 @@ public class SpyLevelTests
 		KApplication app = PlayLevel(0, 0, -30, 30);
 		KGUIDialog pause = GameObject.Find("PauseDialog").GetComponent<KGUIDialog>();
 
-		Scene.Tap(GuiCamera, PauseButton);
+		Scene.Tap(Scene.FindGuiCamera(), PauseButton);
 		Assert.True(pause.IsShown);
 		Assert.Equal(0.0f, Time.timeScale);
 		float time = KLevelEvents.kInstance.GetLevelTime();
 		Scene.Run(1.0f);
 		Assert.Equal(time, KLevelEvents.kInstance.GetLevelTime());
 
-		Scene.Tap(GuiCamera, DialogButton[0]);
+		Scene.Tap(Scene.FindGuiCamera(), DialogButton[0]);
 		Assert.False(pause.IsShown);
 		Assert.Equal(1.0f, Time.timeScale);
 		Scene.Run(0.5f);
@@ -387,13 +360,13 @@ public class SpyLevelTests
 		EngineHost.Step(Scene.Frame);
 		EngineHost.Key(KeyCode.Escape, false);
 		Assert.True(pause.IsShown);
-		Scene.Tap(GuiCamera, DialogButton[1]);
+		Scene.Tap(Scene.FindGuiCamera(), DialogButton[1]);
 		Scene.Run(0.2f);
 		Assert.True(pause == null);
 		Assert.Equal(2, Info(app, 0).GetTries());
 
-		Scene.Tap(GuiCamera, PauseButton);
-		Scene.Tap(GuiCamera, DialogButton[2]);
+		Scene.Tap(Scene.FindGuiCamera(), PauseButton);
+		Scene.Tap(Scene.FindGuiCamera(), DialogButton[2]);
 		Assert.Equal(1.0f, Time.timeScale);
 		Scene.Run(1.2f);
 		Assert.Equal("GameLevelScene", Application.loadedLevelName);

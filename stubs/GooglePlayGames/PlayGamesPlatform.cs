@@ -62,12 +62,6 @@ namespace GooglePlayGames
 			get { return m_UICalls; }
 		}
 
-		/// <summary>The best (highest) score reported on each board.</summary>
-		public IDictionary<string, long> Scores
-		{
-			get { return m_Scores; }
-		}
-
 		/// <summary>Null while signed out. Once signed in, the achievement with this id; one never seen before is
 		/// made on demand (named after its id, hidden and locked) and kept.</summary>
 		public Achievement GetAchievement(string achievementId)
@@ -114,23 +108,6 @@ namespace GooglePlayGames
 			Answer(callback, true);
 		}
 
-		/// <summary>The kept achievements (none while signed out).</summary>
-		public void LoadAchievements(Action<IAchievement[]> callback)
-		{
-			List<IAchievement> list = new List<IAchievement>();
-			if (m_LocalUser.authenticated)
-			{
-				foreach (KeyValuePair<string, Achievement> pair in m_Achievements)
-				{
-					list.Add(new PlayGamesAchievement(pair.Key, pair.Value));
-				}
-			}
-			if (callback != null)
-			{
-				callback(list.ToArray());
-			}
-		}
-
 		public void ShowAchievementsUI()
 		{
 			m_UICalls.Add("ShowAchievementsUI");
@@ -173,16 +150,6 @@ namespace GooglePlayGames
 	{
 		bool m_Authenticated;
 
-		public string userName
-		{
-			get { return m_Authenticated ? "Local Player" : ""; }
-		}
-
-		public string id
-		{
-			get { return m_Authenticated ? "local" : ""; }
-		}
-
 		public bool authenticated
 		{
 			get { return m_Authenticated; }
@@ -195,36 +162,6 @@ namespace GooglePlayGames
 			{
 				callback(true);
 			}
-		}
-	}
-
-	/// <summary>What LoadAchievements hands out: a view of a kept achievement.</summary>
-	internal sealed class PlayGamesAchievement : IAchievement
-	{
-		readonly Achievement m_Achievement;
-
-		public PlayGamesAchievement(string achievementId, Achievement achievement)
-		{
-			id = achievementId;
-			m_Achievement = achievement;
-		}
-
-		public string id { get; set; }
-
-		public double percentCompleted
-		{
-			get { return m_Achievement.IsUnlocked ? 100.0 : m_Achievement.m_Progress; }
-			set { }
-		}
-
-		public bool completed
-		{
-			get { return m_Achievement.IsUnlocked; }
-		}
-
-		public bool hidden
-		{
-			get { return !m_Achievement.IsRevealed; }
 		}
 	}
 }

@@ -30,8 +30,6 @@ public class GreenThrottle
 	/// <summary>Read as buttonState[kind, controller index, button]: kind 0 held, 1 went down, 2 went up.</summary>
 	public readonly ButtonTable buttonState = new ButtonTable();
 
-	bool m_AccelerometerEnabled = true;
-
 	public static GreenThrottle Instance
 	{
 		get
@@ -44,14 +42,8 @@ public class GreenThrottle
 		}
 	}
 
-	public bool accelerometerEnabled
-	{
-		get { return m_AccelerometerEnabled; }
-	}
-
 	public void disableAccelerometer()
 	{
-		m_AccelerometerEnabled = false;
 	}
 
 	/// <summary>For tests: connects or disconnects controller (1-based) and raises ControllerConnectedStateChange.

@@ -34,14 +34,6 @@ namespace UnityEngine
 		Additive = 1
 	}
 
-	public enum AnimationCullingType
-	{
-		AlwaysAnimate = 0,
-		BasedOnRenderers = 1,
-		BasedOnClipBounds = 2,
-		BasedOnUserBounds = 3
-	}
-
 	/// <summary>A reference to an object the engine keeps; true in a condition when it is not null.</summary>
 	public class TrackedReference
 	{
@@ -53,8 +45,6 @@ namespace UnityEngine
 
 	public sealed class AnimationEvent
 	{
-		internal AnimationState m_State;
-
 		public string functionName = "";
 		public string stringParameter = "";
 		public float floatParameter;
@@ -66,22 +56,16 @@ namespace UnityEngine
 		public AnimationEvent()
 		{
 		}
-
-		/// <summary>The state that fired the event (set when it fires).</summary>
-		public AnimationState animationState { get { return m_State; } }
 	}
 
 	public sealed class AnimationClip : Object
 	{
 		internal List<AnimationEvent> m_Events = new List<AnimationEvent>();
 		float m_Length = 1.0f;
-		bool m_HasCurves;
 
-		public float frameRate = 60.0f;
 		public WrapMode wrapMode = WrapMode.Default;
-		public Bounds localBounds;
 
-		/// <summary>A blank clip, one second long unless length is set (or SetCurve gives it curves).</summary>
+		/// <summary>A blank clip, one second long unless length is set.</summary>
 		public AnimationClip()
 		{
 		}
@@ -93,35 +77,15 @@ namespace UnityEngine
 			set { m_Length = value < 0.0f ? 0.0f : value; }
 		}
 
-		public AnimationEvent[] events
-		{
-			get { return m_Events.ToArray(); }
-			set { m_Events = new List<AnimationEvent>(value ?? new AnimationEvent[0]); }
-		}
-
 		public void AddEvent(AnimationEvent evt)
 		{
 			if (evt != null)
 				m_Events.Add(evt);
 		}
-
-		/// <summary>Nothing is animated; the clip's length becomes the end of its longest curve.</summary>
-		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
-		{
-			if (curve == null || curve.length == 0)
-				return;
-			float end = curve[curve.length - 1].time;
-			m_Length = m_HasCurves ? Math.Max(m_Length, end) : end;
-			m_HasCurves = true;
-		}
-
-		public void ClearCurves() { }
-		public void EnsureQuaternionContinuity() { }
 	}
 
 	public sealed class AnimationState : TrackedReference
 	{
-		internal readonly Animation m_Animation;
 		internal AnimationClip m_Clip;
 		internal bool m_Enabled;
 		/// <summary>Events at the current time fire on the next step (the state has just started).</summary>
@@ -138,14 +102,12 @@ namespace UnityEngine
 
 		internal AnimationState(Animation animation, AnimationClip clip, string name)
 		{
-			m_Animation = animation;
 			m_Clip = clip;
 			m_Name = name;
 			wrapMode = clip.wrapMode;
 		}
 
 		public string name { get { return m_Name; } set { m_Name = value; } }
-		public AnimationClip clip { get { return m_Clip; } }
 		public float length { get { return Object.IsNull(m_Clip) ? 0.0f : m_Clip.length; } }
 
 		/// <summary>Whether the state plays; false pauses it where it is (Stop also rewinds).</summary>
@@ -167,20 +129,6 @@ namespace UnityEngine
 			get { return m_Time; }
 			set { m_Time = value; }
 		}
-
-		public float normalizedTime
-		{
-			get { float l = length; return l > 0.0f ? m_Time / l : 0.0f; }
-			set { m_Time = value * length; }
-		}
-
-		public float normalizedSpeed
-		{
-			get { float l = length; return l > 0.0f ? speed / l : 0.0f; }
-			set { speed = value * length; }
-		}
-
-		public void AddMixingTransform(Transform mix) { AddMixingTransform(mix, true); }
 
 		public void AddMixingTransform(Transform mix, bool recursive)
 		{
@@ -208,9 +156,6 @@ namespace UnityEngine
 		public AnimationClip clip;
 		public bool playAutomatically = true;
 		public WrapMode wrapMode = WrapMode.Default;
-		public bool animatePhysics;
-		public AnimationCullingType cullingType = AnimationCullingType.AlwaysAnimate;
-		public Bounds localBounds;
 
 		/// <summary>A clone gets fresh states of its own on the same clips.</summary>
 		internal override void EngineCloned()
@@ -265,19 +210,6 @@ namespace UnityEngine
 			return States.ToArray().GetEnumerator();
 		}
 
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (AnimationState s in States)
-				{
-					if (s.m_Enabled)
-						return true;
-				}
-				return false;
-			}
-		}
-
 		public bool IsPlaying(string name)
 		{
 			AnimationState s = Find(name);
@@ -304,31 +236,11 @@ namespace UnityEngine
 				states.Add(s);
 		}
 
-		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame) { AddClip(clip, newName); }
-		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame) { AddClip(clip, newName); }
-
-		public void RemoveClip(string clipName)
-		{
-			States.RemoveAll(s => s.name == clipName);
-			m_Queue.RemoveAll(q => q.state.name == clipName);
-		}
-
-		public void RemoveClip(AnimationClip clip)
-		{
-			States.RemoveAll(s => s.m_Clip == clip);
-			m_Queue.RemoveAll(q => q.state.m_Clip == clip);
-		}
-
 		/// <summary>The clip added under name (or the placeholder that this[name] made); null for a name never added, as Unity.</summary>
 		public AnimationClip GetClip(string name)
 		{
 			AnimationState s = Find(name);
 			return s == null ? null : s.m_Clip;
-		}
-
-		public int GetClipCount()
-		{
-			return States.Count;
 		}
 		#endregion
 
@@ -393,20 +305,6 @@ namespace UnityEngine
 			Play(animation, mode);
 		}
 
-		public void Blend(string animation) { Blend(animation, 1.0f, 0.3f); }
-		public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
-
-		/// <summary>Sets the weight at once; other states go on.</summary>
-		public void Blend(string animation, float targetWeight, float fadeLength)
-		{
-			AnimationState s = this[animation];
-			if (s == null)
-				return;
-			if (targetWeight > 0.0f)
-				StartState(s);
-			s.weight = targetWeight;
-		}
-
 		public AnimationState CrossFadeQueued(string animation) { return CrossFadeQueued(animation, 0.3f, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
 		public AnimationState CrossFadeQueued(string animation, float fadeLength) { return CrossFadeQueued(animation, fadeLength, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
 		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return CrossFadeQueued(animation, fadeLength, queue, PlayMode.StopSameLayer); }
@@ -429,10 +327,6 @@ namespace UnityEngine
 				m_Queue.Add(new Queued { state = s, mode = mode });
 			return s;
 		}
-
-		public AnimationState PlayQueued(string animation) { return CrossFadeQueued(animation, 0.0f, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
-		public AnimationState PlayQueued(string animation, QueueMode queue) { return CrossFadeQueued(animation, 0.0f, queue, PlayMode.StopSameLayer); }
-		public AnimationState PlayQueued(string animation, QueueMode queue, PlayMode mode) { return CrossFadeQueued(animation, 0.0f, queue, mode); }
 
 		bool Busy(AnimationState state, PlayMode mode)
 		{
@@ -461,20 +355,6 @@ namespace UnityEngine
 			m_Queue.RemoveAll(q => q.state == s);
 		}
 
-		public void Rewind()
-		{
-			foreach (AnimationState s in States)
-				s.m_Time = 0.0f;
-		}
-
-		public void Rewind(string name)
-		{
-			AnimationState s = Find(name);
-			if (s != null)
-				s.m_Time = 0.0f;
-		}
-
-		public void Sample() { }
 		public void SyncLayer(int layer) { }
 		#endregion
 
@@ -574,7 +454,6 @@ namespace UnityEngine
 		/// the AnimationEvent itself, its stringParameter, floatParameter, intParameter or objectReferenceParameter.</summary>
 		void Deliver(AnimationEvent e, AnimationState s)
 		{
-			e.m_State = s;
 			string name = e.functionName;
 			if (string.IsNullOrEmpty(name))
 			{
@@ -637,35 +516,10 @@ namespace UnityEngine
 	public sealed class Animator : Behaviour
 	{
 		readonly Dictionary<string, int> m_Ints = new Dictionary<string, int>();
-		readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-		readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
 		string m_State = "";
 		float m_StateTime;
-		int m_Layer;
-		float m_FadeLength;
 
 		public float speed = 1.0f;
-		public bool applyRootMotion;
-
-		/// <summary>Stand-in only (not Unity's API): the state that Play or CrossFade last asked for ("" before any).</summary>
-		public string currentStateName { get { return m_State; } }
-
-		/// <summary>Stand-in only: the normalised time in that state, advanced by Time.deltaTime * speed.</summary>
-		public float currentStateNormalizedTime { get { return m_StateTime; } }
-
-		/// <summary>Stand-in only: the layer and fade length of the last Play or CrossFade.</summary>
-		public int currentStateLayer { get { return m_Layer; } }
-		public float currentFadeLength { get { return m_FadeLength; } }
-
-		public int layerCount { get { return 1; } }
-
-		public static int StringToHash(string name)
-		{
-			int h = 0;
-			foreach (char c in name ?? "")
-				h = h * 31 + c;
-			return h;
-		}
 
 		internal override void EngineUpdate()
 		{
@@ -674,23 +528,19 @@ namespace UnityEngine
 		}
 
 		public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
-		public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
 
 		/// <summary>normalizedTime negative infinity keeps the time when the state plays already, else starts it at 0.</summary>
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
 			Enter(stateName, layer, normalizedTime);
-			m_FadeLength = 0.0f;
 		}
 
 		public void CrossFade(string stateName, float transitionDuration) { CrossFade(stateName, transitionDuration, -1, float.NegativeInfinity); }
-		public void CrossFade(string stateName, float transitionDuration, int layer) { CrossFade(stateName, transitionDuration, layer, float.NegativeInfinity); }
 
 		/// <summary>Switches at once, as Play does; the fade length is kept.</summary>
 		public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime)
 		{
 			Enter(stateName, layer, normalizedTime);
-			m_FadeLength = transitionDuration;
 		}
 
 		void Enter(string stateName, int layer, float normalizedTime)
@@ -701,36 +551,8 @@ namespace UnityEngine
 			else if (stateName != m_State)
 				m_StateTime = 0.0f;
 			m_State = stateName;
-			m_Layer = layer < 0 ? 0 : layer;
 		}
 
 		public void SetInteger(string name, int value) { m_Ints[name] = value; }
-
-		public int GetInteger(string name)
-		{
-			int v;
-			return m_Ints.TryGetValue(name, out v) ? v : 0;
-		}
-
-		public void SetFloat(string name, float value) { m_Floats[name] = value; }
-		public void SetFloat(string name, float value, float dampTime, float deltaTime) { m_Floats[name] = value; }
-
-		public float GetFloat(string name)
-		{
-			float v;
-			return m_Floats.TryGetValue(name, out v) ? v : 0.0f;
-		}
-
-		public void SetBool(string name, bool value) { m_Bools[name] = value; }
-
-		public bool GetBool(string name)
-		{
-			bool v;
-			return m_Bools.TryGetValue(name, out v) && v;
-		}
-
-		/// <summary>A trigger stays set (GetBool reads it) until ResetTrigger; nothing consumes it.</summary>
-		public void SetTrigger(string name) { m_Bools[name] = true; }
-		public void ResetTrigger(string name) { m_Bools[name] = false; }
 	}
 }

@@ -4,8 +4,6 @@ namespace UnityEngine
 	public sealed class AudioClip : Object
 	{
 		float m_Length = 1.0f;
-		int m_Frequency = 44100;
-		int m_Channels = 1;
 
 		/// <summary>A blank clip, one second long unless length is set.</summary>
 		public AudioClip()
@@ -23,21 +21,6 @@ namespace UnityEngine
 		{
 			get { return m_Length; }
 			set { m_Length = value < 0.0f ? 0.0f : value; }
-		}
-
-		public int samples { get { return (int)(m_Length * m_Frequency); } }
-		public int frequency { get { return m_Frequency; } }
-		public int channels { get { return m_Channels; } }
-		public bool isReadyToPlay { get { return true; } }
-
-		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
-		{
-			AudioClip clip = new AudioClip();
-			clip.name = name;
-			clip.m_Frequency = frequency > 0 ? frequency : 44100;
-			clip.m_Channels = channels;
-			clip.m_Length = (float)lengthSamples / clip.m_Frequency;
-			return clip;
 		}
 	}
 
@@ -66,21 +49,7 @@ namespace UnityEngine
 		public bool mute;
 		public bool loop;
 		public bool playOnAwake = true;
-		public bool ignoreListenerVolume;
 		public bool ignoreListenerPause;
-		public bool bypassEffects;
-		public int priority = 128;
-		public float minDistance = 1.0f;
-		public float maxDistance = 500.0f;
-		public float panLevel = 1.0f;
-		public float pan;
-		public float spread;
-		public float dopplerLevel = 1.0f;
-
-		/// <summary>Stand-in only (not Unity's API): the clip of the last PlayOneShot, its volume scale and how many there were.</summary>
-		public AudioClip lastOneShotClip;
-		public float lastOneShotVolumeScale;
-		public int oneShotCount;
 
 		/// <summary>A clone starts stopped.</summary>
 		internal override void EngineCloned()
@@ -118,12 +87,6 @@ namespace UnityEngine
 				float length = Object.IsNull(m_Clip) ? 0.0f : m_Clip.length;
 				m_Time = Mathf.Clamp(value, 0.0f, length);
 			}
-		}
-
-		public int timeSamples
-		{
-			get { return Object.IsNull(m_Clip) ? 0 : (int)(time * m_Clip.frequency); }
-			set { if (!Object.IsNull(m_Clip)) time = (float)value / m_Clip.frequency; }
 		}
 
 		/// <summary>True from Play until the clip's length has passed in unscaled time (for ever when looping); false while paused.</summary>
@@ -198,21 +161,6 @@ namespace UnityEngine
 			m_Delay = 0.0f;
 		}
 
-		/// <summary>Plays after delay samples at 44.1 kHz; isPlaying is true during the delay.</summary>
-		public void Play(ulong delay)
-		{
-			Play();
-			if (m_Playing)
-				m_Delay = delay / 44100.0f;
-		}
-
-		public void PlayDelayed(float delay)
-		{
-			Play();
-			if (m_Playing)
-				m_Delay = delay;
-		}
-
 		public void Stop()
 		{
 			m_Playing = m_Paused = false;
@@ -225,7 +173,7 @@ namespace UnityEngine
 				m_Paused = true;
 		}
 
-		/// <summary>Plays a clip over what plays; it changes neither clip nor isPlaying, and is recorded in lastOneShotClip.</summary>
+		/// <summary>Plays a clip over what plays; it changes neither clip nor isPlaying.</summary>
 		public void PlayOneShot(AudioClip clip)
 		{
 			PlayOneShot(clip, 1.0f);
@@ -235,28 +183,6 @@ namespace UnityEngine
 		{
 			if (!CanPlay() || Object.IsNull(clip))
 				return;
-			lastOneShotClip = clip;
-			lastOneShotVolumeScale = volumeScale;
-			oneShotCount++;
-		}
-
-		/// <summary>Plays a clip on a new "One shot audio" object that is destroyed when the clip ends.</summary>
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-		{
-			PlayClipAtPoint(clip, position, 1.0f);
-		}
-
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
-		{
-			if (Object.IsNull(clip))
-				return;
-			GameObject go = new GameObject("One shot audio");
-			go.transform.position = position;
-			AudioSource source = go.AddComponent<AudioSource>();
-			source.clip = clip;
-			source.volume = volume;
-			source.Play();
-			Object.Destroy(go, clip.length);
 		}
 	}
 }

@@ -4,14 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags
-	{
-		Skybox = 1,
-		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4
-	}
-
 	public class Camera : Behaviour
 	{
 		public bool orthographic;
@@ -21,8 +13,6 @@ namespace UnityEngine
 		public float farClipPlane = 1000.0f;
 		public float depth;
 		public int cullingMask = -1;
-		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0.0f);
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public Rect rect = new Rect(0.0f, 0.0f, 1.0f, 1.0f);
 		float m_Aspect = -1.0f;
 
@@ -39,33 +29,17 @@ namespace UnityEngine
 			}
 		}
 
-		public static Camera[] allCameras
-		{
-			get { return SortedCameras().ToArray(); }
-		}
-
-		public static int allCamerasCount
-		{
-			get { return SortedCameras().Count; }
-		}
-
 		public Rect pixelRect
 		{
 			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
 		}
 
-		public int pixelWidth { get { return (int)pixelRect.width; } }
 		public int pixelHeight { get { return (int)pixelRect.height; } }
 
 		public float aspect
 		{
 			get { return m_Aspect > 0.0f ? m_Aspect : pixelRect.width / pixelRect.height; }
 			set { m_Aspect = value; }
-		}
-
-		public void ResetAspect()
-		{
-			m_Aspect = -1.0f;
 		}
 
 		/// <summary>Half the view's height at distance z from the camera.</summary>
@@ -188,10 +162,6 @@ namespace UnityEngine
 		internal Material[] m_Materials = { };
 		bool m_MaterialOwned;
 
-		public bool castShadows;
-		public bool receiveShadows;
-		public int sortingOrder;
-
 		public bool enabled
 		{
 			get { return m_Enabled; }
@@ -205,21 +175,10 @@ namespace UnityEngine
 			m_Visible = false;
 		}
 
-		public bool isVisible
-		{
-			get { return m_Visible; }
-		}
-
 		public Material sharedMaterial
 		{
 			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
 			set { m_Materials = new[] { value }; m_MaterialOwned = false; }
-		}
-
-		public Material[] sharedMaterials
-		{
-			get { return (Material[])m_Materials.Clone(); }
-			set { m_Materials = (Material[])value.Clone(); m_MaterialOwned = false; }
 		}
 
 		/// <summary>The renderer's own copy of its material, made on first use as Unity does.</summary>
@@ -235,21 +194,6 @@ namespace UnityEngine
 				return m_Materials[0];
 			}
 			set { sharedMaterial = value; m_MaterialOwned = true; }
-		}
-
-		public Material[] materials
-		{
-			get
-			{
-				if (!m_MaterialOwned)
-				{
-					for (int i = 0; i < m_Materials.Length; i++)
-						m_Materials[i] = m_Materials[i] == null ? null : new Material(m_Materials[i]);
-					m_MaterialOwned = true;
-				}
-				return m_Materials;
-			}
-			set { m_Materials = value; m_MaterialOwned = true; }
 		}
 
 		/// <summary>World bounds: the mesh of a MeshFilter beside it, else a unit box scaled by the transform.</summary>

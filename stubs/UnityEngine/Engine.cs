@@ -315,11 +315,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		internal static bool HasMessage(MonoBehaviour mb, string name)
-		{
-			return FindMethod(mb.GetType(), name, 0) != null || FindMethod(mb.GetType(), name, 1) != null;
-		}
-
 		/// <summary>Calls a life-cycle message with no argument; an IEnumerator result runs as a coroutine.</summary>
 		internal static void CallMessage(MonoBehaviour mb, string name)
 		{
@@ -439,11 +434,6 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour mb, string method)
 		{
 			s_Invokes.RemoveAll(e => e.owner == (object)mb && (method == null || e.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return s_Invokes.Exists(e => e.owner == (object)mb && (method == null || e.method == method));
 		}
 
 		static void RunInvokes()

@@ -130,16 +130,6 @@ namespace UnityEngine
 			return c == null ? default(T) : (T)(object)c;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components)
-			{
-				if (!c.m_Destroyed && c.GetType().Name == type)
-					return c;
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
@@ -147,17 +137,6 @@ namespace UnityEngine
 			{
 				if (!c.m_Destroyed && c is T)
 					list.Add((T)(object)c);
-			}
-			return list.ToArray();
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Component c in m_Components)
-			{
-				if (!c.m_Destroyed && type.IsInstanceOfType(c))
-					list.Add(c);
 			}
 			return list.ToArray();
 		}
@@ -211,16 +190,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void SendMessage(string methodName)
-		{
-			Engine.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			Engine.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-		}
-
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			Engine.SendMessage(this, methodName, null, false, options);
@@ -229,16 +198,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			Engine.SendMessage(this, methodName, value, true, options);
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
 		}
 
 		public void BroadcastMessage(string methodName, SendMessageOptions options)
@@ -251,7 +210,7 @@ namespace UnityEngine
 			foreach (Transform t in m_Transform.SelfAndDescendants())
 			{
 				if (t.m_GameObject.activeInHierarchy)
-					Engine.SendMessage(t.m_GameObject, methodName, parameter, parameter != null, SendMessageOptions.DontRequireReceiver);
+					Engine.SendMessage(t.m_GameObject, methodName, parameter, parameter != null, options);
 			}
 		}
 
@@ -278,17 +237,6 @@ namespace UnityEngine
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			return FindWithTag(tag);
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in Engine.LiveObjects())
-			{
-				if (go.activeInHierarchy && go.m_Tag == tag)
-					list.Add(go);
-			}
-			return list.ToArray();
 		}
 	}
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
 		public Vector2 deltaPosition { get; internal set; }
-		public float deltaTime { get; internal set; }
 		public int tapCount { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
@@ -52,14 +51,10 @@ namespace UnityEngine
 		static Collider s_MousePressed;
 
 		public static bool simulateMouseWithTouches = true;
-		public static bool multiTouchEnabled = true;
-		public static Vector3 acceleration = Vector3.zero;
 
 		public static Touch[] touches { get { return s_Touches.ToArray(); } }
 		public static int touchCount { get { return s_Touches.Count; } }
 		public static Vector3 mousePosition { get { return s_MousePosition; } }
-		public static bool anyKey { get { return s_Held.Count > 0 || s_MouseHeld[0] || s_MouseHeld[1] || s_MouseHeld[2]; } }
-		public static bool anyKeyDown { get { return s_Down.Count > 0 || s_MouseDown[0] || s_MouseDown[1] || s_MouseDown[2]; } }
 
 		public static Touch GetTouch(int index)
 		{
@@ -72,23 +67,6 @@ namespace UnityEngine
 		public static bool GetKey(string name) { return s_Held.Contains(KeyFromName(name)); }
 		public static bool GetKeyDown(string name) { return s_Down.Contains(KeyFromName(name)); }
 		public static bool GetKeyUp(string name) { return s_Up.Contains(KeyFromName(name)); }
-		public static bool GetMouseButton(int button) { return s_MouseHeld[button]; }
-		public static bool GetMouseButtonDown(int button) { return s_MouseDown[button]; }
-		public static bool GetMouseButtonUp(int button) { return s_MouseUp[button]; }
-
-		public static float GetAxis(string axisName)
-		{
-			if (axisName == "Horizontal")
-				return (GetKey(KeyCode.RightArrow) ? 1.0f : 0.0f) - (GetKey(KeyCode.LeftArrow) ? 1.0f : 0.0f);
-			if (axisName == "Vertical")
-				return (GetKey(KeyCode.UpArrow) ? 1.0f : 0.0f) - (GetKey(KeyCode.DownArrow) ? 1.0f : 0.0f);
-			return 0.0f;
-		}
-
-		public static float GetAxisRaw(string axisName)
-		{
-			return GetAxis(axisName);
-		}
 
 		internal static KeyCode KeyFromName(string name)
 		{

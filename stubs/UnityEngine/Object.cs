@@ -71,17 +71,7 @@ namespace UnityEngine
 			Engine.Destroy(obj, 0.0f);
 		}
 
-		public static void Destroy(Object obj, float t)
-		{
-			Engine.Destroy(obj, t);
-		}
-
 		public static void DestroyImmediate(Object obj)
-		{
-			Engine.DestroyNow(obj);
-		}
-
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
 		{
 			Engine.DestroyNow(obj);
 		}
@@ -134,11 +124,6 @@ namespace UnityEngine
 			for (int i = 0; i < all.Length; i++)
 				result[i] = (T)all[i];
 			return result;
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			return Engine.Clone(original, null, null);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)

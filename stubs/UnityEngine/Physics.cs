@@ -18,18 +18,6 @@ namespace UnityEngine
 
 		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 		public static implicit operator LayerMask(int intVal) { LayerMask m = new LayerMask(); m.m_Mask = intVal; return m; }
-
-		static readonly string[] s_BuiltIn = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-
-		public static int NameToLayer(string layerName)
-		{
-			return Array.IndexOf(s_BuiltIn, layerName);
-		}
-
-		public static string LayerToName(int layer)
-		{
-			return layer >= 0 && layer < s_BuiltIn.Length ? s_BuiltIn[layer] : "";
-		}
 	}
 
 	public struct RaycastHit
@@ -39,7 +27,6 @@ namespace UnityEngine
 		public float distance { get; internal set; }
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public struct ContactPoint
@@ -55,9 +42,6 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
 		public Vector3 relativeVelocity { get; internal set; }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
 	}
 
 	public class Collider : Component
@@ -152,11 +136,6 @@ namespace UnityEngine
 			};
 			return true;
 		}
-
-		public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
-		{
-			return Intersect(new Ray(ray.origin, ray.direction), distance, out hitInfo);
-		}
 	}
 
 	public class BoxCollider : Collider
@@ -224,18 +203,11 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public float mass = 1.0f;
 		public float drag;
-		public float angularDrag = 0.05f;
 		public bool useGravity = true;
 		public bool isKinematic;
 		public bool freezeRotation;
-
-		public void AddForce(Vector3 force)
-		{
-			AddForce(force, ForceMode.Force);
-		}
 
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
@@ -250,16 +222,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void AddForce(float x, float y, float z)
-		{
-			AddForce(new Vector3(x, y, z), ForceMode.Force);
-		}
-
-		public void AddForceAtPosition(Vector3 force, Vector3 position)
-		{
-			AddForce(force, ForceMode.Force);
-		}
-
 		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode)
 		{
 			AddForce(force, mode);
@@ -268,17 +230,6 @@ namespace UnityEngine
 		public void MovePosition(Vector3 position)
 		{
 			transform.position = position;
-		}
-
-		public void MoveRotation(Quaternion rot)
-		{
-			transform.rotation = rot;
-		}
-
-		public Vector3 position
-		{
-			get { return transform.position; }
-			set { transform.position = value; }
 		}
 
 		internal void Simulate(float dt)
@@ -298,8 +249,6 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3(0.0f, -9.81f, 0.0f);
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		public const int AllLayers = -1;
-		public const int IgnoreRaycastLayer = 1 << 2;
 
 		static readonly Dictionary<long, bool> s_Contacts = new Dictionary<long, bool>();
 		static readonly Dictionary<long, Collider[]> s_Pairs = new Dictionary<long, Collider[]>();
@@ -311,17 +260,9 @@ namespace UnityEngine
 			return list;
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, layerMask); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(new Ray(origin, direction), out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(new Ray(origin, direction), out hitInfo, distance, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask); }
-		public static bool Raycast(Ray ray) { RaycastHit h; return Raycast(ray, out h, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, float distance) { RaycastHit h; return Raycast(ray, out h, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, float distance, int layerMask) { RaycastHit h; return Raycast(ray, out h, distance, layerMask); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers); }
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
 		{
@@ -346,15 +287,6 @@ namespace UnityEngine
 			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
 			return hits.ToArray();
 		}
-
-		public static RaycastHit[] RaycastAll(Ray ray)
-		{
-			return RaycastAll(ray, Mathf.Infinity, DefaultRaycastLayers);
-		}
-
-		public static bool Linecast(Vector3 start, Vector3 end) { RaycastHit h; return Linecast(start, end, out h, DefaultRaycastLayers); }
-		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) { RaycastHit h; return Linecast(start, end, out h, layerMask); }
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { return Linecast(start, end, out hitInfo, DefaultRaycastLayers); }
 
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
 		{

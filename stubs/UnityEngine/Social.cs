@@ -6,8 +6,6 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface IUserProfile
 	{
-		string userName { get; }
-		string id { get; }
 	}
 
 	public interface ILocalUser : IUserProfile
@@ -16,20 +14,11 @@ namespace UnityEngine.SocialPlatforms
 		void Authenticate(Action<bool> callback);
 	}
 
-	public interface IAchievement
-	{
-		string id { get; set; }
-		double percentCompleted { get; set; }
-		bool completed { get; }
-		bool hidden { get; }
-	}
-
 	public interface ISocialPlatform
 	{
 		ILocalUser localUser { get; }
 		void ReportProgress(string achievementID, double progress, Action<bool> callback);
 		void ReportScore(long score, string board, Action<bool> callback);
-		void LoadAchievements(Action<IAchievement[]> callback);
 		void ShowAchievementsUI();
 		void ShowLeaderboardUI();
 	}
@@ -38,13 +27,10 @@ namespace UnityEngine.SocialPlatforms
 	internal sealed class NoSocialPlatform : ISocialPlatform, ILocalUser
 	{
 		public ILocalUser localUser { get { return this; } }
-		public string userName { get { return ""; } }
-		public string id { get { return ""; } }
 		public bool authenticated { get { return false; } }
 		public void Authenticate(Action<bool> callback) { if (callback != null) callback(false); }
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback) { if (callback != null) callback(false); }
 		public void ReportScore(long score, string board, Action<bool> callback) { if (callback != null) callback(false); }
-		public void LoadAchievements(Action<IAchievement[]> callback) { if (callback != null) callback(new IAchievement[0]); }
 		public void ShowAchievementsUI() { }
 		public void ShowLeaderboardUI() { }
 	}
@@ -68,7 +54,6 @@ namespace UnityEngine
 
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { s_Active.ReportProgress(achievementID, progress, callback); }
 		public static void ReportScore(long score, string board, Action<bool> callback) { s_Active.ReportScore(score, board, callback); }
-		public static void LoadAchievements(Action<IAchievement[]> callback) { s_Active.LoadAchievements(callback); }
 		public static void ShowAchievementsUI() { s_Active.ShowAchievementsUI(); }
 		public static void ShowLeaderboardUI() { s_Active.ShowLeaderboardUI(); }
 	}

@@ -3,18 +3,15 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		static float s_Time, s_DeltaTime, s_Unscaled, s_UnscaledDelta, s_Real, s_FixedTime, s_LevelLoadTime, s_SmoothDelta;
+		static float s_Time, s_DeltaTime, s_UnscaledDelta, s_Real, s_FixedTime, s_LevelLoadTime, s_SmoothDelta;
 		static float s_TimeScale = 1.0f;
 		static bool s_InFixedStep;
 		static int s_FrameCount;
 
 		public static float fixedDeltaTime = 0.02f;
-		public static float maximumDeltaTime = 0.3333333f;
 
 		public static float time { get { return s_InFixedStep ? s_FixedTime : s_Time; } }
 		public static float deltaTime { get { return s_InFixedStep ? fixedDeltaTime : s_DeltaTime; } }
-		public static float fixedTime { get { return s_FixedTime; } }
-		public static float unscaledTime { get { return s_Unscaled; } }
 		public static float unscaledDeltaTime { get { return s_UnscaledDelta; } }
 		public static float smoothDeltaTime { get { return s_SmoothDelta; } }
 		public static float realtimeSinceStartup { get { return s_Real; } }
@@ -30,7 +27,6 @@ namespace UnityEngine
 		internal static void BeginFrame(float unscaledDelta)
 		{
 			s_UnscaledDelta = unscaledDelta;
-			s_Unscaled += unscaledDelta;
 			s_Real += unscaledDelta;
 			s_DeltaTime = unscaledDelta * s_TimeScale;
 			s_Time += s_DeltaTime;
@@ -59,7 +55,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			s_Time = s_DeltaTime = s_Unscaled = s_UnscaledDelta = s_Real = s_FixedTime = s_LevelLoadTime = s_SmoothDelta = 0.0f;
+			s_Time = s_DeltaTime = s_UnscaledDelta = s_Real = s_FixedTime = s_LevelLoadTime = s_SmoothDelta = 0.0f;
 			s_TimeScale = 1.0f;
 			s_FrameCount = 0;
 			s_InFixedStep = false;

@@ -283,17 +283,17 @@ public class KAudioManager : KBaseComponent
 			return;
 		}	
 		
-		// In single-source mode, a valid index sets the clip and plays it only through
-		// PlayOneShot. An invalid index replays whatever clip is already set.
+		// In single-source mode, a valid index sets the clip and plays it; an invalid index
+		// plays nothing.
 		if(kSingleAudioSourceOnly == true ) {
 			if(kSingleAudioSource) {
 				if(audioindex >= 0 && audioindex < kAudioList.Count) {
 					kSingleAudioSource.clip = kAudioList[audioindex].kAudioClip;
 					if(kSingleAudioWithMultipleClip == true ) {
 						kSingleAudioSource.PlayOneShot(kAudioList[audioindex].kAudioClip);
+					} else {
+						kSingleAudioSource.Play();
 					}
-				} else {
-					kSingleAudioSource.Play();
 				}
 			}
 		} else {

@@ -25,10 +25,10 @@ public class KBaseEntityBound {
     }
 
     /// <summary>
-    /// Distance from the pivot to the bottom edge; height 2 with offset 0.5 gives 0.5.
+    /// Signed offset from the pivot to the bottom edge; height 2 with offset 0.5 gives -0.5.
     /// </summary>
     public float Dy2() {
-        return kHeight / 2 - kOffsetY;
+        return kOffsetY - kHeight / 2;
     }
 }
 

@@ -281,9 +281,9 @@ public class KEndLessLevelManager : MonoBehaviour
     public virtual void Update ()
     {
 
-        // Time only advances for the stages before hard; each step resets the clock and draws a
+        // Time only advances for the stages before very hard; each step resets the clock and draws a
         // fresh duration from the new stage.
-        if (kEndLessLevelGanerationType != KEnumEndLessLevelType.K_ENDLESS_HARD)
+        if (kEndLessLevelGanerationType != KEnumEndLessLevelType.K_ENDLESS_VERYHARD)
         {
             kTimeOfEndLessLevel += Time.deltaTime;
 

@@ -101,6 +101,27 @@ public class AudioTests
 	}
 
 	[Fact]
+	public void SingleSourceManagerPlaysTheClipOfAnIndexAndNothingForAWrongIndex()
+	{
+		Scene.Fresh();
+		KAudioManager fx = null;
+		EngineHost.Build(() =>
+		{
+			fx = Manager<KAudioManager>("fx", Clip("footstep"), Clip("land"));
+			fx.kSingleAudioSourceOnly = true;
+		});
+		AudioSource source = fx.GetComponent<AudioSource>();
+
+		fx.Play2D(1);
+		Assert.True(source.isPlaying);
+		Assert.Equal("land", source.clip.name);
+		Scene.Run(2.5f);
+		fx.Play2D(7);
+		Assert.False(source.isPlaying);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void MusicTrackLayersFadeInAndOutAlongTheirCurveAndSourcesCrossFade()
 	{
 		Scene.Fresh();

@@ -81,6 +81,7 @@ public class EndlessTests
 			manager.kEndLessLevels.Add(Level(KEnumEndLessLevelType.K_ENDLESS_EASY, 2.5f, 0));
 			manager.kEndLessLevels.Add(Level(KEnumEndLessLevelType.K_ENDLESS_MEDIUM, 2.5f, 1));
 			manager.kEndLessLevels.Add(Level(KEnumEndLessLevelType.K_ENDLESS_HARD, 2.5f, 1));
+			manager.kEndLessLevels.Add(Level(KEnumEndLessLevelType.K_ENDLESS_VERYHARD, 2.5f, 1));
 			manager.gameObject.AddComponent<RecordingEvent>();
 		});
 		blocks = b;
@@ -130,6 +131,8 @@ public class EndlessTests
 
 		Scene.Run(2.5f);
 		Assert.Equal(KEnumEndLessLevelType.K_ENDLESS_HARD, manager.kEndLessLevelGanerationType);
+		Scene.Run(2.5f);
+		Assert.Equal(KEnumEndLessLevelType.K_ENDLESS_VERYHARD, manager.kEndLessLevelGanerationType);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }

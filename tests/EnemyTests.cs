@@ -48,6 +48,7 @@ public class EnemyTests
 		Rigidbody body = go.AddComponent<Rigidbody>();
 		body.isKinematic = true;
 		KSimpleSpy spy = go.AddComponent<KSimpleSpy>();
+		spy.kBoundOfEntity = new KBaseEntityBound { kWidth = 0.7f, kHeight = 2 };
 		spy.kIsInitOnAwake = true;
 		spy.kIsChilds = true;
 		RaycastCharacterController controller = go.AddComponent<RaycastCharacterController>();
@@ -142,6 +143,7 @@ public class EnemyTests
 		KBotCat cat = go.AddComponent<KBotCat>();
 		cat.kIsInitOnAwake = true;
 		cat.kHealth = 10;
+		cat.kBoundOfEntity = new KBaseEntityBound { kWidth = 0.8f, kHeight = 1.6f };
 		cat.kCrouchBound = new KBaseEntityBound();
 		cat.kBotRendererComponent = go.AddComponent<MeshRenderer>();
 		cat.kBotMaterial = new[] { new Material((Shader)null), new Material((Shader)null) };

@@ -237,9 +237,9 @@ public class GuiTests
 		Assert.True(subButtons[0].transform.Find("_normal/_key_image").gameObject.activeSelf);
 		Assert.Equal("", Scene.Text(subButtons[1], "_normal/_text_grade"));
 		Assert.False(subButtons[1].transform.Find("_normal/_key_image").gameObject.activeSelf);
-		Assert.True(subButtons[2].kIsDiabled);
-		Assert.True(subButtons[2].kDisable.GetComponent<Renderer>().enabled);
-		Assert.False(subButtons[2].kNormal.GetComponent<Renderer>().enabled);
+		Assert.True(subButtons[3].kIsDiabled);
+		Assert.True(subButtons[3].kDisable.GetComponent<Renderer>().enabled);
+		Assert.False(subButtons[3].kNormal.GetComponent<Renderer>().enabled);
 
 		// A swipe to the left turns to the second page, sub-levels 9 to 16.
 		Drag(kSubLevelPanel + new Vector3(4.0f, 0.0f, 0.0f), kSubLevelPanel + new Vector3(-4.0f, 0.0f, 0.0f), 3);

@@ -36,7 +36,6 @@ public class SpyLevelTests
 			else if (name.StartsWith("Level1_"))
 				BuildLevel();
 		});
-		app.GetLevelInfo().GetGameInfo(0, subLevel).SetState(KEnumLevelSaveGameState.K_UNLOCKED);
 		app.GetEnvironment().SetInteger("MainLevel", 0);
 		app.GetEnvironment().SetInteger("SubLevel", subLevel);
 		app.GetEnvironment().SetInteger("CharacterID", characterId);

@@ -207,6 +207,26 @@ public class KGUIToggleButton : KGUIControlElement
 		kIsFocused = true;
 	}
 
+	public override void OnGuiEnter()
+	{
+		kIsFocused = true;
+	}
+
+	public override void OnGuiExit()
+	{
+		kIsFocused = false;
+	}
+
+	public override void OnGuiReleased()
+	{
+		if (kIsDiabled)
+		{
+			return;
+		}
+
+		Toggle();
+	}
+
 	public override void onTouchBegan(Touch touch)
 	{
 		if (kIsDiabled)

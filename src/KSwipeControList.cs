@@ -696,8 +696,8 @@ public sealed class KSwipeControList: KGUIBaseListElement {
 			
 			if(kSwipeDirection != null)
 			{
-				// On touch release the value is true when no swipe direction was detected.
-				_IsValidNonSwipePressed = kSwipeDirection.GetSwipeDirection() == Swipe.None ? true : false;
+				// When a KSwipeDirection exists its result replaces the distance-and-time test.
+				_IsValidNonSwipePressed = kSwipeDirection.GetSwipeDirection() == Swipe.None ? false : true;
 			}
 			
 			

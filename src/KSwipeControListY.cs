@@ -649,8 +649,8 @@ public sealed class KSwipeControListY: KGUIBaseListElement {
 			
 			if(kSwipeDirection != null)
 			{
-				// On touch release the value is true when no swipe direction was detected.
-				_IsValidNonSwipePressed = kSwipeDirection.GetSwipeDirection() == Swipe.None ? true : false;
+				// When a KSwipeDirection exists its result replaces the distance-and-time test.
+				_IsValidNonSwipePressed = kSwipeDirection.GetSwipeDirection() == Swipe.None ? false : true;
 			}
 			
 			for(int ctr = 0;ctr < kListItems.Length;ctr++)

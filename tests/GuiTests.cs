@@ -133,7 +133,7 @@ public class GuiTests
 	#region job 10: level and sub-level select
 	static readonly Vector3 kSubLevelPanel = new Vector3(20.0f, 0.0f, 0.0f);
 
-	/// <summary>A paged list (KSwipeControList and its SwipeControl) of screen-wide list items holding the buttons;
+	/// <summary>A paged list (KSwipeControList with its SwipeControl and KSwipeDirection) of screen-wide list items holding the buttons;
 	/// the buttons have no colliders of their own and take their touches through the list (child events).</summary>
 	static KSwipeControList ButtonPages(Transform panel, int pages, int perPage, System.Func<Transform, int, Vector3, KGUIListItemButton> button)
 	{
@@ -146,6 +146,7 @@ public class GuiTests
 		list.kEnableChildEvent = true;
 		list.kSwipeSmoothFactor = 10.0f;
 		list.gameObject.AddComponent<SwipeControl>();
+		list.gameObject.AddComponent<KSwipeDirection>();
 		Transform container = Scene.Child(list.transform, "_container").transform;
 		list.kListItems = new KGUIListItem[pages];
 		for (int p = 0; p < pages; p++)
@@ -240,6 +241,11 @@ public class GuiTests
 		Assert.True(subButtons[3].kIsDiabled);
 		Assert.True(subButtons[3].kDisable.GetComponent<Renderer>().enabled);
 		Assert.False(subButtons[3].kNormal.GetComponent<Renderer>().enabled);
+
+		// A short swipe across an open sub-level's button does not pick it.
+		Drag(subButtons[1].transform.position - new Vector3(0.3f, 0.0f, 0.0f), subButtons[1].transform.position + new Vector3(0.3f, 0.0f, 0.0f), 3);
+		Scene.Run(1.2f);
+		Assert.Equal("GameLevelScene", Application.loadedLevelName);
 
 		// A swipe to the left turns to the second page, sub-levels 9 to 16.
 		Drag(kSubLevelPanel + new Vector3(4.0f, 0.0f, 0.0f), kSubLevelPanel + new Vector3(-4.0f, 0.0f, 0.0f), 3);
@@ -459,14 +465,6 @@ public class GuiTests
 	#endregion
 
 	#region job 18: gamepad and keyboard navigation
-	static void Press(KeyCode key)
-	{
-		EngineHost.Key(key, true);
-		EngineHost.Step(Scene.Frame);
-		EngineHost.Key(key, false);
-		EngineHost.Step(Scene.Frame);
-	}
-
 	[Fact]
 	public void KeyboardArrowsMoveTheSelectionAndReturnPicksTheSubLevel()
 	{
@@ -481,10 +479,10 @@ public class GuiTests
 		Assert.True(subLevels.kIsFocus);
 		Assert.True(subButtons[0].kIsFocused);
 
-		Press(KeyCode.RightArrow);
+		Scene.Press(KeyCode.RightArrow);
 		Assert.False(subButtons[0].kIsFocused);
 		Assert.True(subButtons[1].kIsFocused);
-		Press(KeyCode.Return);
+		Scene.Press(KeyCode.Return);
 		Scene.Run(1.2f);
 		Assert.Equal(FirstScene.FirstLevelScene + 1, Application.loadedLevel);
 		Assert.Empty(EngineHost.Exceptions);

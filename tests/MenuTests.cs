@@ -35,6 +35,8 @@ public class MenuTests
 			Button<KGUISimpleButton>(Panels[MenuPanel], "_back", 99, new Vector3(-5.0f, 3.0f, 0.0f));
 
 			Panels[SettingsPanel] = Panel<TalreLorSettingScene>(SettingsPanel);
+			Panels[SettingsPanel].kIsRegisterForGameController = true;
+			Panels[SettingsPanel].kNavigationRowAndColumn = new KIntVector2 { x = 2, y = 2 };
 			Toggle(Panels[SettingsPanel], "_music", 0, new Vector3(-2.0f, 1.0f, 0.0f));
 			Toggle(Panels[SettingsPanel], "_sound", 1, new Vector3(2.0f, 1.0f, 0.0f));
 			Button<KGUISimpleButton>(Panels[SettingsPanel], "_credits", 2, new Vector3(0.0f, -2.0f, 0.0f));
@@ -85,6 +87,7 @@ public class MenuTests
 			Button<KGUISimpleButton>(Dialog, "_ok", 0, new Vector3(0.0f, -1.5f, 0.0f));
 			Button<KGUISimpleButton>(Dialog, "_yes", 0, new Vector3(-2.0f, -1.5f, 0.0f));
 			Button<KGUISimpleButton>(Dialog, "_no", 1, new Vector3(2.0f, -1.5f, 0.0f));
+			new GameObject("KKeyBoardController").AddComponent<KKeyBoardController>();
 		}
 
 		void BuildCharacters(KGUIManager panel)
@@ -232,10 +235,7 @@ public class MenuTests
 
 	static void Escape()
 	{
-		EngineHost.Key(KeyCode.Escape, true);
-		EngineHost.Step(Scene.Frame);
-		EngineHost.Key(KeyCode.Escape, false);
-		EngineHost.Step(Scene.Frame);
+		Scene.Press(KeyCode.Escape);
 	}
 
 	[Fact]
@@ -308,7 +308,11 @@ public class MenuTests
 		menu.Tap(musicToggle);
 		Assert.True(music.isPlaying);
 		menu.Tap(SettingsPanel, 1);
-		menu.Tap(musicToggle);
+		// Selected with the arrow keys, the music toggle flips on Return.
+		Scene.Press(KeyCode.RightArrow);
+		Scene.Press(KeyCode.LeftArrow);
+		Assert.True(musicToggle.kIsFocused);
+		Scene.Press(KeyCode.Return);
 		Assert.False(music.isPlaying);
 		Assert.False(musicToggle.kToggleState);
 		Assert.Empty(EngineHost.Exceptions);

@@ -41,6 +41,15 @@ static class Scene
 		EngineHost.Run(seconds, Frame);
 	}
 
+	/// <summary>A key pressed for a frame, then released for a frame.</summary>
+	public static void Press(KeyCode key)
+	{
+		EngineHost.Key(key, true);
+		EngineHost.Step(Frame);
+		EngineHost.Key(key, false);
+		EngineHost.Step(Frame);
+	}
+
 	/// <summary>A finger tapping the screen where the camera shows a world point.</summary>
 	public static void Tap(Camera camera, Vector3 worldPoint)
 	{

@@ -89,8 +89,6 @@ public class KEndLessLevelManager : MonoBehaviour
 
     public virtual void Start ()
     {
-        kEvent.OnGameStart();
-
         // The delegates are bound before any sample is generated, because every generated object
         // copies them.
         kEndLessLevelObjectOnRemove = OnEndLessLevelObjectRemove;

@@ -155,10 +155,7 @@ public class AchievementTests
 		Assert.Equal("achievement_1", Scene.Text(items[0], "_title"));
 		Assert.Empty(EngineHost.Exceptions);
 
-		EngineHost.Reset();
-		Application.LoadLevel(0);
-		EngineHost.Step(Scene.Frame);
-		KAchievementSystem reloaded = KApplication.kInstance.GetAchievement();
+		KAchievementSystem reloaded = Scene.Restart().GetAchievement();
 		Assert.True(reloaded.IsCompeleted(0));
 		Assert.True(reloaded.IsCompeleted(15));
 		Assert.False(reloaded.IsCompeleted(1));

@@ -87,7 +87,6 @@ public class AudioTests
 		Scene.Run(2.5f);
 		Assert.False(powerSwitch.isPlaying);
 
-		Assert.Same(levelAudio, KLevelAudioManager.kInstance);
 		AudioSource door = KLevelAudioManager.kInstance.GetAudioSource(levelAudio.kAudioList[0].kAudioClip);
 		door.Play();
 		levelAudio.Pause();

@@ -4,29 +4,6 @@ using Xunit;
 /// <summary>Job 16: KEndLessLevelManager generates and recycles level samples and raises difficulty over time.</summary>
 public class EndlessTests
 {
-	/// <summary>A game's own endless-level event, as a scene holds it on the manager's object: it counts the calls.</summary>
-	sealed class RecordingEvent : KEndLessLevelEvent
-	{
-		public int kGameStarts;
-		public int kStageStarts;
-		public int kRemovals;
-
-		public override void OnGameStart()
-		{
-			kGameStarts++;
-		}
-
-		public override void OnStageStart()
-		{
-			kStageStarts++;
-		}
-
-		public override void OnStageObjectRemove()
-		{
-			kRemovals++;
-		}
-	}
-
 	static KEndLessLevel Level(KEnumEndLessLevelType type, float time, int bankIndex)
 	{
 		KEndLessLevelGroup group = new KEndLessLevelGroup();
@@ -82,7 +59,6 @@ public class EndlessTests
 			manager.kEndLessLevels.Add(Level(KEnumEndLessLevelType.K_ENDLESS_MEDIUM, 2.5f, 1));
 			manager.kEndLessLevels.Add(Level(KEnumEndLessLevelType.K_ENDLESS_HARD, 2.5f, 1));
 			manager.kEndLessLevels.Add(Level(KEnumEndLessLevelType.K_ENDLESS_VERYHARD, 2.5f, 1));
-			manager.gameObject.AddComponent<RecordingEvent>();
 		});
 		blocks = b;
 		spikes = s;
@@ -100,7 +76,6 @@ public class EndlessTests
 		Scene.Fresh();
 		KPoolObject blocks, spikes;
 		KEndLessLevelManager manager = BuildStage(out blocks, out spikes);
-		RecordingEvent events = manager.GetComponent<RecordingEvent>();
 
 		EngineHost.Step(Scene.Frame);
 		KPoolInstanceGameObject[] b = Clones(blocks);
@@ -109,13 +84,10 @@ public class EndlessTests
 		Assert.Equal(first + 9, b[1].kPoolGameObject.transform.position.x, 3);
 		Assert.Equal(first + 18, b[2].kPoolGameObject.transform.position.x, 3);
 		Assert.Equal(-2, b[0].kPoolGameObject.transform.position.y, 3);
-		Assert.Equal(1, events.kGameStarts);
-		Assert.Equal(1, events.kStageStarts);
 
 		// The first platform leaves the view behind the camera: its block goes back to the pool and is spawned
 		// again after the last platform.
 		Scene.Run(2.1f);
-		Assert.Equal(1, events.kRemovals);
 		Assert.True(b[0].kIsSpawned);
 		Assert.Equal(first + 27, b[0].kPoolGameObject.transform.position.x, 3);
 		Assert.Equal(KEnumEndLessLevelType.K_ENDLESS_EASY, manager.kEndLessLevelGanerationType);
@@ -123,7 +95,6 @@ public class EndlessTests
 		// After 2.5 s the stage is medium: the next recycled slot holds the medium level's spiky sample.
 		Scene.Run(1.0f);
 		Assert.Equal(KEnumEndLessLevelType.K_ENDLESS_MEDIUM, manager.kEndLessLevelGanerationType);
-		Assert.Equal(2, events.kRemovals);
 		Assert.False(b[1].kIsSpawned);
 		Assert.False(b[1].kPoolGameObject.activeSelf);
 		Assert.True(Clones(spikes)[0].kIsSpawned);

@@ -396,14 +396,6 @@ public class GuiTests
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
-	static T Widget<T>(Transform parent, string name, params string[] texts) where T : Component
-	{
-		Transform widget = Scene.Child(parent, name).transform;
-		foreach (string text in texts)
-			Scene.Child(widget, text).AddComponent<TextMesh>();
-		return widget.gameObject.AddComponent<T>();
-	}
-
 	[Fact]
 	public void FinishedDialogShowsTimeBestTimeRankStarsTriesAndKeys()
 	{
@@ -421,14 +413,14 @@ public class GuiTests
 			Element<KGUIButton>(go.transform, 0, new Vector3(-4.0f, -3.0f, 0.0f)).name = "Mainmenu";
 			Element<KGUIButton>(go.transform, 1, new Vector3(0.0f, -3.0f, 0.0f)).name = "Restart";
 			Element<KGUIButton>(go.transform, 2, new Vector3(4.0f, -3.0f, 0.0f)).name = "_next";
-			Widget<KGUIHudTime>(go.transform, "Time", "_text");
-			Widget<KGUIHudBestTime>(go.transform, "BestTime", "_text");
-			Widget<KGUIHudRank>(go.transform, "Rank", "_text");
-			Widget<KGUIHudTries>(go.transform, "Tries", "_try_text", "_try");
-			keys = Widget<KGUIKey>(go.transform, "Keys", "_text");
+			Scene.Widget<KGUIHudTime>(go.transform, "Time", "_text");
+			Scene.Widget<KGUIHudBestTime>(go.transform, "BestTime", "_text");
+			Scene.Widget<KGUIHudRank>(go.transform, "Rank", "_text");
+			Scene.Widget<KGUIHudTries>(go.transform, "Tries", "_try_text", "_try");
+			keys = Scene.Widget<KGUIKey>(go.transform, "Keys", "_text");
 			foreach (string widget in new[] { "BestTime", "Rank" })
 				Scene.Child(go.transform.Find(widget), "_blink_green").AddComponent<Animator>();
-			stars = Widget<KGUIHudStar>(go.transform, "Stars");
+			stars = Scene.Widget<KGUIHudStar>(go.transform, "Stars");
 			stars.kStarGameObjects = new GameObject[3];
 			stars.kStarOutLineGameObjects = new GameObject[3];
 			for (int i = 0; i < 3; i++)

@@ -27,29 +27,29 @@ public class MenuTests
 			Panels[MainPanel] = Panel<TalreLorMainScene>(MainPanel);
 			Panels[MainPanel].GetComponent<TalreLorMainScene>().kNextSceneToLoad = "GameLevelScene";
 			for (int id = 0; id < 5; id++)
-				Button<KGUISimpleButton>(Panels[MainPanel], "_button" + id, id, new Vector3(-6.0f + id * 3.0f, -2.0f, 0.0f));
+				Scene.Button<KGUISimpleButton>(Panels[MainPanel], "_button" + id, id, new Vector3(-6.0f + id * 3.0f, -2.0f, 0.0f));
 
 			Panels[MenuPanel] = Panel<TalreLorMenuScene>(MenuPanel);
 			for (int id = 0; id < 4; id++)
-				Button<KGUISimpleButton>(Panels[MenuPanel], "_button" + id, id, new Vector3(-6.0f + id * 3.0f, -2.0f, 0.0f));
-			Button<KGUISimpleButton>(Panels[MenuPanel], "_back", 99, new Vector3(-5.0f, 3.0f, 0.0f));
+				Scene.Button<KGUISimpleButton>(Panels[MenuPanel], "_button" + id, id, new Vector3(-6.0f + id * 3.0f, -2.0f, 0.0f));
+			Scene.Button<KGUISimpleButton>(Panels[MenuPanel], "_back", 99, new Vector3(-5.0f, 3.0f, 0.0f));
 
 			Panels[SettingsPanel] = Panel<TalreLorSettingScene>(SettingsPanel);
 			Panels[SettingsPanel].kIsRegisterForGameController = true;
 			Panels[SettingsPanel].kNavigationRowAndColumn = new KIntVector2 { x = 2, y = 2 };
 			Toggle(Panels[SettingsPanel], "_music", 0, new Vector3(-2.0f, 1.0f, 0.0f));
 			Toggle(Panels[SettingsPanel], "_sound", 1, new Vector3(2.0f, 1.0f, 0.0f));
-			Button<KGUISimpleButton>(Panels[SettingsPanel], "_credits", 2, new Vector3(0.0f, -2.0f, 0.0f));
-			Button<KGUISimpleButton>(Panels[SettingsPanel], "_close", 99, new Vector3(5.0f, 3.0f, 0.0f));
+			Scene.Button<KGUISimpleButton>(Panels[SettingsPanel], "_credits", 2, new Vector3(0.0f, -2.0f, 0.0f));
+			Scene.Button<KGUISimpleButton>(Panels[SettingsPanel], "_close", 99, new Vector3(5.0f, 3.0f, 0.0f));
 
 			Panels[CreditsPanel] = Panel<TalreLorCreditScene>(CreditsPanel);
-			Button<KGUISimpleButton>(Panels[CreditsPanel], "_close", 99, new Vector3(5.0f, 3.0f, 0.0f));
+			Scene.Button<KGUISimpleButton>(Panels[CreditsPanel], "_close", 99, new Vector3(5.0f, 3.0f, 0.0f));
 
 			Panels[CharactersPanel] = Panel<TalreLorCharacterScene>(CharactersPanel);
 			BuildCharacters(Panels[CharactersPanel]);
 
 			Panels[AchievementsPanel] = Panel<TalreLorAchievementScene>(AchievementsPanel);
-			Button<KGUISimpleButton>(Panels[AchievementsPanel], "_close", 99, new Vector3(5.0f, 3.0f, 0.0f));
+			Scene.Button<KGUISimpleButton>(Panels[AchievementsPanel], "_close", 99, new Vector3(5.0f, 3.0f, 0.0f));
 
 			Panels[HelpPanel] = Panel<TalreLorHelpScene>(HelpPanel);
 			BuildHelp(Panels[HelpPanel]);
@@ -84,9 +84,9 @@ public class MenuTests
 			message.AddComponent<TextMesh>();
 			message.AddComponent<KGUIMultilineTextMesh>();
 			// Slots OK, Yes, No in this order; Yes and OK answer 0, No answers 1.
-			Button<KGUISimpleButton>(Dialog, "_ok", 0, new Vector3(0.0f, -1.5f, 0.0f));
-			Button<KGUISimpleButton>(Dialog, "_yes", 0, new Vector3(-2.0f, -1.5f, 0.0f));
-			Button<KGUISimpleButton>(Dialog, "_no", 1, new Vector3(2.0f, -1.5f, 0.0f));
+			Scene.Button<KGUISimpleButton>(Dialog, "_ok", 0, new Vector3(0.0f, -1.5f, 0.0f));
+			Scene.Button<KGUISimpleButton>(Dialog, "_yes", 0, new Vector3(-2.0f, -1.5f, 0.0f));
+			Scene.Button<KGUISimpleButton>(Dialog, "_no", 1, new Vector3(2.0f, -1.5f, 0.0f));
 			new GameObject("KKeyBoardController").AddComponent<KKeyBoardController>();
 		}
 
@@ -102,7 +102,7 @@ public class MenuTests
 			for (int i = 0; i < FirstScene.Characters; i++)
 			{
 				scene.kCharacterList[i] = Scene.Child(frame.transform, "_spy" + i, Vector3.zero).transform;
-				KGUICharacterButton button = Button<KGUICharacterButton>(panel, "_character" + i, i, new Vector3(-4.5f + i * 3.0f, -3.0f, 0.0f));
+				KGUICharacterButton button = Scene.Button<KGUICharacterButton>(panel, "_character" + i, i, new Vector3(-4.5f + i * 3.0f, -3.0f, 0.0f));
 				button.kName = "Agent " + i;
 				Scene.Set(button, "kUnLockNumber", 3 * i);
 				Scene.Child(button.transform, "_name_text", new Vector3(0.0f, -1.0f, 0.0f)).AddComponent<TextMesh>();
@@ -113,7 +113,7 @@ public class MenuTests
 				toggle.kSelectedState = Scene.Child(button.transform, "_selected", Vector3.zero).transform;
 				toggle.kDisabledState = locked.transform;
 			}
-			Button<KGUISimpleButton>(panel, "_close", 99, new Vector3(-5.0f, 3.0f, 0.0f));
+			Scene.Button<KGUISimpleButton>(panel, "_close", 99, new Vector3(-5.0f, 3.0f, 0.0f));
 		}
 
 		void BuildHelp(KGUIManager panel)
@@ -135,7 +135,7 @@ public class MenuTests
 				page.kItemHeight = 768.0f;
 				HelpList.kListItems[i] = page;
 			}
-			Button<KGUISimpleButton>(panel, "_close", 99, new Vector3(5.0f, 3.0f, -1.0f));
+			Scene.Button<KGUISimpleButton>(panel, "_close", 99, new Vector3(5.0f, 3.0f, -1.0f));
 		}
 
 		public T Element<T>(int panel, int id) where T : KGUIElement
@@ -182,20 +182,9 @@ public class MenuTests
 		return Scene.Panel<T>(typeof(T).Name, new Vector3(index * PanelSpacing, 0.0f, 0.0f));
 	}
 
-	static T Button<T>(Component panel, string name, int id, Vector3 localPosition) where T : KGUIControlElement
-	{
-		T button = Scene.Child(panel.transform, name, localPosition).AddComponent<T>();
-		button.kId = id;
-		button.kBoundOfTheElement = new Bounds(Vector3.zero, new Vector3(2.0f, 2.0f, 1.0f));
-		KGUISimpleButton simple = button as KGUISimpleButton;
-		if (simple != null)
-			simple.kScaleOnNormal = simple.kScaleOnOver = simple.kScaleOnDown = Vector3.zero;
-		return button;
-	}
-
 	static KGUIToggleButton Toggle(KGUIManager panel, string name, int id, Vector3 localPosition)
 	{
-		KGUIToggleButton toggle = Button<KGUIToggleButton>(panel, name, id, localPosition);
+		KGUIToggleButton toggle = Scene.Button<KGUIToggleButton>(panel, name, id, localPosition);
 		toggle.kToggleOn = Scene.Child(toggle.transform, "_on", Vector3.zero).AddComponent<MeshRenderer>().transform;
 		toggle.kToggleOff = Scene.Child(toggle.transform, "_off", Vector3.zero).AddComponent<MeshRenderer>().transform;
 		return toggle;
@@ -220,17 +209,6 @@ public class MenuTests
 		Scene.Run(PanelChange);
 		Assert.Empty(EngineHost.Exceptions);
 		return menu;
-	}
-
-	/// <summary>The player started again on the same data folder.</summary>
-	static KApplication Restart()
-	{
-		EngineHost.Reset();
-		GooglePlayGames.PlayGamesPlatform.Reset();
-		FirstScene.Register();
-		Application.LoadLevel(0);
-		EngineHost.Step(Scene.Frame);
-		return KApplication.kInstance;
 	}
 
 	static void Escape()
@@ -317,7 +295,7 @@ public class MenuTests
 		Assert.False(musicToggle.kToggleState);
 		Assert.Empty(EngineHost.Exceptions);
 
-		KApplication app = Restart();
+		KApplication app = Scene.Restart();
 		Assert.False(app.GetEnvironment().GetBool("MusicOn"));
 		Assert.False(app.GetEnvironment().GetBool("SoundOn"));
 	}
@@ -351,7 +329,7 @@ public class MenuTests
 		Assert.Equal("Agent 1", menu.Panels[CharactersPanel].transform.FindChild("_character_big_frame/_spy_name_text").GetComponent<TextMesh>().text);
 		Assert.Empty(EngineHost.Exceptions);
 
-		KApplication app = Restart();
+		KApplication app = Scene.Restart();
 		Assert.False(app.GetEnvironment().GetBool("character1"));
 		Assert.Equal(2, app.GetEnvironment().GetInterger("Keys"));
 	}

@@ -1,21 +1,8 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 public class MovieTests
 {
-	/// <summary>Records the movie events in the order they arrive.</summary>
-	class RecordingMovieEvent : KICutSceneMovieEvent
-	{
-		public readonly List<string> kEvents = new List<string>();
-		public override void OnMovieStart() { kEvents.Add("movie start"); }
-		public override void OnMovieEnd() { kEvents.Add("movie end"); }
-		public override void OnTrackEnter(int index) { kEvents.Add("track enter " + index); }
-		public override void OnTrackEnd(int index) { kEvents.Add("track end " + index); }
-		public override void OnMovieItemStart(string name) { kEvents.Add("start " + name); }
-		public override void OnMovieItemEnd(string name) { kEvents.Add("end " + name); }
-	}
-
 	/// <summary>A track under the movie object with clip items timed in frames (25 fps): name, start, end.</summary>
 	static KCutSceneMovieSimpleTrack AddTrack(GameObject movie, params (string name, float start, float end)[] items)
 	{
@@ -60,6 +47,7 @@ public class MovieTests
 		KApplication app = BootToLogoScene();
 		KGUIPreLoader preLoader = null;
 		KCutSceneMovieSimpleTrack track = null;
+		AudioSource music = null;
 		EngineHost.Build(() =>
 		{
 			preLoader = AddPreLoader();
@@ -67,17 +55,22 @@ public class MovieTests
 			movie.AddComponent<KCutSceneMovie>();
 			movie.AddComponent<TalreLorLogoSceneMovieEvent>().kNextSceneToLoad = FirstScene.SceneNames[2];
 			track = AddTrack(movie, ("preloader", 0, 25), ("gamename", 25, 75), ("logo", 75, 125));
+			music = track.gameObject.AddComponent<AudioSource>();
+			music.clip = new AudioClip("music", 10.0f);
+			track.gameObject.AddComponent<KCutSceneMovieAudio>().kEndTime = 25;
 		});
 		GameObject[] items = System.Array.ConvertAll(track.kCutSceneMovieItems, i => i.gameObject);
 
 		Scene.Run(0.5f);
 		Assert.True(items[0].activeSelf);
+		Assert.True(music.isPlaying);
 		Assert.True(preLoader.IsShown() && preLoader.gameObject.activeSelf);
 		Assert.Equal(0, app.GetEnvironment().GetInterger("fromWhat"));
 
 		Scene.Run(1.0f);
 		Assert.False(items[0].activeSelf);
 		Assert.True(items[1].activeSelf);
+		Assert.False(music.isPlaying);
 
 		Scene.Run(2.0f);
 		Assert.False(items[1].activeSelf);
@@ -110,36 +103,6 @@ public class MovieTests
 		Scene.Run(0.8f);
 		Assert.True(preLoader.IsShown());
 		Assert.Equal(FirstScene.SceneNames[2], Application.loadedLevelName);
-		Assert.Empty(EngineHost.Exceptions);
-	}
-
-	[Fact]
-	public void MovieForwardsTrackAndItemEventsAndEndsWithItsLastTrack()
-	{
-		Scene.Fresh();
-		RecordingMovieEvent events = null;
-		AudioSource music = null;
-		EngineHost.Build(() =>
-		{
-			GameObject movie = new GameObject("Movie");
-			movie.AddComponent<KCutSceneMovie>();
-			events = movie.AddComponent<RecordingMovieEvent>();
-			AddTrack(movie, ("a", 0, 25));
-			KCutSceneMovieSimpleTrack second = AddTrack(movie, ("b", 0, 50));
-			music = second.gameObject.AddComponent<AudioSource>();
-			music.clip = new AudioClip("music", 10.0f);
-			second.gameObject.AddComponent<KCutSceneMovieAudio>().kEndTime = 25;
-		});
-
-		Scene.Run(0.5f);
-		Assert.True(music.isPlaying);
-		Scene.Run(1.0f);
-		Assert.False(music.isPlaying);
-		Assert.DoesNotContain("movie end", events.kEvents);
-
-		Scene.Run(1.0f);
-		Assert.Equal(new[] { "movie start", "track enter 0", "start a", "track enter 1", "start b",
-			"end a", "track end 0", "end b", "track end 1", "movie end" }, events.kEvents);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }

@@ -30,6 +30,14 @@ static class Scene
 	public static KApplication Boot()
 	{
 		Fresh();
+		return Restart();
+	}
+
+	/// <summary>The player started again on the same data folder.</summary>
+	public static KApplication Restart()
+	{
+		EngineHost.Reset();
+		GooglePlayGames.PlayGamesPlatform.Reset();
 		FirstScene.Register();
 		Application.LoadLevel(0);
 		EngineHost.Step(Frame);
@@ -140,30 +148,41 @@ static class Scene
 		return manager;
 	}
 
+	/// <summary>A control with its id and a 2x2 hit box; its state scales are zero, as a scene sets them (they are
+	/// added to the base scale).</summary>
+	public static T Button<T>(Component parent, string name, int id, Vector3 localPosition) where T : KGUIControlElement
+	{
+		T button = Child(parent.transform, name, localPosition).AddComponent<T>();
+		button.kId = id;
+		button.kBoundOfTheElement = new Bounds(Vector3.zero, new Vector3(2.0f, 2.0f, 2.0f));
+		KGUISimpleButton simple = button as KGUISimpleButton;
+		if (simple != null)
+			simple.kScaleOnNormal = simple.kScaleOnOver = simple.kScaleOnDown = Vector3.zero;
+		return button;
+	}
+
+	/// <summary>A HUD widget under parent with its text meshes.</summary>
+	public static T Widget<T>(Transform parent, string name, params string[] texts) where T : Component
+	{
+		Transform widget = Child(parent, name).transform;
+		foreach (string text in texts)
+			Child(widget, text).AddComponent<TextMesh>();
+		return widget.gameObject.AddComponent<T>();
+	}
+
 	/// <summary>The text of the text mesh at path below root.</summary>
 	public static string Text(Component root, string path)
 	{
 		return root.transform.Find(path).GetComponent<TextMesh>().text;
 	}
 
-	static FieldInfo Find(Type type, string name)
-	{
-		for (Type t = type; t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-				return f;
-		}
-		throw new MissingFieldException(type.Name, name);
-	}
-
 	public static T Get<T>(object target, string name)
 	{
-		return (T)Find(target.GetType(), name).GetValue(target);
+		return FirstScene.Field<T>(target, name);
 	}
 
 	public static void Set(object target, string name, object value)
 	{
-		Find(target.GetType(), name).SetValue(target, value);
+		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 	}
 }

@@ -21,11 +21,7 @@ public class SceneChangeTests
 		Assert.Equal(3, Application.loadedLevel);
 		Assert.True(app != null);
 
-		EngineHost.Reset();
-		FirstScene.Register();
-		Application.LoadLevel(0);
-		EngineHost.Step(Scene.Frame);
-		Assert.Equal(3, KApplication.kInstance.GetEnvironment().GetInterger("Keys"));
+		Assert.Equal(3, Scene.Restart().GetEnvironment().GetInterger("Keys"));
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }

@@ -89,21 +89,6 @@ sealed class ShooterLevel
 		return clip;
 	}
 
-	/// <summary>A HUD control; its state scales are zero, as a scene sets them (they are added to the base scale).</summary>
-	static T Button<T>(Transform hud, string name, float x, float y) where T : KGUIControlElement
-	{
-		GameObject go = new GameObject(name);
-		go.layer = KLayerManager.Gui;
-		go.transform.parent = hud;
-		go.transform.localPosition = new Vector3(x, y, 0);
-		T button = go.AddComponent<T>();
-		button.kBoundOfTheElement = new Bounds(Vector3.zero, new Vector3(2, 2, 2));
-		KGUISimpleButton simple = button as KGUISimpleButton;
-		if (simple != null)
-			simple.kScaleOnNormal = simple.kScaleOnDown = simple.kScaleOnOver = Vector3.zero;
-		return button;
-	}
-
 	void BuildHud()
 	{
 		GuiCamera = Scene.GuiCamera(new Vector3(1000, 0, -10));
@@ -116,12 +101,12 @@ sealed class ShooterLevel
 		manager.kInputType = KGUIInputType.K_TOUCH_ONLY;
 		manager.kIsFocusOnLoad = true;
 		events.kGUIManager = manager;
-		Left = Button<KGUISimpleHoldButton>(hud.transform, "Left", -5, -3);
-		Right = Button<KGUISimpleHoldButton>(hud.transform, "Right", -3, -3);
-		Down = Button<KGUISimpleButton>(hud.transform, "Down", 3, -3);
-		Jump = Button<KGUISimpleButton>(hud.transform, "Jump", 5, -3);
-		Select = Button<KSelectButton>(hud.transform, "Select", 5, 0);
-		Fire = Button<KGUISimpleSlider>(hud.transform, "Fire", 3, 0);
+		Left = Scene.Button<KGUISimpleHoldButton>(hud.transform, "Left", 0, new Vector3(-5, -3, 0));
+		Right = Scene.Button<KGUISimpleHoldButton>(hud.transform, "Right", 0, new Vector3(-3, -3, 0));
+		Down = Scene.Button<KGUISimpleButton>(hud.transform, "Down", 0, new Vector3(3, -3, 0));
+		Jump = Scene.Button<KGUISimpleButton>(hud.transform, "Jump", 0, new Vector3(5, -3, 0));
+		Select = Scene.Button<KSelectButton>(hud.transform, "Select", 0, new Vector3(5, 0, 0));
+		Fire = Scene.Button<KGUISimpleSlider>(hud.transform, "Fire", 0, new Vector3(3, 0, 0));
 	}
 
 	/// <summary>Laser shots in a pool: small "Ammo" triggers that fly until they hit something.</summary>

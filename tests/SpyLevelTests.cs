@@ -102,35 +102,11 @@ public class SpyLevelTests
 		return spy;
 	}
 
-	static T Button<T>(string name, Transform parent, Vector3 position, int id, string tag = "Untagged") where T : KGUIControlElement
-	{
-		GameObject go = new GameObject(name);
-		go.tag = tag;
-		go.transform.parent = parent;
-		go.transform.position = position;
-		T button = go.AddComponent<T>();
-		button.kId = id;
-		button.kBoundOfTheElement = new Bounds(Vector3.zero, new Vector3(2, 2, 2));
-		KGUISimpleButton simple = button as KGUISimpleButton;
-		if (simple != null)
-			simple.kScaleOnNormal = simple.kScaleOnOver = simple.kScaleOnDown = Vector3.zero;
-		return button;
-	}
-
 	static TextMesh Text(string name, Transform parent)
 	{
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent;
 		return go.AddComponent<TextMesh>();
-	}
-
-	static T Widget<T>(string name, Transform parent, params string[] texts) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		foreach (string text in texts)
-			Text(text, go.transform);
-		return go.AddComponent<T>();
 	}
 
 	static KGUIManager Manager<T>(GameObject go, int uniqueId) where T : KGUIManager
@@ -196,32 +172,32 @@ public class SpyLevelTests
 		hudManager.kIsFocusOnLoad = true;
 		hud.AddComponent<KGUIHudEvent>();
 		guiCamera.AddComponent<KGUICameraEvents>().kGUIManager = hudManager;
-		Button<KGUISimpleButton>("Pause", hud.transform, PauseButton, 0);
-		Button<KGUISimpleButton>("Left", hud.transform, LeftButton, 10, "LEFTBUTTON");
-		Button<KGUISimpleButton>("Right", hud.transform, RightButton, 11, "RIGHTBUTTON");
-		Button<KGUISimpleButton>("Down", hud.transform, DownButton, 12, "DOWNBUTTON");
-		Button<KGUISimpleButton>("Jump", hud.transform, JumpButton, 13, "JUMPBUTTON");
-		Widget<KGUIHudTime>("Time", hud.transform, "_text");
+		Scene.Button<KGUISimpleButton>(hud.transform, "Pause", 0, PauseButton - Hud);
+		Scene.Button<KGUISimpleButton>(hud.transform, "Left", 10, LeftButton - Hud).gameObject.tag = "LEFTBUTTON";
+		Scene.Button<KGUISimpleButton>(hud.transform, "Right", 11, RightButton - Hud).gameObject.tag = "RIGHTBUTTON";
+		Scene.Button<KGUISimpleButton>(hud.transform, "Down", 12, DownButton - Hud).gameObject.tag = "DOWNBUTTON";
+		Scene.Button<KGUISimpleButton>(hud.transform, "Jump", 13, JumpButton - Hud).gameObject.tag = "JUMPBUTTON";
+		Scene.Widget<KGUIHudTime>(hud.transform, "Time", "_text");
 
 		Transform pause = Dialog<TalreLorHudPauseEvent>("PauseDialog", 0).transform;
 		for (int i = 0; i < 3; i++)
-			Button<KGUISimpleButton>("Button" + i, pause, pause.position + DialogButton[i] - Shown, i);
+			Scene.Button<KGUISimpleButton>(pause, "Button" + i, i, DialogButton[i] - Shown);
 
 		Transform finished = Dialog<TalreLorHudFinishedEvent>("FinishedDialog", 1).transform;
 		string[] finishedButtons = { "Mainmenu", "Restart", "_next" };
 		for (int i = 0; i < 3; i++)
-			Button<KGUIButton>(finishedButtons[i], finished, finished.position + DialogButton[i] - Shown, i);
-		Widget<KGUIHudTime>("Time", finished, "_text");
-		Widget<KGUIHudBestTime>("BestTime", finished, "_text");
-		Widget<KGUIHudRank>("Rank", finished, "_text");
-		Widget<KGUIHudTries>("Tries", finished, "_try_text", "_try");
-		KGUIHudStar stars = Widget<KGUIHudStar>("Stars", finished);
+			Scene.Button<KGUIButton>(finished, finishedButtons[i], i, DialogButton[i] - Shown);
+		Scene.Widget<KGUIHudTime>(finished, "Time", "_text");
+		Scene.Widget<KGUIHudBestTime>(finished, "BestTime", "_text");
+		Scene.Widget<KGUIHudRank>(finished, "Rank", "_text");
+		Scene.Widget<KGUIHudTries>(finished, "Tries", "_try_text", "_try");
+		KGUIHudStar stars = Scene.Widget<KGUIHudStar>(finished, "Stars");
 		stars.kStarGameObjects = stars.kStarOutLineGameObjects = new GameObject[0];
 
 		Transform failed = Dialog<TalreLorHudFailedEvent>("FailedDialog", 2).transform;
 		string[] failedButtons = { "Retry", "NextButton", "Exit" };
 		for (int i = 0; i < 3; i++)
-			Button<KGUISimpleButton>(failedButtons[i], failed, failed.position + DialogButton[i] - Shown, i);
+			Scene.Button<KGUISimpleButton>(failed, failedButtons[i], i, DialogButton[i] - Shown);
 		Text("_message_text", failed);
 
 		GameObject toast = new GameObject("AchievementToast");
@@ -294,11 +270,7 @@ public class SpyLevelTests
 		Assert.Equal("Level1_4", Application.loadedLevelName);
 		Assert.Equal(3, app.GetEnvironment().GetInterger("SubLevel"));
 
-		EngineHost.Reset();
-		FirstScene.Register();
-		Application.LoadLevel(0);
-		EngineHost.Step(Scene.Frame);
-		app = KApplication.kInstance;
+		app = Scene.Restart();
 		Assert.Equal(KEnumLevelSaveGameState.K_COMPLETED, Info(app, 2).GetState());
 		Assert.Equal(info.GetTime(), Info(app, 2).GetBestTime());
 		Assert.Equal(0, Info(app, 2).GetRank());

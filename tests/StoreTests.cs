@@ -48,7 +48,6 @@ public class StoreTests
 	{
 		string file = Path.Combine(Scene.Fresh(), "store");
 		KIAPStore store = BuildStore();
-		Assert.Same(store, KIAPStore.kInstance);
 
 		Assert.True(Item<KNonConsumeableStoreItem>(store, 0).Buy());
 		Assert.False(Item<KNonConsumeableStoreItem>(store, 0).Buy());

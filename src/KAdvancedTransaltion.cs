@@ -185,12 +185,12 @@ public class KAdvancedTranslateGameObject : MonoBehaviour
 
                 OnReachPoint(kTranslateObject);
 
-                if (kTranslateObject.kNext == kTranslateObjectList[kTranslateObjectList.Length - 1])
+                if (kTranslateObject == kTranslateObjectList[0])
                 {
                     OnReachStart();
                 }
 
-                if (kTranslateObject.kPrev == kTranslateObjectList[0])
+                if (kTranslateObject == kTranslateObjectList[kTranslateObjectList.Length - 1])
                 {
                     OnReachEnd();
                 }
@@ -207,7 +207,7 @@ public class KAdvancedTranslateGameObject : MonoBehaviour
             }
             else
             {
-                if (kTranslateObject.kPrev == kTranslateObjectList[0])
+                if (kTranslateObject == kTranslateObjectList[kTranslateObjectList.Length - 1])
                 {
                     OnReachEnd();
                 }

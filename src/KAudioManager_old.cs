@@ -299,6 +299,7 @@ public class KAudioManager : KBaseComponent
 		} else {
 			if(audioindex >= 0 && audioindex < kAudioList.Count 
 			   && kAudioList[audioindex].kIsPaused == false
+			   && kAudioSource[audioindex] != null
 			   && kAudioSource[audioindex].isPlaying == false)
 					kAudioSource[audioindex].Play();
 		}
@@ -314,7 +315,7 @@ public class KAudioManager : KBaseComponent
 				kSingleAudioSource.Stop();
 			}
 		} else {
-			if(audioindex >= 0 && audioindex < kAudioList.Count)
+			if(audioindex >= 0 && audioindex < kAudioList.Count && audioindex < kAudioSource.Length && kAudioSource[audioindex] != null)
 					kAudioSource[audioindex].Stop();
 		}
 	}
@@ -370,8 +371,10 @@ public class KAudioManager : KBaseComponent
 		} else {
 			for(int i = 0; i < kAudioList.Count; i++)
 			{
-				kAudioSource[i].Stop();
-				Destroy(kAudioSource[i]);
+				if(kAudioSource[i] != null) {
+					kAudioSource[i].Stop();
+					Destroy(kAudioSource[i]);
+				}
 			}
 		}
 		int c = Mathf.Max(0, kAudioList.Count);
@@ -388,7 +391,7 @@ public class KAudioManager : KBaseComponent
 		} else {
 			for(int i = 0; i < kAudioList.Count; i++)
 			{
-				kAudioSource[i].Stop();
+				if(kAudioSource[i] != null) kAudioSource[i].Stop();
 			}
 		}
 	}
@@ -410,6 +413,7 @@ public class KAudioManager : KBaseComponent
 		} else {
 			for(int i = 0; i < kAudioList.Count; i++)
 			{
+				if(kAudioSource[i] == null) continue;
 				if(state == true) {
 					kAudioSource[i].volume = 0.0f;
 				} else {
@@ -431,7 +435,7 @@ public class KAudioManager : KBaseComponent
 		} else {		
 			for(int i = 0; i < kAudioList.Count; i++)
 			{
-				kAudioSource[i].enabled = !state;
+				if(kAudioSource[i] != null) kAudioSource[i].enabled = !state;
 			}
 		}
 	}

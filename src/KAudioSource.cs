@@ -81,16 +81,19 @@ public class KAudioSource : MonoBehaviour
 			if(kAutoPlayFirstClipOnAwake)
 			{
 				kNextAudio = (kStartAudioClip != null) ? GetAudio(kStartAudioClip) : GetAudio(0);
-				FadeInClip(kNextAudio);
+				if(kNextAudio != null) FadeInClip(kNextAudio);
 			}
 			else
 			{
-				// The clip is set from kStartAudioClip even when kNextAudio came from index 0, so
-				// with no start clip the source is left without a clip.
+				// The clip is taken from kNextAudio, whether it came from kStartAudioClip or from
+				// index 0.
 				kNextAudio = (kStartAudioClip != null) ? GetAudio(kStartAudioClip) : GetAudio(0);
-				kAudioSource.clip = kStartAudioClip;
-				kAudioSource.playOnAwake = kNextAudio.kPlayOnAwake;
-				kAudioSource.loop = kNextAudio.kIsLoop;
+				if(kNextAudio != null)
+				{
+					kAudioSource.clip = kNextAudio.kAudioClip;
+					kAudioSource.playOnAwake = kNextAudio.kPlayOnAwake;
+					kAudioSource.loop = kNextAudio.kIsLoop;
+				}
 				// Volume starts at zero so a later Play ramps up from silence.
 				kAudioSource.volume = 0.0f;
 			}

@@ -88,13 +88,13 @@ public abstract class KBaseBotState : TalreLorEntityState {
 	}
 
 	/// <summary>
-	/// Static, so one bot touching an obstacle blocks CanMoveFurther for every bot until some
-	/// collision clears it.
+	/// Bots currently touching an obstacle; CanMoveFurther is blocked for that bot until one of
+	/// its own collisions clears it.
 	/// </summary>
-	static bool kIsCollideWithObstacles = false;
+	static System.Collections.Generic.HashSet<KBaseBot> kIsCollideWithObstacles = new System.Collections.Generic.HashSet<KBaseBot>();
 
 	public bool CanMoveFurther() {
-		if(kIsCollideWithObstacles) {
+		if(kIsCollideWithObstacles.Contains(kThisBot)) {
 			return false;
 		}
 		return true;
@@ -134,7 +134,7 @@ public abstract class KBaseBotState : TalreLorEntityState {
 		}
 		// Layer-mask test: bit n of kObstacleLayers set means layer n counts as an obstacle.
 		if(((1 << col.gameObject.layer) & kThisBot.kObstacleLayers.value) != 0) {
-			kIsCollideWithObstacles = true;
+			kIsCollideWithObstacles.Add(kThisBot);
 			KBaseBotState s = kThisBot.GetState(false) as KBaseBotState;
 			// Idle bots ignore obstacles, so a standing bot does not turn around on contact.
 			if(s.GetState() != KEnumBaseBotState.IDLE) { 
@@ -148,7 +148,7 @@ public abstract class KBaseBotState : TalreLorEntityState {
 		// Cleared by the Obstacle tag rather than the layer mask, so the two must match or the
 		// flag stays set.
 		if(col.CompareTag("Obstacle")) {
-			kIsCollideWithObstacles = false;
+			kIsCollideWithObstacles.Remove(kThisBot);
 		}
 	}
 	

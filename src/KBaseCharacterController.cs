@@ -78,8 +78,9 @@ public abstract class KBaseCharacterController: MonoBehaviour {
             }
 
             if(kWallDetails.kCanWallJump && kControllerInput.jumpButtonDown){
-                // Angle in degrees counted from +x: 0 pushes right, 120 pushes up and to the left.
-                float angle = collision.fromLeft? 120f : 0f;
+                // Angle in degrees counted from +x: 60 pushes up and to the right, 120 pushes up and
+                // to the left.
+                float angle = collision.fromLeft? 120f : 60f;
                 ImpluseInDirection(angle, kWallDetails.kWallJumpForce);
             }
         }

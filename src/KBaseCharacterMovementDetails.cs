@@ -18,9 +18,9 @@ public class KBaseCharacterMovementDetails: KBaseCharacterDetails {
 
 
     public override void OnUpdate(){
-        // Force is added only while the horizontal speed is under the cap; once over it,
-        // IsSpeedWithInLimit clamps the velocity to the cap instead.
-        if(IsController && kInput.x != 0 && !IsSpeedWithInLimit()){
+        // Force is added while the horizontal speed is under the cap or the input opposes the motion;
+        // once over it, IsSpeedWithInLimit clamps the velocity to the cap.
+        if(IsController && kInput.x != 0 && (!IsSpeedWithInLimit() || Math.Sign(kInput.x) != Math.Sign(kController.GetXVelocity()))){
             kController.Push(kInput.x, 0, kAcceleration);
         }
     }

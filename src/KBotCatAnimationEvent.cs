@@ -753,8 +753,11 @@ public class KBotCatAnimationEvent : TalreLorEntityState
         
         ChangeDirection(-1f * controller.walldetails.wallJumpDirection);
 			
-		// The controller stays off until the walljump clip's OnWallJumpEnd event fires.
+		// The controller stays off until the walljump clip's OnWallJumpEnd event fires, or until
+		// the clip's length has passed if another clip cuts it short.
 		controller.controllerActive = false;
+		CancelInvoke("RestoreControllerAfterWallJump");
+		Invoke("RestoreControllerAfterWallJump", kAnimation.GetLength("walljump"));
     }
 
     public void OnWallJumpEnd(CharacterState previousState)
@@ -768,6 +771,11 @@ public class KBotCatAnimationEvent : TalreLorEntityState
     #endregion
 
     #region -private methods-
+    private void RestoreControllerAfterWallJump()
+    {
+        controller.controllerActive = true;
+    }
+
     void LateUpdate()
     {
         // The controller's z tilt becomes a local x pitch, mirrored by facing, so slopes tilt the

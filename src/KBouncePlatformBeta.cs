@@ -45,9 +45,10 @@ public class KBouncePlatformBeta : Platform {
 			{
 				kDirectionOfForceApplied = -1;
 				this.enabled = true;
-				// This raises kTimeOfDamping, yet DoUpdate uses the fixed decay and never resets
-				// kTimeOfTheDamping.
+				// This raises kTimeOfDamping, yet DoUpdate uses the fixed decay; the wobble
+				// restarts because kTimeOfTheDamping is reset here.
 				kTimeOfDamping += 0.5f;
+				kTimeOfTheDamping = 0f;
 			}
 
 			if (collider.direction == RC_Direction.UP)
@@ -55,6 +56,7 @@ public class KBouncePlatformBeta : Platform {
 				kDirectionOfForceApplied = 1;
 				this.enabled = true;
 				kTimeOfDamping += 0.5f;
+				kTimeOfTheDamping = 0f;
 			}
 		}
 	}

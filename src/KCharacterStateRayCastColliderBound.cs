@@ -143,21 +143,24 @@ public class KCharacterStateRayCastColliderBound
 		
 		for(int i=0; i<size; i++)
 		{
-			CopyInfo(controller.feetColliders[i], kFeetColliders[i]);
+			if(kFeetColliders[i] != null)
+				CopyInfo(controller.feetColliders[i], kFeetColliders[i]);
 		}
 		
 		size = kHeadColliders.Length;
 		
 		for(int i=0; i<size; i++)
 		{
-			CopyInfo(controller.headColliders[i], kHeadColliders[i]);
+			if(kHeadColliders[i] != null)
+				CopyInfo(controller.headColliders[i], kHeadColliders[i]);
 		}
 		
 		size = kSideColliders.Length;
 		
 		for(int i=0; i<size; i++)
 		{
-			CopyInfo(controller.sides[i], kSideColliders[i]);
+			if(kSideColliders[i] != null)
+				CopyInfo(controller.sides[i], kSideColliders[i]);
 		}
 	}
 }

@@ -39,7 +39,7 @@ public class KDummyGameController : TalreLorController
 	private void Awake()
 	{
 		// A second copy is destroyed so only the first stays.
-		if(kDummyGameController != null) 
+		if(kDummyGameController != null && kDummyGameController != this) 
 		{
 			Destroy(gameObject);
 		}

@@ -55,7 +55,7 @@ public class KGTAtlasController : TalreLorController {
     /// the service events twice.
     /// </summary>
     public override void Awake() {
-        if (kGTAtlasController != null) {
+        if (kGTAtlasController != null && kGTAtlasController != this) {
             Destroy(gameObject);
             return;
         }

@@ -67,6 +67,11 @@ public class KEndLessLevel
             }
         }
 
+        if (kCurrentLevelGroup == null)
+        {
+            return KEndLessLevelRuntimeObject.Empty;
+        }
+
         KEndLessLevelRuntimeObject nlvl = KEndLessLevelRuntimeObject.NonEmpty;
 
         KEndLessLevelObject lvl = kCurrentLevelGroup.GetLevelObject();

@@ -45,12 +45,12 @@ public class KEndLessLevelGroup
     }
 
     /// <summary>
-    /// The unique order array is sized once from the sample count at first reset; it is reshuffled
-    /// on every reset.
+    /// The unique order array is sized from the sample count and rebuilt when that count changes; it
+    /// is reshuffled on every reset.
     /// </summary>
     public void Reset()
     {
-        if (!kIsRandomUniqueArrayCreated)
+        if (!kIsRandomUniqueArrayCreated || this.kRandomUniqueId.Length != this.kLevelSamples.Count)
         {
             this.kRandomUniqueId = new int[this.kLevelSamples.Count];
             this.kIsRandomUniqueArrayCreated = true;
@@ -113,6 +113,20 @@ public class KEndLessLevelGroup
                 kOnGroupFinishedEvent();
             }
             return -1;
+        }
+
+        if (!kIsRandomUniqueArrayCreated || this.kRandomUniqueId.Length != this.kLevelSamples.Count)
+        {
+            this.kRandomUniqueId = new int[this.kLevelSamples.Count];
+            this.kIsRandomUniqueArrayCreated = true;
+
+            for (int i = 0; i < this.kRandomUniqueId.Length; i++)
+            {
+                this.kRandomUniqueId[i] = i;
+            }
+
+            Shuffle(this.kRandomUniqueId);
+            this.kLevelObjectRandomlyUniqueId = 0;
         }
 
         int randomindex = this.kRandomUniqueId[this.kLevelObjectRandomlyUniqueId];

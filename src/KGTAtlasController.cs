@@ -233,10 +233,10 @@ public class KGTAtlasController : TalreLorController {
     }
     
     public override bool IsConnected(int controller) {
-        // Ids of 4 or more return false without reading the array.
-        if (controller >= 4) {
+        // Ids above 4 return false without reading the array.
+        if (controller > 4) {
             return false; // not supported
         }
-        return kGreenThrottle.connectedState[controller];
+        return kGreenThrottle.connectedState[controller - 1];
     }
 }

@@ -32,8 +32,8 @@ public class KGUIBlink : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		// If no KGUIElement is on this GameObject, the next line throws in Start.
-		KGUIElement element = GetComponent<KGUIElement>();
+		// If no KGUIElement is on this GameObject or a parent, the next line throws in Start.
+		KGUIElement element = GetComponentInParent<KGUIElement>();
 		//retreiving parent gameobjects.
 		this.kStateObjects = element.GetStateObjects();
 	}

@@ -60,12 +60,12 @@ public class KGUIColorCurveAnimation : MonoBehaviour {
 		if (kMaterial != null && kIsHasColorProperty) {
 			Color color = kMaterial.color;
 							
-			// Every curve is read at time 0, so the color set here stays the same from frame to
+			// Every curve is read at the current time, so the color set here changes from frame to
 			// frame.
-			color.r = kGlowCurveR.Evaluate(0);
-			color.g = kGlowCurveG.Evaluate(0);
-			color.b = kGlowCurveB.Evaluate(0);
-			color.a = kGlowCurveA.Evaluate(0);
+			color.r = kGlowCurveR.Evaluate(Time.time);
+			color.g = kGlowCurveG.Evaluate(Time.time);
+			color.b = kGlowCurveB.Evaluate(Time.time);
+			color.a = kGlowCurveA.Evaluate(Time.time);
 
 			kMaterial.color = color;
 		}

@@ -230,9 +230,9 @@ public sealed class KGUIHorizontalSwipeList : KGUIBaseListElement {
 					
 					kSnapSpeedTimer 		+= kSnapGridEase * Time.deltaTime;
 					
-					// Lerps from the magnitude of the position where the snap began. The result is
+					// Lerps from the negated position where the snap began. The result is
 					// negated when applied, so items move toward negative z as the index grows.
-					float speed				= Mathf.Lerp(Mathf.Abs(kPreviousSnapPosition), calculatedwidth, kSnapSpeedTimer);
+					float speed				= Mathf.Lerp(-kPreviousSnapPosition, calculatedwidth, kSnapSpeedTimer);
 					
 					//Update current navigator.						
 					if (kSnapSpeedTimer >= 1.0) {
@@ -453,9 +453,8 @@ public sealed class KGUIHorizontalSwipeList : KGUIBaseListElement {
 					}
 				}
 			}			
-			// Also runs after an empty array is given, which indexes element 0 of a zero-length
-			// array.
-			return kListItems[0].transform.localPosition.z;
+			// An empty array gives 0.
+			return kListItems.Length > 0 ? kListItems[0].transform.localPosition.z : 0;
 		}		
 		return 0;
 	}	
@@ -533,7 +532,7 @@ public sealed class KGUIHorizontalSwipeList : KGUIBaseListElement {
 	/// previous index, and the result is clamped to the array's bounds.
 	/// </summary>
 	private void SnapToIndex (float direction) {		
-		if (kListItems != null) {
+		if (kListItems != null && kListItems.Length > 0) {
 			//Configure directio and snapping position.
 			kSnapDirection 			= direction;
 			kPreviousSnapPosition 	= kListItems[0].transform.localPosition.z;				
@@ -655,7 +654,7 @@ public sealed class KGUIHorizontalSwipeList : KGUIBaseListElement {
 	/// </summary>
 	private void SnapToParentIndex () {		
 
-		if (kListItems != null) {
+		if (kListItems != null && kListItems.Length > 0) {
 			//Configure directio and snapping position.
 			kPreviousSnapPosition 	= kListItems[0].transform.localPosition.z;				
 			

@@ -247,10 +247,10 @@ public sealed class KGUISwipeList : KGUIBaseListElement
 				{
 					float kPosition = kScrollIndex * (kSnapGridWidth / 76.8f);
 					kSnapSpeedTimer += kSnapGridEase * Time.deltaTime;
-					// The start uses the absolute value of the previous x because
-					// SnapScrollItemByDirection negates the result. With 100 px cells and index 2,
-					// the target is about 2.60 and the list ends at x of about -2.60.
-					float p = Mathf.Lerp(Mathf.Abs(kPreviousSnapPosition), kPosition, kSnapSpeedTimer);
+					// The start uses the negated previous x because SnapScrollItemByDirection
+					// negates the result. With 100 px cells and index 2, the target is about 2.60
+					// and the list ends at x of about -2.60.
+					float p = Mathf.Lerp(-kPreviousSnapPosition, kPosition, kSnapSpeedTimer);
 					if (kSnapSpeedTimer >= 1f)
 					{
 						if (kPageNavigator != null)
@@ -451,9 +451,8 @@ public sealed class KGUISwipeList : KGUIBaseListElement
 				}
 			}
 
-			// Returns the first item's x; throws on an empty array because the length is not
-			// checked here.
-			return kListItems[0].transform.localPosition.x;
+			// Returns the first item's x; an empty array gives 0.
+			return kListItems.Length > 0 ? kListItems[0].transform.localPosition.x : 0.0f;
 		}
 
 		return 0.0f;
@@ -540,7 +539,7 @@ public sealed class KGUISwipeList : KGUIBaseListElement
 
 	private void SnapToIndex(float direction)
 	{
-		if (kListItems != null)
+		if (kListItems != null && kListItems.Length > 0)
 		{
 			kSnapDirection = direction;
 			kPreviousSnapPosition = kListItems[0].transform.localPosition.x;
@@ -665,7 +664,7 @@ public sealed class KGUISwipeList : KGUIBaseListElement
 	/// </summary>
 	private void SnapToParentIndex()
 	{
-		if (kListItems != null)
+		if (kListItems != null && kListItems.Length > 0)
 		{
 			kPreviousSnapPosition = kListItems[0].transform.localPosition.x;
 			kScrollIndexSpeed = 1f;

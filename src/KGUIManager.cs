@@ -501,7 +501,9 @@ public class KGUIManager : KBaseComponent
 	/// <summary>
 	/// Walks one step in the given direction (0 = current cell, 1/-1 = row up/down, 2/-2 = column
 	/// right/left) and recurses past invalid or inactive cells. The recursion stops when it lands
-	/// on the element it was passed, which is how a full loop with nothing selectable returns null.
+	/// on the element it was passed: the first cell tried when navigation loops, so a full loop
+	/// with nothing selectable returns null, else the previous cell, so a walk pinned at the edge
+	/// returns null.
 	/// </summary>
 	KGUIElement GetNextActiveElement(int state, KGUIElement element = null)
 	{
@@ -537,7 +539,7 @@ public class KGUIManager : KBaseComponent
 				if (IsVaildGuiElement(kNew) == true)
 					return kNew;
 				
-				return GetNextActiveElement(state, kNew);
+				return GetNextActiveElement(state, kIsLoopedNavigation && element != null ? element : kNew);
 			}
 		}
 		else if (state == -1)
@@ -554,7 +556,7 @@ public class KGUIManager : KBaseComponent
 				if (IsVaildGuiElement(kNew) == true)
 					return kNew;
 				
-				return GetNextActiveElement(state, kNew);
+				return GetNextActiveElement(state, kIsLoopedNavigation && element != null ? element : kNew);
 			}
 		}
 		else if (state == 2)
@@ -571,7 +573,7 @@ public class KGUIManager : KBaseComponent
 				if (IsVaildGuiElement(kNew) == true)
 					return kNew;
 				
-				return GetNextActiveElement(state, kNew);
+				return GetNextActiveElement(state, kIsLoopedNavigation && element != null ? element : kNew);
 			}
 		}
 		else if (state == -2)
@@ -588,7 +590,7 @@ public class KGUIManager : KBaseComponent
 				if (IsVaildGuiElement(kNew) == true)
 					return kNew;
 				
-				return GetNextActiveElement(state, kNew);
+				return GetNextActiveElement(state, kIsLoopedNavigation && element != null ? element : kNew);
 			}
 		}
 		

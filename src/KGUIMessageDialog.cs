@@ -128,6 +128,7 @@ public class KGUIMessageDialog : KGUIDialog
 		HideButtonByDialogType(KEnumGUIMessageDialog.Toast);
 		
 		// Uses a string-based Invoke, so renaming HideToast silently breaks auto-hide.
+		CancelInvoke("HideToast");
 		Invoke("HideToast", waittime);
 	}
 

@@ -177,6 +177,13 @@ public class KGUIScrollSwipeList : KGUIBaseListElement {
     void Update() {
         Vector3 kMousepos = matrix.MultiplyPoint3x4(new Vector3(Input.mousePosition[0], Screen.height - Input.mousePosition[1], 1));
 
+        if (kMouseDraggable) {
+            float dy = kPreviousMousePosition - kMousepos.y;
+            kPreviousMousePosition = kMousepos.y;
+
+            ScrollItems(dy * kSwipeFactor);
+        }
+
         if (kIsSwipeEnabled && kIsSwiped) {
 
 

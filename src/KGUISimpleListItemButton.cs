@@ -346,8 +346,8 @@ public class KGUISimpleListItemButton : KGUIControlElement
 
         if (kElementEvent != null)
         {
-            // The element listener is sent released here although this is a press.
-            kElementEvent.OnElementReleased();
+            // The element listener is sent pressed here, as on the other press paths.
+            kElementEvent.OnElementPressed();
         }
 
         kIsPressed = true;

@@ -236,12 +236,16 @@ public class KGUISimpleSlider : KGUIControlElement {
 	}
 	
 	/// <summary>
-	/// Only the mobile path runs each frame, and it is empty, so dragging happens through touch
-	/// callbacks; the mouse drag routine is never called from here.
+	/// The mobile path runs each frame and is empty, so touch dragging happens through touch
+	/// callbacks; standalone and editor builds also run the mouse drag routine from here.
 	/// </summary>
 	private void Update(){
 		
 		OnMobileUpdate();
+		
+#if UNITY_STANDALONE || UNITY_EDITOR
+		OnStandaloneUpdate();
+#endif
 		
 	}
 	
@@ -531,14 +535,14 @@ public class KGUISimpleSlider : KGUIControlElement {
 	
 	
 	/// <summary>
-	/// Clears the mouse drag flag and not kIsDraggable, so the touch drag flag stays set after this
+	/// Clears the touch drag flag, so later touch moves no longer drag the slider after this
 	/// release.
 	/// </summary>
 	public override void onTouchEnded(Touch touch, bool isReleasedOutSide){
 		
 		SetState(KGUIState.K_GUI_NORMAL);
 		
-		kMouseDraggable = false;
+		kIsDraggable = false;
 		
 		kIsPressed = false;
 		

@@ -130,18 +130,21 @@ public class KGUISlider : KGUIControlElement {
 			
 			if(kEvent){
 					
-				// kSliderValue is never updated here, so listeners always receive the same number
+				// kSliderValue maps the clamped position onto kSliderValueRange and is sent
 				// in both arguments.
+				kSliderValue = Mathf.Lerp(kSliderValueRange.x, kSliderValueRange.y, Mathf.InverseLerp(kHorizontalMinLimit, kHorizontalMaxLimit, kHorizontalPosition));
 				kEvent.OnSliderChange(kId,kSliderValue,kSliderValue);
 			}
 		}
 	}
 	
 	public void OnMouseDown(){
+		if(kIsDiabled) return;
 		OnMousePressed();
 	}
 	
 	private void OnMouseUp(){
+		if(kIsDiabled) return;
 		OnMouseReleased();
 	}
 	
@@ -225,6 +228,7 @@ public class KGUISlider : KGUIControlElement {
 			
 			if(kEvent){
 					
+				kSliderValue = Mathf.Lerp(kSliderValueRange.x, kSliderValueRange.y, Mathf.InverseLerp(kHorizontalMinLimit, kHorizontalMaxLimit, kHorizontalPosition));
 				kEvent.OnSliderChange(kId,kSliderValue,kSliderValue);
 			}
 		}

@@ -99,7 +99,7 @@ public class KGUISprite : KGUIElement
 		// v coordinate is the bottom of the image in opengl so we need to invert.
 		float v = 1.0f/kTileY;
 		// With kTileY 2, row 0 starts at v 0.5 and row 1 at 0.
-		var offset = new Vector2((float)uIndex/kTileX, v - v*vIndex);
+		var offset = new Vector2((float)uIndex/kTileX, 1.0f - v - v*vIndex);
 
 		// resize to 1/size
 		var newUvs = new Vector2[4];

@@ -257,9 +257,12 @@ public class KGUIToggleButton : KGUIControlElement
 			return;
 		}
 
-		// The state flips even when the touch is released outside the button; only the event is
-		// held back in that case.
-		kToggleState = !kToggleState;
+		// The state flips only when the touch is released inside the button; the event is
+		// held back otherwise.
+		if (!isReleasedOutSide)
+		{
+			kToggleState = !kToggleState;
+		}
 
 		if (kAudioManager != null)
 		{

@@ -28,14 +28,12 @@ public class KGUIToggleEvent : KGUIElementEvent
 		{
 			if(kToggleState == false)
 			{
-				kToggleState = true;
-				SetState(kToggleState);
+				SetState(true);
 			}
 		}
 		else
 		{
-			kToggleState = ! kToggleState;
-			SetState(kToggleState);
+			SetState(! kToggleState);
 		}
 	}
 	

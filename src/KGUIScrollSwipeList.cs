@@ -373,7 +373,7 @@ public class KGUIScrollSwipeList : KGUIBaseListElement {
 
     public void OnMouseMoveChangeDirection(KGUIMouseDirection direction) {
         kMouseDirection = direction;
-        kDragStart = Input.mousePosition.x;
+        kDragStart = Input.mousePosition.y;
         kPressTimeStart = kStartDragTime = Time.time;
     }
 

@@ -215,7 +215,8 @@ public class KGUIVerticalSwipeList : KGUIBaseListElement
 		kInternalMouseSensitivity = (kMouseSensitivity/1.5f*kScreenRatio);
 		kInternalTouchSensitivity = (kTouchSensitivity/1.5f*kScreenRatio);
 		//rise event 
-		kSwipeControl.kSwipeEvent += OnTouchSwipe;
+		if(kSwipeControl != null)
+			kSwipeControl.kSwipeEvent += OnTouchSwipe;
 		
 		// A zero matrix cannot be inverted, so it is replaced with identity (whose inverse is
 		// itself).
@@ -401,8 +402,8 @@ public class KGUIVerticalSwipeList : KGUIBaseListElement
 					pos.y += speed *speedfactor*Time.deltaTime;
 					// The top limit is the amount by which the content is taller than the view. If
 					// the content is shorter, this value can fall below the start position, and
-					// then the start clamp below wins.
-					float onLastItemPosition = (kTotalItemsHeight - kListHeight)/76.8f;
+					// then the start position is used instead.
+					float onLastItemPosition = Mathf.Max((kTotalItemsHeight - kListHeight)/76.8f, itemStartAtHeight);
 					if(pos.y >= onLastItemPosition)
 					{
 						pos.y = onLastItemPosition;
@@ -546,8 +547,8 @@ public class KGUIVerticalSwipeList : KGUIBaseListElement
 	{
 		// mouse direction
 		this.kMouseDirection = direction;
-		// we always needs postion x
-		this.kDragStart = Input.mousePosition.x;
+		// we always needs postion y
+		this.kDragStart = Input.mousePosition.y;
 		//save start time
 		this.kStartDragTime = this.kPressTimeStart = Time.time;
 	}
@@ -600,7 +601,8 @@ public class KGUIVerticalSwipeList : KGUIBaseListElement
 		kStartDrag = false;
 		// The press duration and the vertical distance are reported, so the swipe control can
 		// raise OnTouchSwipe.
-		kSwipeControl.UpdateEvent(KEnumGUISwipeType.K_MOUSE_SWIPE,Time.time - kPressTimeStart,Input.mousePosition.y - kDragStart);
+		if(kSwipeControl != null)
+			kSwipeControl.UpdateEvent(KEnumGUISwipeType.K_MOUSE_SWIPE,Time.time - kPressTimeStart,Input.mousePosition.y - kDragStart);
 		kInternalAutoScrollEnabled = kIsEnabledAutoScroll;
 		if(!kIsSwipeEnabled)
 		{
@@ -677,7 +679,8 @@ public class KGUIVerticalSwipeList : KGUIBaseListElement
 	{
 		if(kTouchFigerId == touch.fingerId)
 		{
-			kSwipeControl.UpdateEvent(KEnumGUISwipeType.K_TOUCH_SWIPE,Time.time - kPressTimeStart,touch.position.y - kDragStart);
+			if(kSwipeControl != null)
+				kSwipeControl.UpdateEvent(KEnumGUISwipeType.K_TOUCH_SWIPE,Time.time - kPressTimeStart,touch.position.y - kDragStart);
 			if(!kIsSwipeEnabled)
 			{
 				kIsSwiped = false;

@@ -82,6 +82,7 @@ public class KLift : Platform
 			{
 				kEnabled = true;
 				velocity = kNextVelocity;
+				OnLiftStarted();
 			}
 		}
 	}

@@ -32,10 +32,13 @@ public class KPoolObject {
 
     /// <summary>
     /// Scans round-robin from the current index for a clone that is not spawned, then moves the
-    /// index past it. If every clone is spawned, the last one checked is returned anyway.
+    /// index past it. If every clone is spawned, the last one checked is returned anyway. With
+    /// kNumberOfClone of zero, null is returned.
     /// </summary>
     public KPoolInstanceGameObject GetNextPoolInstance(){
         KPoolInstanceGameObject gObj = null;
+        if(kNumberOfClone == 0)
+            return null;
         for(int i = 0; i < kNumberOfClone; ++i){
             gObj = kPoolGameObjectInstances[kPoolInstanceIndex];
             if(gObj != null){

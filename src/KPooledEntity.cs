@@ -247,11 +247,13 @@ public class KPoolGameEntity
     /// Searches round-robin from the cursor for a clone whose entity is not spawned. The cursor
     /// always advances one extra step after the search, so the next call starts past the returned
     /// slot. If every clone is spawned, the search ends on a busy clone, which is still returned.
-    /// With kNumberOfClone of zero, the modulo divides by zero.
+    /// With kNumberOfClone of zero, null is returned.
     /// </summary>
     public KPoolInstanceGameEntity GetNextPoolInstance() 
     {
         KPoolInstanceGameEntity instance = null;
+        if (kNumberOfClone == 0)
+            return null;
         for (int i = 0; i < kNumberOfClone; ++i)
         {
             instance = kPoolGameEntityInstances[kPoolInstanceIndex];

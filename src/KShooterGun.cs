@@ -79,16 +79,28 @@ public class KShooterGun : MonoBehaviour
 	
 	public void RemoveGun(KBaseGun gun)
 	{
-		kUserGunList.Remove(gun);
+		int index = kUserGunList.IndexOf(gun);
+		if (index >= 0)
+		{
+			RemoveGun(index);
+		}
 	}
 	
 	/// <summary>
-	/// Removing at or before the active index does not move kActiveGunIndex, so it can end up
-	/// pointing at another gun or past the end.
+	/// Removing before the active index shifts kActiveGunIndex down with it; if the index would
+	/// end up past the end it is clamped to the last gun.
 	/// </summary>
 	public void RemoveGun(int index)
 	{
 		kUserGunList.RemoveAt(index);
+		if (index < kActiveGunIndex)
+		{
+			kActiveGunIndex--;
+		}
+		else if (kActiveGunIndex >= kUserGunList.Count)
+		{
+			kActiveGunIndex = Mathf.Max(0, kUserGunList.Count - 1);
+		}
 	}
 	
 	public void ChangeGun(int index)

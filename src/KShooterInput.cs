@@ -116,7 +116,7 @@ public class KShooterInput : RaycastCharacterInput {
      */
     public override float x {
         // Reads back the base value, so the value just written is what is returned, and _x holds
-        // the value before the last write.
+        // the value of the last write.
         get {
             return base.x;
         }
@@ -143,9 +143,9 @@ public class KShooterInput : RaycastCharacterInput {
                     }
                 }            
             }
-            // _x must be taken from base.x before base.x is overwritten, or the comparison in the
-            // next write would test against the new value.
-            _x = base.x;
+            // _x keeps the value just written, so the comparison in the next write tests against
+            // the previous value.
+            _x = value;
             base.x = value;
         }
     }

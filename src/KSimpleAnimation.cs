@@ -3,6 +3,7 @@ using UnityEngine;
 public class KSimpleAnimation : KBaseComponent 
 {
 	private Transform kTransform;
+	private float kTime = 0f;
 	public KSimpleCurve kTransformXYZ = new KSimpleCurve();
 	public KSimpleCurve kRotationXYZ = new KSimpleCurve();
 	public KSimpleCurve kScaleXYZ = new KSimpleCurve();
@@ -19,9 +20,9 @@ public class KSimpleAnimation : KBaseComponent
 	
 	void Update()
 	{
-		// Each curve is sampled at the frame's smoothed delta time, not at an accumulated clip
-		// time, so the value depends on the frame rate rather than advancing along the curve.
-		float time = Time.smoothDeltaTime;
+		// Each curve is sampled at the accumulated clip time, so the value advances along the curve.
+		kTime += Time.deltaTime;
+		float time = kTime;
 		if(kTransformXYZ.kIsEnabled == true)
 		{
 			kTransformXYZ.KUpdate(time, kTransform);

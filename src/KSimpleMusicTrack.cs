@@ -46,8 +46,7 @@ public class KMusicLayers
 	}
 	
 	/// <summary>
-	/// Unmutes the base layer and mutes every other unmuted layer; a muted non-base layer falls
-	/// through to the else and is unmuted.
+	/// Unmutes the base layer and mutes every other layer.
 	/// </summary>
 	public void InitAdditiveLayers(int baselayer)
 	{
@@ -55,7 +54,7 @@ public class KMusicLayers
 		{
 			if(kMusicLayer[i].kAudioSource != null)
 			{
-				if(i != baselayer && kMusicLayer[i].kAudioSource.mute == false)
+				if(i != baselayer)
 				{
 					kMusicLayer[i].kAudioSource.mute = true;
 				}
@@ -132,8 +131,8 @@ public sealed class KSimpleMusicTrack : KMusic
 					if(layer.kAudioSource != null && layer.kPlayOnAwake)
 					{
 						CrossFadeAudioSource(layer.kAudioSource, layer.kFadeInCurve, layer.kFadeTime, KEnumAudioFadeType.K_IN);
-						// The mute flag is set to the inverse of kMuteOnAwake.
-						layer.kAudioSource.mute = !layer.kMuteOnAwake;
+						// The mute flag is set from kMuteOnAwake.
+						layer.kAudioSource.mute = layer.kMuteOnAwake;
 					}
 				}
 			}

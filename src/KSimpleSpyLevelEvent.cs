@@ -368,10 +368,10 @@ public sealed class KSimpleSpyLevelEvent : KLevelEvents {
                     kGUIHudEvent.Disable();
                     
                     KAchievementSystem achievement = KApplication.kInstance.GetAchievement();
-                    // Assumes the achievement system is present here; the earlier null checks are
-                    // not repeated.
-                    List<KAchievement> acs = achievement.UpdateRules();
-                    bool isAchievementUnlocked = acs.Count > 0 ? true : false;;
+                    // A missing achievement system counts as no achievement unlocked, and without a
+                    // message dialog the complete dialog is shown directly.
+                    List<KAchievement> acs = achievement != null ? achievement.UpdateRules() : new List<KAchievement>();
+                    bool isAchievementUnlocked = acs.Count > 0 && kAchievementDialog != null ? true : false;;
                     
                     if(isAchievementUnlocked) {
                         string title = string.Empty;

@@ -78,7 +78,7 @@ public class KSprite : MonoBehaviour
     }
     /// <summary>
     /// Frames are counted left to right and then by row. Example: with a 4 by 2 grid, index 5 is
-    /// column 1, row 1, so u starts at 0.25 and v starts at 0.5 - 0.5 = 0.
+    /// column 1, row 1, so u starts at 0.25 and v starts at 1 - 0.5 - 0.5 = 0.
     /// </summary>
     Vector2[] GetUV(int index)
     {
@@ -86,7 +86,7 @@ public class KSprite : MonoBehaviour
         int _v = (int)(index / kTileX);
         float _tileH = 1.0f / kTileY;
         float _uvXScale = (float)_s / kTileX;
-        float _uvYScale = _tileH - _tileH * _v;
+        float _uvYScale = 1.0f - _tileH - _tileH * _v;
         Vector2[] uvTmp = new Vector2[4];
         for (int i = 0; i <uvTmp.Length; ++i)
         {

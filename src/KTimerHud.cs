@@ -15,7 +15,7 @@ public class KTimerHud : MonoBehaviour {
         kTimerTextMesh = GetComponentInChildren<TextMesh>();
         kTimerTextRenderer = kTimerTextMesh.GetComponent<Renderer>();
     
-        if(kEnableOnStart) {
+        if(kEnableOnStart || kTimerCount > 0.0f) {
             enabled = true;
             kTimerTextRenderer.enabled = true;
         }

@@ -659,6 +659,7 @@ public class KMoveToXY : KTween
 		{
 			// A destroyed or missing object ends the tween immediately instead of throwing.
 			kTime = kTimeDuration;
+			kIsTweenEnd = true;
 		}
 		
 		if(kTime > kTimeDuration)

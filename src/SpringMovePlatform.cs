@@ -25,7 +25,7 @@ public class SpringMovePlatform : Platform
         isActive = false;
         // Starting position, restored at the end so repeated hits do not make the platform drift.
         Vector3 pos = myTransform.position;
-        float BounceRate = 0.0f;
+        float BounceRate = 1.0f;
         float velocity = -2;
         myTransform.Translate(0, velocity * Time.deltaTime, 0);
         velocity -= Physics.gravity.y * Time.deltaTime;
@@ -34,7 +34,6 @@ public class SpringMovePlatform : Platform
         {
             if (myTransform.position.y - pos.y > 0)
             {
-                pos = myTransform.position;
                 BounceRate -= 0.1f;
                 velocity = -2;
                 myTransform.Translate(0, velocity * Time.deltaTime, 0);

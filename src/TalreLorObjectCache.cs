@@ -100,6 +100,7 @@ public class TalreLorObjectCache {
             kCacheIndex = (kCacheIndex + 1) % kCacheSize;
         }
         if(gObj.kActive){
+            gObj = kCacheGameObjects[kCacheIndex];
             KResourceCacheManager.kInstance.KDestroy(gObj);
         }
         kCacheIndex = (kCacheIndex + 1) % kCacheSize;

@@ -9,7 +9,7 @@ public class UnBreakableBrick : Platform {
 	public override void DoAction(RaycastCollider collider, RaycastCharacterController character)   {
 		if(isActive)
 		{
-			if(collider.direction == RC_Direction.DOWN) {
+			if(collider.direction == RC_Direction.UP) {
 				StartCoroutine(DoHit());
 			}
 		}

@@ -11,10 +11,14 @@ public class AchievementTests
 {
 	const string LevelScene = "Level1_15";
 
+	/// <summary>Whether the level scene holds the achievement toast.</summary>
+	static bool s_WithToast;
+
 	#region scene helpers
 	/// <summary>The first scene, the achievements panel of the main menu and the level scene of world 1, sub-level 15.</summary>
-	static KApplication Start()
+	static KApplication Start(bool withToast = true)
 	{
+		s_WithToast = withToast;
 		Scene.Fresh();
 		EngineHost.RegisterSceneLoader(FirstScene.SceneNames, name =>
 		{
@@ -66,12 +70,15 @@ public class AchievementTests
 		Scene.Manager<KGUIManager>("Hud", Vector3.zero).gameObject.AddComponent<KGUIHudEvent>();
 		for (int id = 0; id < 3; id++)
 			Scene.Manager<KGUIDialog>("Dialog" + id, new Vector3(0.0f, 100.0f, 0.0f)).UniqueManagerId = id;
-		KGUIMessageDialog toast = Scene.Manager<KGUIMessageDialog>("AchievementDialog", new Vector3(0.0f, 100.0f, 0.0f));
-		toast.UniqueManagerId = (int)KEnumGUIHudDialog.Achievement;
-		Scene.Child(toast.transform, "_title", Vector3.zero).AddComponent<TextMesh>();
-		GameObject message = Scene.Child(toast.transform, "_message", Vector3.zero);
-		message.AddComponent<TextMesh>();
-		message.AddComponent<KGUIMultilineTextMesh>();
+		if (s_WithToast)
+		{
+			KGUIMessageDialog toast = Scene.Manager<KGUIMessageDialog>("AchievementDialog", new Vector3(0.0f, 100.0f, 0.0f));
+			toast.UniqueManagerId = (int)KEnumGUIHudDialog.Achievement;
+			Scene.Child(toast.transform, "_title", Vector3.zero).AddComponent<TextMesh>();
+			GameObject message = Scene.Child(toast.transform, "_message", Vector3.zero);
+			message.AddComponent<TextMesh>();
+			message.AddComponent<KGUIMultilineTextMesh>();
+		}
 
 		new GameObject("LevelEvents").AddComponent<KSimpleSpyLevelEvent>();
 		GameObject spy = new GameObject("Spy");
@@ -95,6 +102,18 @@ public class AchievementTests
 		end.AddComponent<KLevelEndTrigger>();
 		Scene.Child(end.transform, "PlayerEnterParticle", Vector3.zero).AddComponent<KBeam>().kParticles = new ParticleSystem[0];
 	}
+
+	/// <summary>World 1 cleared up to sub-level 14, then sub-level 15 played: its spawned spy.</summary>
+	static KSimpleSpy PlaySubLevel15(KApplication app)
+	{
+		for (int s = 0; s < 14; s++)
+			app.GetLevelInfo().GetGameInfo(0, s).SetState(KEnumLevelSaveGameState.K_COMPLETED);
+		app.GetLevelInfo().GetGameInfo(0, 14).SetState(KEnumLevelSaveGameState.K_UNLOCKED);
+		app.GetEnvironment().SetInteger("SubLevel", 14);
+		app.LoadScene(LevelScene);
+		Scene.Run(0.1f);
+		return Scene.Get<KSimpleSpy>(Object.FindObjectOfType<KSpawnPlayer>(), "kSpawnedPlayer");
+	}
 	#endregion
 
 	[Fact]
@@ -116,13 +135,7 @@ public class AchievementTests
 		Assert.Equal(new[] { "ShowAchievementsUI" }, PlayGamesPlatform.Instance.UICalls);
 
 		// World 1 is cleared up to sub-level 14; sub-level 15 is the one played.
-		for (int s = 0; s < 14; s++)
-			app.GetLevelInfo().GetGameInfo(0, s).SetState(KEnumLevelSaveGameState.K_COMPLETED);
-		app.GetLevelInfo().GetGameInfo(0, 14).SetState(KEnumLevelSaveGameState.K_UNLOCKED);
-		app.GetEnvironment().SetInteger("SubLevel", 14);
-		app.LoadScene(LevelScene);
-		Scene.Run(0.1f);
-		KSimpleSpy player = Scene.Get<KSimpleSpy>(Object.FindObjectOfType<KSpawnPlayer>(), "kSpawnedPlayer");
+		KSimpleSpy player = PlaySubLevel15(app);
 		KGUIMessageDialog toast = Object.FindObjectOfType<KGUIMessageDialog>();
 
 		player.transform.position = GameObject.Find("SuicidePoint").transform.position;
@@ -159,6 +172,19 @@ public class AchievementTests
 		Assert.True(reloaded.IsCompeleted(0));
 		Assert.True(reloaded.IsCompeleted(15));
 		Assert.False(reloaded.IsCompeleted(1));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void ACompletionThatUnlocksAnAchievementInALevelWithoutAToastShowsTheCompleteDialog()
+	{
+		KApplication app = Start(false);
+		KSimpleSpy player = PlaySubLevel15(app);
+
+		player.transform.position = GameObject.Find("EndTrigger").transform.position;
+		Scene.Run(3.0f);
+		Assert.True(app.GetAchievement().IsCompeleted(0));
+		Assert.Contains(Object.FindObjectsOfType<KGUIDialog>(), d => d.UniqueManagerId == (int)KEnumGUIHudDialog.Complete && d.IsShown);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }

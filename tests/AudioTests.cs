@@ -121,6 +121,25 @@ public class AudioTests
 	}
 
 	[Fact]
+	public void MusicWithNoStartClipAndNoAutoplayPlaysItsFirstClip()
+	{
+		Scene.Fresh();
+		KAudioSource music = null;
+		EngineHost.Build(() =>
+		{
+			music = new GameObject("Music").AddComponent<KAudioSource>();
+			music.kAudioSources.Add(Clip("uimusic", true));
+			music.kAudioSources.Add(Clip("bgmusic", true));
+		});
+
+		music.Play();
+		AudioSource source = music.GetComponent<AudioSource>();
+		Assert.True(source.isPlaying);
+		Assert.Equal("uimusic", source.clip.name);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void MusicTrackLayersFadeInAndOutAlongTheirCurveAndSourcesCrossFade()
 	{
 		Scene.Fresh();
@@ -137,6 +156,7 @@ public class AudioTests
 
 		track.KStart();
 		Assert.True(track.IsPlaying(0));
+		Assert.True(drums.mute);
 		Assert.False(track.IsPlaying(1));
 		Scene.Run(0.5f);
 		Assert.InRange(drums.volume, 0.4f, 0.6f);

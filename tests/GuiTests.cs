@@ -339,6 +339,10 @@ public class GuiTests
 		Assert.Equal(0.5f, slider.GetVaule().x, 3);
 		Assert.Equal(new[] { "pressed 1", "released 1", "toggle 2 True", "slider 3 0.25", "slider 3 0.50", "slider released 3 0.50" },
 			panel.GetComponent<RecordingEvents>().kReported);
+
+		// A touch that leaves the toggle before it ends keeps its state.
+		Drag(toggle.transform.position, new Vector3(3.0f, 2.0f, 0.0f), 1);
+		Assert.True(toggle.kToggleState);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 

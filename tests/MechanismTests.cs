@@ -194,6 +194,29 @@ public class MechanismTests
 	}
 
 	[Fact]
+	public void ASpringPlatformDipsAndBouncesUnderThePlayerLandingOnIt()
+	{
+		Scene.Fresh();
+		Transform spring = null;
+		ShooterLevel level = ShooterLevel.Build(0, l =>
+		{
+			spring = Scene.Box("Spring", ShooterLevel.FloorLayer, new Vector3(0, 2.9f, 0), new Vector3(2, 0.2f, 1)).transform;
+			spring.gameObject.AddComponent<SpringMovePlatform>();
+		});
+		level.Cat.transform.position = new Vector3(0, 4, 0);
+		float lowest = spring.position.y, highest = lowest;
+		for (int frame = 0; frame < 90; frame++)
+		{
+			EngineHost.Step(Scene.Frame);
+			lowest = Mathf.Min(lowest, spring.position.y);
+			highest = Mathf.Max(highest, spring.position.y);
+		}
+		Assert.True(lowest < 2.8f, "dipped to " + lowest);
+		Assert.True(highest < 3.0f, "rose to " + highest);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void AMovingPlatformCarriesThePlayerStandingOnIt()
 	{
 		Scene.Fresh();

@@ -81,6 +81,22 @@ public class PoolTests
 	}
 
 	[Fact]
+	public void AnEntryLeftWithNoClonesSpawnsNothing()
+	{
+		StartInAnEmptyScene();
+		EngineHost.Build(() =>
+		{
+			KBulletEntity bullet = Scene.Prefab<KBulletEntity>("Bullet");
+			EntityPool(new KPoolGameEntity { kName = "Bullet", kPoolGameEntity = bullet });
+			Gun(bullet);
+		});
+
+		Scene.Run(0.5f);
+		Assert.Empty(Object.FindObjectsOfType<KBulletEntity>());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void TheResourceCacheHandsOutItsClonesRecyclesOneWhenFullAndReleasesThem()
 	{
 		Scene.Fresh();
@@ -103,11 +119,11 @@ public class PoolTests
 		Assert.Equal(new Vector3(3, 4, 0), second.kTransform.position);
 
 		TalreLorObjectCacheObject third = manager.KInstantiate(smoke, new Vector3(5, 6, 0), Quaternion.identity);
-		Assert.True(third == first || third == second);
+		Assert.Same(first, third);
 		Assert.True(first.kActive && second.kActive);
 		Assert.Equal(new Vector3(5, 6, 0), third.kTransform.position);
 
-		TalreLorObjectCacheObject other = third == first ? second : first;
+		TalreLorObjectCacheObject other = second;
 		manager.KDestroy(other.kCacheGameObjects);
 		Assert.False(other.kActive);
 		Assert.False(other.kCacheGameObjects.activeSelf);

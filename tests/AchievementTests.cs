@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 9: KSimpleSpyAchievement's rules unlock on the spy level's events, show their toast, are reported to Play
+/// KSimpleSpyAchievement's rules unlock on the spy level's events, show their toast, are reported to Play
 /// Games and saved with the settings; the achievements screen lists them and its button signs in or shows all.
 /// </summary>
 public class AchievementTests

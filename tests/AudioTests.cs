@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 19: the music (KApplication through KAudioSource; KMusic and KSimpleMusicTrack) and the sound effects
+/// The music (KApplication through KAudioSource; KMusic and KSimpleMusicTrack) and the sound effects
 /// (KAudioManager by unique name and index, KLevelAudioManager), with the engine's AudioSource holding the state.
 /// </summary>
 public class AudioTests

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 22: the camera follows the player, bounded by the level grid, and camera triggers shift the grid.</summary>
+/// <summary>The camera follows the player, bounded by the level grid, and camera triggers shift the grid.</summary>
 public class CameraTests
 {
 	/// <summary>The player as a level holds it: a spy on the player layer with a collider of its bounds.</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 16: KEndLessLevelManager generates and recycles level samples and raises difficulty over time.</summary>
+/// <summary>KEndLessLevelManager generates and recycles level samples and raises difficulty over time.</summary>
 public class EndlessTests
 {
 	static KEndLessLevel Level(KEnumEndLessLevelType type, float time, int bankIndex)

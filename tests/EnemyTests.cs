@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 12: enemies and hazards on a floor, as a level scene holds them, acting on the spy (moved by the keyboard
+/// Enemies and hazards on a floor, as a level scene holds them, acting on the spy (moved by the keyboard
 /// input) or on the shooter's cat.
 /// </summary>
 public class EnemyTests

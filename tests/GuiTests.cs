@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 10 (level and sub-level select), 17 (GUI controls) and 18 (gamepad and keyboard navigation),
-/// each driven through the GUI camera, the KGUIManagers and their scene classes as a scene holds them.
+/// Level and sub-level select, GUI controls, and gamepad and keyboard navigation, each driven through the GUI
+/// camera, the KGUIManagers and their scene classes as a scene holds them.
 /// </summary>
 public class GuiTests
 {
@@ -130,7 +130,7 @@ public class GuiTests
 	}
 	#endregion
 
-	#region job 10: level and sub-level select
+	#region level and sub-level select
 	static readonly Vector3 kSubLevelPanel = new Vector3(20.0f, 0.0f, 0.0f);
 
 	/// <summary>A paged list (KSwipeControList with its SwipeControl and KSwipeDirection) of screen-wide list items holding the buttons;
@@ -273,7 +273,7 @@ public class GuiTests
 	}
 	#endregion
 
-	#region job 17: GUI controls
+	#region GUI controls
 	/// <summary>A panel holding a paged swipe list of three screen-wide pages with its page dots; the panel takes the
 	/// pad's page buttons (kAutoEventReceiveEnabled) and has focus from the start.</summary>
 	static KGUISwipeList PagedList(Vector3 position)
@@ -460,7 +460,7 @@ public class GuiTests
 	}
 	#endregion
 
-	#region job 18: gamepad and keyboard navigation
+	#region gamepad and keyboard navigation
 	[Fact]
 	public void KeyboardArrowsMoveTheSelectionAndReturnPicksTheSubLevel()
 	{

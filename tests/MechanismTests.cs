@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 13: the level mechanisms, each in a small shooter level (ShooterLevel) as a scene would hold it, driven by the
+/// The level mechanisms, each in a small shooter level (ShooterLevel) as a scene would hold it, driven by the
 /// player through the HUD buttons and the frames that follow.
 /// </summary>
 public class MechanismTests

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 5 to 8: the main menu scene's panels (main, menu, settings, credits, characters,
+/// The main menu scene's panels (main, menu, settings, credits, characters,
 /// achievements, help) driven by touches and keys through the GUI camera.
 /// </summary>
 public class MenuTests

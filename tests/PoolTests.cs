@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: the entity pool, the object pool and the resource cache spawn, reuse and release.</summary>
+/// <summary>The entity pool, the object pool and the resource cache spawn, reuse and release.</summary>
 public class PoolTests
 {
 	/// <summary>The program started and gone on to an empty scene, where a test builds its level.</summary>

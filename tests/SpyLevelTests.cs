@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 11: a spy level scene as the scene file holds it (floor and wall, the spawner with its spy prefabs, the level
+/// A spy level scene as the scene file holds it (floor and wall, the spawner with its spy prefabs, the level
 /// events, the HUD with its buttons and dialogs on a GUI camera, the pickups, a hazard and the end trigger), played by
 /// touches on the HUD buttons.
 /// </summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 20: the coin store (KIAPStore) with its racks of coin items, bought, consumed and upgraded, then saved and
+/// The coin store (KIAPStore) with its racks of coin items, bought, consumed and upgraded, then saved and
 /// read back into the store as the scene holds it.
 /// </summary>
 public class StoreTests

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 21: the level object (KSimpleSpyLevel, a KLevel) logs users in and out, creates and removes them, and fires
+/// The level object (KSimpleSpyLevel, a KLevel) logs users in and out, creates and removes them, and fires
 /// its KLevelGameEvent's events.
 /// </summary>
 public class UserTests

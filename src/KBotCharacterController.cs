@@ -79,8 +79,8 @@ public class KBotCharacterController : RaycastCharacterController
 		this.frameTime = RaycastCharacterController.FrameTime;
 		if (this.controllerActive)
 		{
-			bool flag = this.IsGrounded(this.groundedLookAhead, true);
-			if (flag)
+			bool isGrounded = this.IsGrounded(this.groundedLookAhead, true);
+			if (isGrounded)
 			{
 				this.fallingTime = 0f;
 			}
@@ -88,8 +88,8 @@ public class KBotCharacterController : RaycastCharacterController
 			{
 				this.fallingTime += this.frameTime;
 			}
-			this.MoveInXDirection(flag);
-			this.MoveInYDirection(flag);
+			this.MoveInXDirection(isGrounded);
+			this.MoveInYDirection(isGrounded);
 			this.UpdateAnimation();
 		}
 	}
@@ -155,12 +155,12 @@ public class KBotCharacterController : RaycastCharacterController
 		{
 			// The walk cap applies when airborne, when jumping, or when input is strictly between
 			// -1 and 1. Only full ±1 input on the ground can reach runSpeed.
-			bool flag = this.jumpCount > 0 || !grounded || (this.characterInput.x > 0f && this.characterInput.x < 1f) || (this.characterInput.x < 0f && this.characterInput.x > -1f);
+			bool walkCapped = this.jumpCount > 0 || !grounded || (this.characterInput.x > 0f && this.characterInput.x < 1f) || (this.characterInput.x < 0f && this.characterInput.x > -1f);
 			// Acceleration is added before drag divides. For example, velocity 2, frameTime 0.02,
 			// acceleration 50, input 1 and drag 1.1 give (2 + 1) / 1.1 ≈ 2.73.
-			float num = this.velocity.x + this.frameTime * this.movement.acceleration * this.characterInput.x;
-			num /= this.currentDrag;
-			if (flag)
+			float acceleratedVelocity = this.velocity.x + this.frameTime * this.movement.acceleration * this.characterInput.x;
+			acceleratedVelocity /= this.currentDrag;
+			if (walkCapped)
 			{
 				// If already past walkSpeed in the input's direction, speed only decays by drag
 				// instead of snapping down to walkSpeed.
@@ -170,7 +170,7 @@ public class KBotCharacterController : RaycastCharacterController
 				}
 				else
 				{
-					this.velocity.x = num;
+					this.velocity.x = acceleratedVelocity;
 					if (this.velocity.x > this.movement.walkSpeed)
 					{
 						this.velocity.x = this.movement.walkSpeed;
@@ -183,7 +183,7 @@ public class KBotCharacterController : RaycastCharacterController
 			}
 			else
 			{
-				this.velocity.x = num;
+				this.velocity.x = acceleratedVelocity;
 				if (this.velocity.x > this.movement.runSpeed)
 				{
 					this.velocity.x = this.movement.runSpeed;
@@ -202,9 +202,9 @@ public class KBotCharacterController : RaycastCharacterController
 		{
 			this.myTransform.Translate(this.velocity.x * this.frameTime, 0f, 0f);
 		}
-		float num2 = 0f;
-		// The first side ray with a nonzero push wins and ends the loop, since Abs(num2) is still
-		// 0 until then.
+		float sidePush = 0f;
+		// The first side ray with a nonzero push wins and ends the loop, since Abs(sidePush) is
+		// still 0 until then.
 		for (int i = 0; i < this.sides.Length; i++)
 		{
 			RaycastHit collision = this.sides[i].GetCollision(this.kSideColliderLayerMask.value);
@@ -218,29 +218,29 @@ public class KBotCharacterController : RaycastCharacterController
 			}
 			// This is the push-out along the hit normal. For example, ray length 0.5, hit at 0.3
 			// and normal (-1,0,0) give -0.2.
-			float num3 = (collision.normal * (this.sides[i].distance - collision.distance)).x;
-			if (num3 > Mathf.Abs(num2) || num3 * -1f > Mathf.Abs(num2))
+			float push = (collision.normal * (this.sides[i].distance - collision.distance)).x;
+			if (push > Mathf.Abs(sidePush) || push * -1f > Mathf.Abs(sidePush))
 			{
-				num2 = num3;
+				sidePush = push;
 				break;
 			}
 		}
-		if (num2 > this.movement.skinSize)
+		if (sidePush > this.movement.skinSize)
 		{
 			// Moves back by at least the penetration, or by this frame's whole step if that is
 			// larger. Wall contact restarts wallJumpTimer on every frame.
-			this.myTransform.Translate(Mathf.Max(this.velocity.x * this.frameTime * -1f, num2), 0f, 0f);
+			this.myTransform.Translate(Mathf.Max(this.velocity.x * this.frameTime * -1f, sidePush), 0f, 0f);
 			this.wallJumpDirection = -1;
 			this.wallJumpTimer = this.jump.wallJumpTime;
 		}
-		else if (-1f * num2 > this.movement.skinSize)
+		else if (-1f * sidePush > this.movement.skinSize)
 		{
-			this.myTransform.Translate(Mathf.Min(this.velocity.x * this.frameTime * -1f, num2), 0f, 0f);
+			this.myTransform.Translate(Mathf.Min(this.velocity.x * this.frameTime * -1f, sidePush), 0f, 0f);
 			this.wallJumpDirection = 1;
 			this.wallJumpTimer = this.jump.wallJumpTime;
 		}
 		// Velocity pointing into the wall is cancelled; velocity away from it is kept.
-		if ((num2 > 0f && this.velocity.x < 0f) || (num2 < 0f && this.velocity.x > 0f))
+		if ((sidePush > 0f && this.velocity.x < 0f) || (sidePush < 0f && this.velocity.x > 0f))
 		{
 			this.velocity.x = 0f;
 		}
@@ -276,15 +276,15 @@ public class KBotCharacterController : RaycastCharacterController
 	/// <param name="grounded">If set to <c>true</c> grounded.</param>
 	private void MoveInYDirection(bool grounded)
 	{
-		// num sums slope angles and num2 counts them. A num2 of -1 means no foot hit was usable
-		// for slope sampling.
-		float num = 0f;
-		int num2 = -1;
-		bool flag = false;
-		bool flag3 = false;
-		bool flag4 = false;
-		float num4 = 0f;
-		bool flag5 = false;
+		// slopeAngleSum sums slope angles and slopeSamples counts them. A slopeSamples of -1 means
+		// no foot hit was usable for slope sampling.
+		float slopeAngleSum = 0f;
+		int slopeSamples = -1;
+		bool turnUpright = false;
+		bool hitCeiling = false;
+		bool climbing = false;
+		float stepHeight = 0f;
+		bool steppedUp = false;
 		// terminalVelocity acts as a lower bound, so it is expected to be negative.
 		if (this.velocity.y < this.movement.terminalVelocity)
 		{
@@ -300,26 +300,26 @@ public class KBotCharacterController : RaycastCharacterController
 		}
 		// While fallThroughTimer runs, the pass-through layer is left out, so the character drops
 		// through one-way platforms.
-		int value = this.kFeetColliderLayerMask.value | ((this.fallThroughTimer > 0f) ? 0 : (1 << this.passThroughLayer));
-		bool flag6 = false;
+		int feetMask = this.kFeetColliderLayerMask.value | ((this.fallThroughTimer > 0f) ? 0 : (1 << this.passThroughLayer));
+		bool landed = false;
 		if (this.velocity.y <= 0f)
 		{
-			float num5 = 0f;
+			float snapDistance = 0f;
 			GameObject gameObject = null;
-			float num6 = -1f;
-			float num7 = 0f;
+			float previousHitDistance = -1f;
+			float previousOffsetX = 0f;
 			for (int i = 0; i < this.feetColliders.Length; i++)
 			{
 				RaycastCollider raycastCollider = this.feetColliders[i];
 				RaycastHit raycastHit = default(RaycastHit);
-				float num8 = float.MaxValue;
-				RaycastHit collision = raycastCollider.GetCollision(value, this.slopes.slopeLookAhead);
-				if (collision.distance < num8)
+				float closestDistance = float.MaxValue;
+				RaycastHit collision = raycastCollider.GetCollision(feetMask, this.slopes.slopeLookAhead);
+				if (collision.distance < closestDistance)
 				{
 					raycastHit = collision;
-					num8 = collision.distance;
+					closestDistance = collision.distance;
 				}
-				float num10 = (raycastHit.normal * (raycastCollider.distance - raycastHit.distance)).y;
+				float penetration = (raycastHit.normal * (raycastCollider.distance - raycastHit.distance)).y;
 				if (raycastHit.collider != null)
 				{
 					if ((this.kPlatformLayerMask.value & (1 << raycastHit.collider.gameObject.layer)) != 0)
@@ -345,44 +345,44 @@ public class KBotCharacterController : RaycastCharacterController
 						// the previous hit in degrees (57.29578 = 180/π). For example, offsets
 						// -0.2 and 0.2 with distances 0.5 and 0.4 give atan(0.1 / 0.4) ≈ 14.0°.
 						// Equal x offsets divide by zero.
-						if (num6 < 0f)
+						if (previousHitDistance < 0f)
 						{
-							num4 = raycastCollider.distance - raycastHit.distance;
-							num6 = raycastHit.distance;
-							num7 = raycastCollider.offset.x;
-							if (num2 == -1)
+							stepHeight = raycastCollider.distance - raycastHit.distance;
+							previousHitDistance = raycastHit.distance;
+							previousOffsetX = raycastCollider.offset.x;
+							if (slopeSamples == -1)
 							{
-								num2 = 0;
+								slopeSamples = 0;
 							}
 						}
 						else
 						{
-							num += Mathf.Atan((num6 - raycastHit.distance) / (raycastCollider.offset.x - num7)) * 57.29578f;
-							num2++;
-							num6 = raycastHit.distance;
-							num7 = raycastCollider.offset.x;
-							if (num4 <= raycastCollider.distance - raycastHit.distance)
+							slopeAngleSum += Mathf.Atan((previousHitDistance - raycastHit.distance) / (raycastCollider.offset.x - previousOffsetX)) * Mathf.Rad2Deg;
+							slopeSamples++;
+							previousHitDistance = raycastHit.distance;
+							previousOffsetX = raycastCollider.offset.x;
+							if (stepHeight <= raycastCollider.distance - raycastHit.distance)
 							{
-								num4 = raycastCollider.distance - raycastHit.distance;
+								stepHeight = raycastCollider.distance - raycastHit.distance;
 							}
 						}
 					}
 					if (this.characterInput.y < 0f && raycastHit.distance <= raycastCollider.distance)
 					{
-						num5 = 0f;
+						snapDistance = 0f;
 					}
 					// The deepest upward penetration decides the snap and the ground object.
-					if (num10 > num5)
+					if (penetration > snapDistance)
 					{
-						flag6 = true;
-						num5 = num10;
+						landed = true;
+						snapDistance = penetration;
 						gameObject = raycastHit.collider.gameObject;
 					}
 				}
 			}
-			if (flag6)
+			if (landed)
 			{
-				this.myTransform.Translate(0f, num5, 0f, Space.World);
+				this.myTransform.Translate(0f, snapDistance, 0f, Space.World);
 				this.velocity.y = 0f;
 				// Standing on anything other than the current platform drops the parenting.
 				if (this.myParent != null && gameObject != this.myParent.gameObject)
@@ -412,41 +412,41 @@ public class KBotCharacterController : RaycastCharacterController
 		{
 			if (this.slopes.allowSlopeTransform)
 			{
-				// This is the average slope angle. With one sample, num2 is 0 and this is NaN, so
-				// every test below fails and the rotation stays as it is. localEulerAngles.z lies
+				// This is the average slope angle. With one sample, slopeSamples is 0 and this is NaN,
+				// so every test below fails and the rotation stays as it is. localEulerAngles.z lies
 				// in 0..360, hence the checks near both 0 and 360.
-				float num11 = this.myTransform.localEulerAngles.z % 360f + num / (float)num2;
-				if (num2 > 0 && !flag && (num11 <= this.slopes.maxRotation || num11 >= 360f - this.slopes.maxRotation))
+				float slopeRotation = this.myTransform.localEulerAngles.z % 360f + slopeAngleSum / (float)slopeSamples;
+				if (slopeSamples > 0 && !turnUpright && (slopeRotation <= this.slopes.maxRotation || slopeRotation >= 360f - this.slopes.maxRotation))
 				{
-					this.myTransform.Rotate(0f, 0f, this.slopes.rotationSpeed * (num / (float)num2));
+					this.myTransform.Rotate(0f, 0f, this.slopes.rotationSpeed * (slopeAngleSum / (float)slopeSamples));
 				}
-				else if (num2 == -1 || flag)
+				else if (slopeSamples == -1 || turnUpright)
 				{
 					// Without usable ground, the character turns back toward upright by at most
 					// rotationSpeed * 10 degrees per frame.
 					this.myTransform.localRotation = Quaternion.RotateTowards(this.myTransform.localRotation, Quaternion.identity, this.slopes.rotationSpeed * 10f);
 				}
-				else if (num11 > this.slopes.maxRotation && num11 < 360f - this.slopes.maxRotation)
+				else if (slopeRotation > this.slopes.maxRotation && slopeRotation < 360f - this.slopes.maxRotation)
 				{
 					this.myTransform.localRotation = Quaternion.Euler(0f, 0f, 0f);
 				}
 			}
 			else
 			{
-				float num12 = this.myTransform.localEulerAngles.z % 360f + num / (float)num2;
+				float slopeRotation = this.myTransform.localEulerAngles.z % 360f + slopeAngleSum / (float)slopeSamples;
 				// Foot penetrations under 0.1 are stepped over when moving against the sign of
-				// num12. flag5 then keeps FALLING from being set.
-				if (num4 > -0.1f && num4 < 0.1f)
+				// slopeRotation. steppedUp then keeps FALLING from being set.
+				if (stepHeight > -0.1f && stepHeight < 0.1f)
 				{
-					if (num12 > 0f && this.velocity.x < 0f)
+					if (slopeRotation > 0f && this.velocity.x < 0f)
 					{
-						this.myTransform.Translate(0f, num4, 0f, Space.World);
-						flag5 = true;
+						this.myTransform.Translate(0f, stepHeight, 0f, Space.World);
+						steppedUp = true;
 					}
-					else if (num12 < 0f && this.velocity.x > 0f)
+					else if (slopeRotation < 0f && this.velocity.x > 0f)
 					{
-						this.myTransform.Translate(0f, num4, 0f, Space.World);
-						flag5 = true;
+						this.myTransform.Translate(0f, stepHeight, 0f, Space.World);
+						steppedUp = true;
 					}
 				}
 			}
@@ -454,12 +454,12 @@ public class KBotCharacterController : RaycastCharacterController
 		// Head rays also run while riding a rising platform.
 		if (this.velocity.y > 0f || (this.myParent != null && this.myParent.velocity.y > 0f))
 		{
-			float num13 = 0f;
+			float ceilingPush = 0f;
 			for (int j = 0; j < this.headColliders.Length; j++)
 			{
 				RaycastCollider raycastCollider2 = this.headColliders[j];
 				RaycastHit collision2 = raycastCollider2.GetCollision(this.kHeadColliderLayerMask.value);
-				float num14 = (collision2.normal * (raycastCollider2.distance - collision2.distance)).y;
+				float headPenetration = (collision2.normal * (raycastCollider2.distance - collision2.distance)).y;
 				if (collision2.collider != null)
 				{
 					if ((this.kPlatformLayerMask.value & (1 << collision2.collider.gameObject.layer)) != 0)
@@ -472,16 +472,16 @@ public class KBotCharacterController : RaycastCharacterController
 					}
 					// Only ceiling penetration deeper than skinSize counts, and the deepest one
 					// wins.
-					if (num14 < -1f * this.movement.skinSize && num14 < num13)
+					if (headPenetration < -1f * this.movement.skinSize && headPenetration < ceilingPush)
 					{
-						flag3 = true;
-						num13 = num14;
+						hitCeiling = true;
+						ceilingPush = headPenetration;
 					}
 				}
 			}
-			if (flag3)
+			if (hitCeiling)
 			{
-				this.myTransform.Translate(0f, num13, 0f, Space.World);
+				this.myTransform.Translate(0f, ceilingPush, 0f, Space.World);
 				if (this.velocity.y > 0f)
 				{
 					this.velocity.y = 0f;
@@ -498,17 +498,17 @@ public class KBotCharacterController : RaycastCharacterController
 		{
 			// Later assignments override earlier ones: FALLING beats AIRBORNE, and the climbing
 			// states beat both.
-			if ((!this.IsGrounded(this.groundedLookAhead, false) && !flag6) || this.jumpButtonTimer > 0f)
+			if ((!this.IsGrounded(this.groundedLookAhead, false) && !landed) || this.jumpButtonTimer > 0f)
 			{
 				this.State = CharacterState.AIRBORNE;
 			}
-			if (this.velocity.y < this.jump.fallVelocity && !flag5)
+			if (this.velocity.y < this.jump.fallVelocity && !steppedUp)
 			{
 				this.State = CharacterState.FALLING;
 			}
 			if (this.startedClimbing)
 			{
-				if (flag4)
+				if (climbing)
 				{
 					this.State = CharacterState.CLIMBING;
 				}

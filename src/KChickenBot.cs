@@ -28,10 +28,10 @@ public class KChickenBot : TalreLorEntityState
 	{
 		if (this.kEnabled && this.kThisBot != null && this.kThisBot.kTarget != null)
 		{
-			float num = this.kThisBot.kTarget.kTransform.position.x - this.kThisBot.kTransform.position.x;
-			if (!this.kThisBot.kDefaultProperty.kIsStatic && (num >= 4f || num <= -4f))
+			float distanceX = this.kThisBot.kTarget.kTransform.position.x - this.kThisBot.kTransform.position.x;
+			if (!this.kThisBot.kDefaultProperty.kIsStatic && (distanceX >= 4f || distanceX <= -4f))
 			{
-				this.kThisBot.kVelocity = new Vector3((num < 0f) ? -this.kRunSpeed : this.kRunSpeed, 0f, 0f);
+				this.kThisBot.kVelocity = new Vector3((distanceX < 0f) ? -this.kRunSpeed : this.kRunSpeed, 0f, 0f);
 				this.kThisBot.kPosition += this.kThisBot.kVelocity * Time.deltaTime;
 			}
 			this.kThisBot.TurnIt();

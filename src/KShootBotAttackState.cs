@@ -53,17 +53,17 @@ public class KShootBotAttackState : KAttackBotState
 	/// </summary>
 	private float CalculateShootStateTime()
 	{
-		float num = 0f;
-		float num2 = this.CalculateTurnAngle();
-		if (num2 >= 0f)
+		float shootTime = 0f;
+		float turnAngle = this.CalculateTurnAngle();
+		if (turnAngle >= 0f)
 		{
-			num = Mathf.Lerp(this.kMidShootAnimationLength, this.kShootAnimationLength, Mathf.InverseLerp(0f, this.kMaxShootAngle, num2));
+			shootTime = Mathf.Lerp(this.kMidShootAnimationLength, this.kShootAnimationLength, Mathf.InverseLerp(0f, this.kMaxShootAngle, turnAngle));
 		}
 		else
 		{
-			num = Mathf.Lerp(0f, this.kMidShootAnimationLength, Mathf.InverseLerp(this.kMinShootAngle, 0f, num2));
+			shootTime = Mathf.Lerp(0f, this.kMidShootAnimationLength, Mathf.InverseLerp(this.kMinShootAngle, 0f, turnAngle));
 		}
-		return num;
+		return shootTime;
 	}
 
 	private float CalculateTurnAngle()
@@ -75,9 +75,9 @@ public class KShootBotAttackState : KAttackBotState
 		// The x offset is multiplied by KForward.x, so a target in front gives an angle within ±90
 		// whichever way the bot faces. The result is rounded to one decimal, e.g. 12.345 becomes
 		// 12.3.
-		float num = Mathf.Atan2((this.kThisBot.kTarget.kPosition - this.kThisBot.kPosition).y, (this.kThisBot.kTarget.kPosition - this.kThisBot.kPosition).x * this.kThisBot.KForward.x) * 57.29578f;
-		num = Mathf.Round(num * 10f) / 10f;
-		return num;
+		float angle = Mathf.Atan2((this.kThisBot.kTarget.kPosition - this.kThisBot.kPosition).y, (this.kThisBot.kTarget.kPosition - this.kThisBot.kPosition).x * this.kThisBot.KForward.x) * Mathf.Rad2Deg;
+		angle = Mathf.Round(angle * 10f) / 10f;
+		return angle;
 	}
 
 	public override void OnCreate(TalreLorEntity entity)
@@ -110,7 +110,7 @@ public class KShootBotAttackState : KAttackBotState
 
 	public override void OnLoop(TalreLorEntity entity)
 	{
-		float num = 0f;
+		float timeVelocity = 0f;
 		if (this.kEnabled)
 		{
 			this.kStateTimer += Time.deltaTime;
@@ -146,7 +146,7 @@ public class KShootBotAttackState : KAttackBotState
 			}
 			// With a smoothing time of 0 and a fresh velocity each frame, this moves essentially
 			// straight to the target time.
-			this.kShootAnimationState.time = Mathf.SmoothDamp(this.kShootAnimationState.time, this.kShootAnimationStateTime, ref num, 0f);
+			this.kShootAnimationState.time = Mathf.SmoothDamp(this.kShootAnimationState.time, this.kShootAnimationStateTime, ref timeVelocity, 0f);
 			// When chase is limited to the patrol range, it may start mid-shot; otherwise it
 			// starts only between shots.
 			if (this.kStateTimer > this.kMinimumStateTime)

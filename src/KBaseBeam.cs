@@ -101,7 +101,7 @@ public abstract class KBaseBeam : TalreLorEntity
 	public override void OnTriggerEnter(Collider collider)
 	{
 		// Only colliders on layer 9 count as the target.
-		if (collider.gameObject.layer == 9)
+		if (collider.gameObject.layer == KLayerManager.Player)
 		{
 			this.kIsTargetInside = true;
 		}
@@ -109,7 +109,7 @@ public abstract class KBaseBeam : TalreLorEntity
 
 	public override void OnTriggerExit(Collider collider)
 	{
-		if (collider.gameObject.layer == 9)
+		if (collider.gameObject.layer == KLayerManager.Player)
 		{
 			this.kIsTargetInside = false;
 		}

@@ -55,7 +55,7 @@ public abstract class KBaseBeamGun : KBaseGun
 						
 						// Layer 9 hits look for a KBasePlayer on the root object and apply kDamage
 						// each time Shoot allows a shot.
-						if(rayCastHited && kHitInfo.transform.gameObject.layer == 9)
+						if(rayCastHited && kHitInfo.transform.gameObject.layer == KLayerManager.Player)
 						{
 							KBasePlayer player = kHitInfo.transform.root.GetComponent<KBasePlayer>();
 							if(player != null)

@@ -96,7 +96,7 @@ public class KBaseDraggable : TalreLorEntity {
 
 	public override void OnTriggerEnter (Collider collider)
 	{
-		if(collider.gameObject.layer == 9)
+		if(collider.gameObject.layer == KLayerManager.Player)
 		{
 			kPlayerIsInDraggableArea= true;
 			enabled 				= true;

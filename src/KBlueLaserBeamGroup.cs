@@ -5,7 +5,7 @@ public class KBlueLaserBeamGroup : TalreLorEntity {
 	public override void OnTriggerEnter(Collider collider)
 	{
 		// Layer 9 is the layer the doors treat as the player.
-		if(collider.gameObject.layer == 9)
+		if(collider.gameObject.layer == KLayerManager.Player)
 		{
 
 		}
@@ -13,7 +13,7 @@ public class KBlueLaserBeamGroup : TalreLorEntity {
 
 	public override void OnTriggerExit(Collider collider)
 	{
-		if(collider.gameObject.layer == 9)
+		if(collider.gameObject.layer == KLayerManager.Player)
 		{
 
 		}

@@ -57,7 +57,7 @@ public class KBulletEntity : KAmmunition
 	{
 		// Layer 9 is the layer this code treats as the player: touching it kills the player and
 		// consumes the bullet whether or not it reflects.
-		if(collider.gameObject.layer==9)
+		if(collider.gameObject.layer==KLayerManager.Player)
 		{
 			if(kPlayer!=null)
 			{
@@ -73,7 +73,7 @@ public class KBulletEntity : KAmmunition
 		// impact effect; otherwise it only counts the reflection and flies on.
 		if(kAmmoReflectionFactor<=0)
 		{
-			if(collider.gameObject.layer != 9)
+			if(collider.gameObject.layer != KLayerManager.Player)
 			{
 				Vector3 hitPos = collider.ClosestPointOnBounds(kTransform.position);
 				Vector3 hitNormal = kVelocity.normalized;

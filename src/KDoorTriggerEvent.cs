@@ -8,7 +8,7 @@ public class KDoorTriggerEvent : TalreLorEntityTriggerEvent {
 	{
 		// Acts only for layer 9 and only while the door's target is closed; a locked door ignores
 		// OpenTheDoor.
-		if(collider.gameObject.layer == 9 && kDoor != null && !kDoor.IsOpenDoor())
+		if(collider.gameObject.layer == KLayerManager.Player && kDoor != null && !kDoor.IsOpenDoor())
 		{
 			kDoor.OpenTheDoor();
 			if(kDoor.IsOpenDoor()) kDoor.enabled = true;

@@ -22,7 +22,7 @@ public class KEntity : TalreLorEntity
 	
 	public override void OnTriggerEnter(Collider collider)
 	{
-		if(collider.gameObject.layer==9)
+		if(collider.gameObject.layer==KLayerManager.Player)
 		{
 			if(kPlayer!=null)
 			{

@@ -96,7 +96,7 @@ public class KEntityAsDoor : KVerticalDoor
 	
 	public override void OnTriggerEnter(Collider collider)
 	{
-		if(collider.gameObject.layer==9)
+		if(collider.gameObject.layer==KLayerManager.Player)
 		{
 			if(kPlayer!=null)
 			{

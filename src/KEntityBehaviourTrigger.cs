@@ -32,7 +32,7 @@ public class KEntityBehaviourTrigger : TalreLorEntity
 	
 	public override void OnTriggerEnter(Collider collider)
 	{
-		if(collider.gameObject.layer==9)
+		if(collider.gameObject.layer==KLayerManager.Player)
 		{
 			if(kBehaviourToTrigger)
 			{

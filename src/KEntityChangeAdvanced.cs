@@ -73,7 +73,7 @@ public class KEntityChangeAdvanced : KEntityTimer
 		// scripts use for the hidden state.
 		case KEnumEntityChangeType.Dummy: 
 			if (kColliderOfTheEntity != null)
-				kColliderOfTheEntity.gameObject.layer = 18;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Dummy;
 			for (int i = 0; i < kEntityInfo.Length; ++i)
 			{
 				if (kEntityInfo[i] != null)
@@ -87,7 +87,7 @@ public class KEntityChangeAdvanced : KEntityTimer
 			break;
 		case KEnumEntityChangeType.Black:
 			if (kColliderOfTheEntity != null)
-				kColliderOfTheEntity.gameObject.layer = 10;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Floor;
 			for (int i = 0; i < kEntityInfo.Length; ++i)
 			{
 				if (kEntityInfo[i] != null)
@@ -109,11 +109,11 @@ public class KEntityChangeAdvanced : KEntityTimer
 			if (kColliderOfTheEntity != null)
 				if (kBehaveAsWallOnGreen)
 				{
-					kColliderOfTheEntity.gameObject.layer = 11;
+					kColliderOfTheEntity.gameObject.layer = KLayerManager.Wall;
 				}
 				else
 				{
-					kColliderOfTheEntity.gameObject.layer = 16;
+					kColliderOfTheEntity.gameObject.layer = KLayerManager.Green;
 				}
 			for (int i = 0; i < kEntityInfo.Length; ++i)
 			{
@@ -129,7 +129,7 @@ public class KEntityChangeAdvanced : KEntityTimer
 			break;
 		case KEnumEntityChangeType.Red:
 			if (kColliderOfTheEntity != null)
-				kColliderOfTheEntity.gameObject.layer = 17;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Red;
 			for (int i = 0; i < kEntityInfo.Length; ++i)
 			{
 				if (kEntityInfo[i] != null)

@@ -70,7 +70,7 @@ public class KEntityChangeWall : KEntityTimer
 		{
 		case KEnumEntityChangeType.Dummy: 
 			if (kColliderOfTheEntity != null)
-				kColliderOfTheEntity.gameObject.layer = 18;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Dummy;
 			// kEntityRenderer must be assigned; a null array throws here, while null entries are
 			// skipped.
 			for (int i = 0 ; i < kEntityRenderer.Length; ++i)
@@ -83,7 +83,7 @@ public class KEntityChangeWall : KEntityTimer
 			break;
 		case KEnumEntityChangeType.Black:
 			if (kColliderOfTheEntity != null)
-				kColliderOfTheEntity.gameObject.layer = 10;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Floor;
 			for (int i = 0 ; i < kEntityRenderer.Length; ++i)
 			{
 				if (kEntityRenderer[i] != null)
@@ -100,7 +100,7 @@ public class KEntityChangeWall : KEntityTimer
 			// Green uses layer 22 here, unlike the other change scripts, so this entity's green
 			// collider sits on a layer of its own.
 			if (kColliderOfTheEntity != null)
-				kColliderOfTheEntity.gameObject.layer = 22;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.GreenWall;
 			for (int i = 0 ; i < kEntityRenderer.Length; ++i)
 			{
 				if (kEntityRenderer[i] != null)
@@ -115,7 +115,7 @@ public class KEntityChangeWall : KEntityTimer
 			break;
 		case KEnumEntityChangeType.Red:
 			if (kColliderOfTheEntity != null)
-				kColliderOfTheEntity.gameObject.layer = 17;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Red;
 			for (int i = 0 ; i < kEntityRenderer.Length; ++i)
 			{
 				if (kEntityRenderer[i] != null)

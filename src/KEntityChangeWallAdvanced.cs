@@ -63,7 +63,7 @@ public class KEntityChangeWallAdvanced : KEntityTimer
 		{
 		case KEnumEntityChangeType.Dummy: 
 			if (kColliderOfTheEntity != null)
-				kColliderOfTheEntity.gameObject.layer = 18;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Dummy;
 			// kEntityInfo must be assigned; only its null entries and null renderers are skipped.
 			for (int i = 0; i < kEntityInfo.Length; ++i)
 			{
@@ -78,7 +78,7 @@ public class KEntityChangeWallAdvanced : KEntityTimer
 			break;
 		case KEnumEntityChangeType.Black:
 			if (kColliderOfTheEntity != null)
-				kColliderOfTheEntity.gameObject.layer = 10;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Floor;
 			for (int i = 0; i < kEntityInfo.Length; ++i)
 			{
 				if (kEntityInfo[i] != null)
@@ -98,7 +98,7 @@ public class KEntityChangeWallAdvanced : KEntityTimer
 			// Green shares layer 18 with Dummy, so the collider gets the same layer in both states
 			// while the renderers stay visible.
 			if (kColliderOfTheEntity != null)
-				kColliderOfTheEntity.gameObject.layer = 18;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Dummy;
 			for (int i = 0; i < kEntityInfo.Length; ++i)
 			{
 				if (kEntityInfo[i] != null)
@@ -116,7 +116,7 @@ public class KEntityChangeWallAdvanced : KEntityTimer
 			break;
 		case KEnumEntityChangeType.Red:
 			if (kColliderOfTheEntity != null)
-				kColliderOfTheEntity.gameObject.layer = 17;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Red;
 			for (int i = 0; i < kEntityInfo.Length; ++i)
 			{
 				if (kEntityInfo[i] != null)

@@ -51,7 +51,7 @@ public abstract class KEntityDoor : KEntity
 
 	public override void OnTriggerEnter (Collider collider)
 	{
-		if(collider.gameObject.layer == 9)
+		if(collider.gameObject.layer == KLayerManager.Player)
 		{
 			// Only layer 9 counts. A locked door plays the locked sound instead of opening, and
 			// exits are ignored while locked.
@@ -64,7 +64,7 @@ public abstract class KEntityDoor : KEntity
 	
 	public override void OnTriggerExit (Collider collider)
 	{
-		if(collider.gameObject.layer == 9 && kDoorState != KBaseDoorState.K_LOCKED)
+		if(collider.gameObject.layer == KLayerManager.Player && kDoorState != KBaseDoorState.K_LOCKED)
 			OnExitDoor();
 	}
 

@@ -56,7 +56,7 @@ public class KEntityEnable : KEntityTimer
 			}
 			else
 			{
-				kColliderOfTheEntity.gameObject.layer = 18;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Dummy;
 			}
 		}
 	}

@@ -128,7 +128,7 @@ public class KFxLightning : KBaseBeamEntity
 			
 			if(kColliderOfTheEntity != null)
 			{
-				kColliderOfTheEntity.gameObject.layer = 17;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Red;
 			}
 		}
 		else
@@ -140,7 +140,7 @@ public class KFxLightning : KBaseBeamEntity
 			
 			if(kColliderOfTheEntity != null)
 			{
-				kColliderOfTheEntity.gameObject.layer = 18;
+				kColliderOfTheEntity.gameObject.layer = KLayerManager.Dummy;
 			}
 		}
 	}

@@ -56,7 +56,7 @@ public class KGearAsDoor : KBaseDoor
 	
 	public override void OnTriggerEnter(Collider collider)
 	{
-		if(collider.gameObject.layer==9)
+		if(collider.gameObject.layer==KLayerManager.Player)
 		{
 			if(kPlayer!=null)
 			{

@@ -21,7 +21,7 @@ public class KHeatRodEntity : TalreLorEntity
 	
 	public override void OnTriggerEnter(Collider collider)
 	{
-		if(collider.gameObject.layer==9)
+		if(collider.gameObject.layer==KLayerManager.Player)
 		{
 			if(kPlayer!=null)
 			{

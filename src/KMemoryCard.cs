@@ -27,7 +27,7 @@ public class KMemoryCard : TalreLorEntity {
 
     public override void OnTriggerEnter(Collider collider) {
         // Only colliders on layer 9 collect the card.
-        if(collider.gameObject.layer == 9) {
+        if(collider.gameObject.layer == KLayerManager.Player) {
             // The position is kept before the object is deactivated so the effect spawns where the
             // card was.
             Vector3 pos = transform.position;

@@ -12,7 +12,7 @@ public class KSuicidePoint : TalreLorEntity {
 
     public override void OnTriggerEnter(Collider collider) {
         // Fires on every entry, so the achievement update can run more than once.
-        if(collider.gameObject.layer == 9) {
+        if(collider.gameObject.layer == KLayerManager.Player) {
             KLevelEvents.kInstance.OnLevelItemPicked(1);
         }
     }

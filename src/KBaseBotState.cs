@@ -91,10 +91,10 @@ public abstract class KBaseBotState : TalreLorEntityState {
 	/// Bots currently touching an obstacle; CanMoveFurther is blocked for that bot until one of
 	/// its own collisions clears it.
 	/// </summary>
-	static System.Collections.Generic.HashSet<KBaseBot> kIsCollideWithObstacles = new System.Collections.Generic.HashSet<KBaseBot>();
+	static System.Collections.Generic.HashSet<KBaseBot> kBotsTouchingObstacles = new System.Collections.Generic.HashSet<KBaseBot>();
 
 	public bool CanMoveFurther() {
-		if(kIsCollideWithObstacles.Contains(kThisBot)) {
+		if(kBotsTouchingObstacles.Contains(kThisBot)) {
 			return false;
 		}
 		return true;
@@ -121,11 +121,10 @@ public abstract class KBaseBotState : TalreLorEntityState {
 
 	//to turn this bot, call from a inner state
 	public virtual void OnCollideStart(Collider collider) {
-		Collider col = collider as Collider;
 		// Layer 14 is where ammunition is looked for; ammo already being destroyed deals no
 		// damage.
-		if(col.gameObject.layer == 14) {
-			KAmmunition ammo = col.GetComponent<KAmmunition>();
+		if(collider.gameObject.layer == KLayerManager.Ammo) {
+			KAmmunition ammo = collider.GetComponent<KAmmunition>();
 			if(ammo != null) {
 				if(ammo.GetState() != KAmmunitionState.K_DESTORY){
 					OnHit(ammo.kDamage);
@@ -133,22 +132,21 @@ public abstract class KBaseBotState : TalreLorEntityState {
 			}
 		}
 		// Layer-mask test: bit n of kObstacleLayers set means layer n counts as an obstacle.
-		if(((1 << col.gameObject.layer) & kThisBot.kObstacleLayers.value) != 0) {
-			kIsCollideWithObstacles.Add(kThisBot);
+		if(((1 << collider.gameObject.layer) & kThisBot.kObstacleLayers.value) != 0) {
+			kBotsTouchingObstacles.Add(kThisBot);
 			KBaseBotState s = kThisBot.GetState(false) as KBaseBotState;
 			// Idle bots ignore obstacles, so a standing bot does not turn around on contact.
 			if(s.GetState() != KEnumBaseBotState.IDLE) { 
-				s.OnObstacle(col.gameObject);
+				s.OnObstacle(collider.gameObject);
 			}
 		} 
 	}
 
 	public virtual void OnCollideEnd(Collider collider) {
-		Collider col = collider as Collider;
 		// Cleared by the Obstacle tag rather than the layer mask, so the two must match or the
 		// flag stays set.
-		if(col.CompareTag("Obstacle")) {
-			kIsCollideWithObstacles.Remove(kThisBot);
+		if(collider.CompareTag("Obstacle")) {
+			kBotsTouchingObstacles.Remove(kThisBot);
 		}
 	}
 	

@@ -25,7 +25,7 @@ public class KDummyGameController : TalreLorController
 				kDummyGameController = FindObjectOfType(typeof(KDummyGameController)) as KDummyGameController;
 				if(kDummyGameController == null)
 				{				
-					GameObject go = (GameObject) new GameObject("KDummyGameController");
+					GameObject go = new GameObject("KDummyGameController");
 					kDummyGameController = go.AddComponent(typeof(KDummyGameController)) as KDummyGameController;
 					DontDestroyOnLoad(go);
 				}

@@ -52,13 +52,7 @@ public class KEndLessLevelGroup
     {
         if (!kIsRandomUniqueArrayCreated || this.kRandomUniqueId.Length != this.kLevelSamples.Count)
         {
-            this.kRandomUniqueId = new int[this.kLevelSamples.Count];
-            this.kIsRandomUniqueArrayCreated = true;
-
-            for (int i = 0; i < this.kRandomUniqueId.Length; i++)
-            {
-                this.kRandomUniqueId[i] = i;
-            }
+            CreateRandomUniqueOrder();
         }
 
         if (this.kRandomUniqueId.Length >= this.kLevelSamples.Count)
@@ -74,6 +68,20 @@ public class KEndLessLevelGroup
 
         // Drops the listener; the owner must assign it again after every Reset.
         this.kOnGroupFinishedEvent = null;
+    }
+
+    /// <summary>
+    /// Sizes the unique order array to the sample count, holding 0, 1, 2... in order.
+    /// </summary>
+    private void CreateRandomUniqueOrder()
+    {
+        this.kRandomUniqueId = new int[this.kLevelSamples.Count];
+        this.kIsRandomUniqueArrayCreated = true;
+
+        for (int i = 0; i < this.kRandomUniqueId.Length; i++)
+        {
+            this.kRandomUniqueId[i] = i;
+        }
     }
 
     public KEndLessLevelObject GetLevelObject()
@@ -117,14 +125,7 @@ public class KEndLessLevelGroup
 
         if (!kIsRandomUniqueArrayCreated || this.kRandomUniqueId.Length != this.kLevelSamples.Count)
         {
-            this.kRandomUniqueId = new int[this.kLevelSamples.Count];
-            this.kIsRandomUniqueArrayCreated = true;
-
-            for (int i = 0; i < this.kRandomUniqueId.Length; i++)
-            {
-                this.kRandomUniqueId[i] = i;
-            }
-
+            CreateRandomUniqueOrder();
             Shuffle(this.kRandomUniqueId);
             this.kLevelObjectRandomlyUniqueId = 0;
         }

@@ -20,6 +20,23 @@ public class MechanismTests
 		return new Material((Shader)null) { name = name };
 	}
 
+	/// <summary>A fresh level with a 2 by 0.2 platform at y 2.9 holding T, set up inside the build, and the player put
+	/// above it at y 4.</summary>
+	static ShooterLevel PlayerAbove<T>(string name, out T platform, System.Action<T> setup = null) where T : Component
+	{
+		Scene.Fresh();
+		T added = null;
+		ShooterLevel level = ShooterLevel.Build(0, l =>
+		{
+			added = Scene.Box(name, ShooterLevel.FloorLayer, new Vector3(0, 2.9f, 0), new Vector3(2, 0.2f, 1)).AddComponent<T>();
+			if (setup != null)
+				setup(added);
+		});
+		level.Cat.transform.position = new Vector3(0, 4, 0);
+		platform = added;
+		return level;
+	}
+
 	[Fact]
 	public void TheDoorTriggerOpensTheDoorAndLetsThePlayerThrough()
 	{
@@ -196,14 +213,9 @@ public class MechanismTests
 	[Fact]
 	public void ASpringPlatformDipsAndBouncesUnderThePlayerLandingOnIt()
 	{
-		Scene.Fresh();
-		Transform spring = null;
-		ShooterLevel level = ShooterLevel.Build(0, l =>
-		{
-			spring = Scene.Box("Spring", ShooterLevel.FloorLayer, new Vector3(0, 2.9f, 0), new Vector3(2, 0.2f, 1)).transform;
-			spring.gameObject.AddComponent<SpringMovePlatform>();
-		});
-		level.Cat.transform.position = new Vector3(0, 4, 0);
+		SpringMovePlatform platform;
+		PlayerAbove("Spring", out platform);
+		Transform spring = platform.transform;
 		float lowest = spring.position.y, highest = lowest;
 		for (int frame = 0; frame < 90; frame++)
 		{
@@ -219,15 +231,8 @@ public class MechanismTests
 	[Fact]
 	public void AMovingPlatformCarriesThePlayerStandingOnIt()
 	{
-		Scene.Fresh();
-		KMovingPlatform platform = null;
-		ShooterLevel level = ShooterLevel.Build(0, l =>
-		{
-			GameObject go = Scene.Box("Platform", ShooterLevel.FloorLayer, new Vector3(0, 2.9f, 0), new Vector3(2, 0.2f, 1));
-			platform = go.AddComponent<KMovingPlatform>();
-			platform.velocity = new Vector3(1, 0, 0);
-		});
-		level.Cat.transform.position = new Vector3(0, 4, 0);
+		KMovingPlatform platform;
+		ShooterLevel level = PlayerAbove("Platform", out platform, p => p.velocity = new Vector3(1, 0, 0));
 		Scene.Run(2);
 		Assert.Equal(platform.transform.position.x, level.Position.x, 1);
 		Assert.True(level.Position.x > 1.8f, "carried to " + level.Position.x);
@@ -238,24 +243,20 @@ public class MechanismTests
 	[Fact]
 	public void ATimedEntityChangeTurnsRedUnderThePlayerAndDropsIt()
 	{
-		Scene.Fresh();
-		KEntityChange change = null;
-		ShooterLevel level = ShooterLevel.Build(0, l =>
+		KEntityChange change;
+		ShooterLevel level = PlayerAbove("Timed", out change, c =>
 		{
-			GameObject go = Scene.Box("Timed", ShooterLevel.FloorLayer, new Vector3(0, 2.9f, 0), new Vector3(2, 0.2f, 1));
-			MeshRenderer renderer = go.AddComponent<MeshRenderer>();
-			change = go.AddComponent<KEntityChange>();
-			change.kEnabled = true;
-			change.kDuration = 1;
-			change.kWaitTime = 2;
-			change.kEntityTypeOnEnable = KEnumEntityChangeType.Green;
-			change.kEntityTypeOnDisable = KEnumEntityChangeType.Red;
-			change.kColliderOfTheEntity = go.GetComponent<Collider>();
-			change.kEntityRenderer = new Renderer[] { renderer };
-			change.kGreenMaterial = Colour("green");
-			change.kRedMaterial = Colour("red");
+			MeshRenderer renderer = c.gameObject.AddComponent<MeshRenderer>();
+			c.kEnabled = true;
+			c.kDuration = 1;
+			c.kWaitTime = 2;
+			c.kEntityTypeOnEnable = KEnumEntityChangeType.Green;
+			c.kEntityTypeOnDisable = KEnumEntityChangeType.Red;
+			c.kColliderOfTheEntity = c.GetComponent<Collider>();
+			c.kEntityRenderer = new Renderer[] { renderer };
+			c.kGreenMaterial = Colour("green");
+			c.kRedMaterial = Colour("red");
 		});
-		level.Cat.transform.position = new Vector3(0, 4, 0);
 		Scene.Run(0.8f);
 		Assert.Equal(4, level.Position.y, 2);
 

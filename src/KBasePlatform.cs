@@ -300,8 +300,8 @@ public class KBasePlatform : MonoBehaviour
     }
 
     /// <summary>
-    /// The sign of the change decides the direction: a positive change calls SetLength with added
-    /// false, which trims to the computed count.
+    /// The sign of the change decides the direction: a positive change adds pieces up to the
+    /// computed count, and a negative one trims to it.
     /// </summary>
     public void OnChangeInLength(float length)
     {
@@ -313,11 +313,11 @@ public class KBasePlatform : MonoBehaviour
                 bool added = Mathf.Sign(length) == 1 ? true : false;
                 if(added)
                 {
-                    platform.SetLength(kLength, false);
+                    platform.SetLength(kLength);
                 }
                 else
                 {
-                    platform.SetLength(kLength);
+                    platform.SetLength(kLength, false);
                 }
             }
         }

@@ -307,4 +307,24 @@ public class MechanismTests
 		Assert.Equal(1f, level.Animator.GetDirection());
 		Assert.Empty(EngineHost.Exceptions);
 	}
+
+	[Fact]
+	public void ABuiltPlatformAddsMiddlePiecesWhenItGrowsAndTrimsThemWhenItShrinks()
+	{
+		Scene.Fresh();
+		GameObject piece = new GameObject("Middle");
+		piece.AddComponent<MeshFilter>().sharedMesh = new Mesh { bounds = new Bounds(Vector3.zero, Vector3.one) };
+		KBaseMiddlePlatform middle = new KBaseMiddlePlatform { kTransform = piece.transform, kTypeOfCreation = KEnumPlatformCrationType.Duplicate };
+		KBasePlatform platform = new GameObject("Platform").AddComponent<KBasePlatform>();
+		platform.kMidPlatforms = new[] { middle };
+		platform.kCollidersOfThePlatform = new Collider[0];
+
+		platform.kLength = 4;
+		platform.OnChangeInLength(3);
+		Assert.Equal(3, middle.kDuplicatePlaftormList.Count);
+
+		platform.kLength = 2;
+		platform.OnChangeInLength(-2);
+		Assert.Single(middle.kDuplicatePlaftormList);
+	}
 }

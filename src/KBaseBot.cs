@@ -214,9 +214,9 @@ public sealed class KBaseBot : KStateGameEntity {
 			target = kTarget;
 		}
 		RaycastHit hit;
-		// The ray runs from the target toward the bot and has no length limit or layer mask, so
+		// The ray runs from the bot toward the target and has no length limit or layer mask, so
 		// the target must be the first thing it hits for a true result.
-		if(Physics.Raycast(target.kPosition, kPosition-target.kPosition, out hit)) {
+		if(Physics.Raycast(kPosition, target.kPosition-kPosition, out hit)) {
 			if(hit.transform == target.kTransform) {
 				return true;
 			}
@@ -231,9 +231,9 @@ public sealed class KBaseBot : KStateGameEntity {
 			target = kTarget;
 		}
 		RaycastHit hit;
-		// The line goes from the target to the bot's offset point and only tests kLayerMask
+		// The line goes from the bot's offset point to the target and only tests kLayerMask
 		// layers; it is true only when the first hit is the target itself.
-		if( Physics.Linecast(target.kPosition, kPosition+kTargetProperty.kRayCastOffset, out hit, kTargetProperty.kLayerMask.value)) {
+		if( Physics.Linecast(kPosition+kTargetProperty.kRayCastOffset, target.kPosition, out hit, kTargetProperty.kLayerMask.value)) {
 			if(hit.transform == target.kTransform) {
 				return true;
 			}

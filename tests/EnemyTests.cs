@@ -263,6 +263,28 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void BotSeesTheSpyByRayAndLineUntilAWallStandsBetween()
+	{
+		Boot();
+		KSimpleSpy spy = null;
+		KBaseBot bot = null;
+		EngineHost.Build(() =>
+		{
+			Transform prefabs;
+			KPoolGameEntityGroup group = Level(out prefabs);
+			spy = Spy(0);
+			bot = Bot("Bot", 6, Path(6), Popup(prefabs, group), Debris(prefabs, group));
+		});
+		EngineHost.Step(Scene.Frame);
+		Assert.True(bot.RayCastTarget(spy));
+		Assert.True(bot.LineCastTarget(spy));
+
+		Scene.Box("Crate", Wall, new Vector3(3, 1, 0), new Vector3(1, 2, 1), false);
+		Assert.False(bot.RayCastTarget(spy));
+		Assert.False(bot.LineCastTarget(spy));
+	}
+
+	[Fact]
 	public void AmmunitionKillsTheBotWhichBreaksIntoDebrisWithItsScore()
 	{
 		Boot();

@@ -14,7 +14,8 @@ public abstract class KBaseCharacterController: MonoBehaviour {
     protected Collider kColliderOfTheController;
 
     protected bool kIsGrounded;
-    protected int kJumpCount;
+    [HideInInspector]
+    public int kJumpCount;
     public KBaseCharacterControllerInput GetInput(){ 
         return kControllerInput;
     }
@@ -69,11 +70,11 @@ public abstract class KBaseCharacterController: MonoBehaviour {
             kJumpCount = 0;
         }
 
-        // A side contact while holding a direction sets a fixed downward speed, which gives the
-        // wall slide.
+        // A side contact while holding a direction and falling sets a fixed downward speed,
+        // which gives the wall slide; a rising jump is kept.
         if(collision.fromRight || collision.fromLeft){
             //wall stuffs
-            if(kControllerInput.x != 0){
+            if(kControllerInput.x != 0 && kRigidbodyOfTheController != null && kRigidbodyOfTheController.velocity.y < 0){
                 SetYVelocity(-1 * kWallDetails.kWallSlideVelocity);
             }
 

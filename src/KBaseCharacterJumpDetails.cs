@@ -20,12 +20,14 @@ public class KBaseCharacterJumpDetails: KBaseCharacterDetails {
 
 
     /// <summary>
-    /// A jump only replaces the vertical velocity with kJumpHeight; there is no grounded or
-    /// jump-count check here, so it fires on every frame the button reads as down.
+    /// A jump replaces the vertical velocity with kJumpHeight, and a second one in the air with
+    /// kDoubleJumpHeight when kCanDoubleJump; the controller's jump count, reset on landing,
+    /// allows no more.
     /// </summary>
     public override void OnUpdate(){
-        if(IsController && kCanJump && kInput.jumpButtonDown){
-            kController.SetYVelocity(kJumpHeight);
+        if(IsController && kCanJump && kInput.jumpButtonDown && kController.kJumpCount < (kCanDoubleJump ? 2 : 1)){
+            kController.SetYVelocity(kController.kJumpCount == 0 ? kJumpHeight : kDoubleJumpHeight);
+            kController.kJumpCount++;
         }
     }
 }

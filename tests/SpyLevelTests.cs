@@ -389,4 +389,47 @@ public class SpyLevelTests
 		Release(0, DownButton);
 		Assert.Empty(EngineHost.Exceptions);
 	}
+
+	/// <summary>The physics spy controller's input, set by the test as a device sets it.</summary>
+	class HeldInput : KBaseCharacterControllerInput
+	{
+		public void Set(float horizontal, bool jump) { x = horizontal; jumpButtonDown = jump; }
+	}
+
+	[Fact]
+	public void PhysicsSpyJumpsBesideAWallAndOnceMoreInTheAirButNoMore()
+	{
+		Scene.Fresh();
+		Scene.Box("Floor", Floor, new Vector3(0, 0, 0), new Vector3(20, 1, 1));
+		Scene.Box("Wall", Wall, new Vector3(1, 1, 0), new Vector3(1, 4, 1));
+		GameObject go = Scene.Box("Spy", Player, new Vector3(0.05f, 0.95f, 0), Vector3.one);
+		go.SetActive(false);
+		Rigidbody body = go.AddComponent<Rigidbody>();
+		HeldInput input = go.AddComponent<HeldInput>();
+		KSimpleSpyController spy = go.AddComponent<KSimpleSpyController>();
+		spy.kMovementDetails = new KBaseCharacterMovementDetails();
+		spy.kJumpDetails = new KBaseCharacterJumpDetails { kCanJump = true, kCanDoubleJump = true, kJumpHeight = 5, kDoubleJumpHeight = 4 };
+		spy.kWallDetails = new KBaseCharacterWallDetails();
+		go.SetActive(true);
+		float step = Time.fixedDeltaTime;
+		EngineHost.Step(step);
+
+		// Held against the wall, the jump keeps rising instead of turning into the wall slide.
+		input.Set(1, true);
+		EngineHost.Step(step);
+		Assert.Equal(5 - 9.81f * step, body.velocity.y, 2);
+
+		input.Set(1, false);
+		EngineHost.Run(0.2f, step);
+		input.Set(1, true);
+		EngineHost.Step(step);
+		Assert.Equal(4 - 9.81f * step, body.velocity.y, 2);
+
+		input.Set(1, false);
+		EngineHost.Step(step);
+		input.Set(1, true);
+		EngineHost.Step(step);
+		Assert.Equal(4 - 3 * 9.81f * step, body.velocity.y, 2);
+		Assert.Empty(EngineHost.Exceptions);
+	}
 }

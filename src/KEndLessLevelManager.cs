@@ -59,13 +59,13 @@ public class KEndLessLevelManager : MonoBehaviour
     private float kFirstStageWidth = -1;
 
     /// <summary>
-    /// Filled once in InitEndLessLevelAsPerLevelType; an array stays null when no level of that
+    /// Filled once in InitEndLessLevelAsPerLevelType; an array stays empty when no level of that
     /// type is configured.
     /// </summary>
-    private KEndLessLevel[] kEasyLevels;
-    private KEndLessLevel[] kMediumLevels;
-    private KEndLessLevel[] kHardLevels;
-    private KEndLessLevel[] kVeryHardLevels;
+    private KEndLessLevel[] kEasyLevels = new KEndLessLevel[0];
+    private KEndLessLevel[] kMediumLevels = new KEndLessLevel[0];
+    private KEndLessLevel[] kHardLevels = new KEndLessLevel[0];
+    private KEndLessLevel[] kVeryHardLevels = new KEndLessLevel[0];
 
     private float kSpawnPowerTimer = 0.0f;
 
@@ -482,7 +482,7 @@ public class KEndLessLevelManager : MonoBehaviour
 
     public void OnEndLessLevelGroupFinished()
     {
-        kCurrentEndLessLevel = GetEndLessLevel(kEndLessLevelGanerationType);
+        kCurrentEndLessLevel = GetEndLessLevel(kEndLessLevelGanerationType) ?? kCurrentEndLessLevel;
 
         if (kCurrentEndLessLevel != null)
         {
@@ -494,11 +494,11 @@ public class KEndLessLevelManager : MonoBehaviour
 
     /// <summary>
     /// Picks a random level of the new difficulty and binds its group-finished callback in the same
-    /// way as a finished group.
+    /// way as a finished group; with none of that difficulty the current level goes on.
     /// </summary>
     public void OnEndLessLevelTimeFinished()
     {
-        kCurrentEndLessLevel = GetEndLessLevel(kEndLessLevelGanerationType);
+        kCurrentEndLessLevel = GetEndLessLevel(kEndLessLevelGanerationType) ?? kCurrentEndLessLevel;
 
         if (kCurrentEndLessLevel != null)
         {
@@ -614,7 +614,8 @@ public class KEndLessLevelManager : MonoBehaviour
 
     /// <summary>
     /// Picks a random level of the given type. Int Random.Range excludes the upper bound, so the
-    /// index is always in range for a non-empty array. Returns null for an unlisted type.
+    /// index is always in range for a non-empty array. Returns null for an unlisted type or one
+    /// with no levels.
     /// </summary>
     private KEndLessLevel GetEndLessLevel(KEnumEndLessLevelType type)
     {

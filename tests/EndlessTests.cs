@@ -106,4 +106,21 @@ public class EndlessTests
 		Assert.Equal(KEnumEndLessLevelType.K_ENDLESS_VERYHARD, manager.kEndLessLevelGanerationType);
 		Assert.Empty(EngineHost.Exceptions);
 	}
+
+	[Fact]
+	public void AStageWithOnlyEasyLevelsGoesOnWithThemWhenTheTimerMovesOn()
+	{
+		Scene.Fresh();
+		KPoolObject blocks, spikes;
+		KEndLessLevelManager manager = BuildStage(out blocks, out spikes);
+		manager.kEndLessLevels.RemoveRange(1, 3);
+
+		EngineHost.Step(Scene.Frame);
+		float first = Clones(blocks)[0].kPoolGameObject.transform.position.x;
+		Scene.Run(3.1f);
+		Assert.Equal(KEnumEndLessLevelType.K_ENDLESS_MEDIUM, manager.kEndLessLevelGanerationType);
+		Assert.True(Clones(blocks)[1].kIsSpawned);
+		Assert.Equal(first + 36, Clones(blocks)[1].kPoolGameObject.transform.position.x, 3);
+		Assert.Empty(EngineHost.Exceptions);
+	}
 }

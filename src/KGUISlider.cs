@@ -8,8 +8,8 @@ public class KGUISlider : KGUIControlElement {
 	
 	private float kHorizontalPosition;
 	/// <summary>
-	/// kHorizontalPosition is the tracked coordinate, taken from local z for the mouse and from
-	/// local y for touch.
+	/// kHorizontalPosition is the tracked coordinate, taken from local z for the mouse and for
+	/// touch.
 	/// </summary>
 	private bool  kIsDragenabled;
 	private bool  kMouseDraggable;
@@ -201,8 +201,8 @@ public class KGUISlider : KGUIControlElement {
 		
 		kIsPressed = true;
 		
-		// Touch tracks local y, unlike the mouse path, which tracks z.
-		kHorizontalPosition = transform.localPosition.y;
+		// Touch tracks local z, as the mouse path does.
+		kHorizontalPosition = transform.localPosition.z;
 		
 		if(kEvent){
 			
@@ -214,15 +214,15 @@ public class KGUISlider : KGUIControlElement {
 		
 		if(kIsDragenabled){
 		
-			float x = touch.deltaPosition.y;
+			float x = touch.deltaPosition.x;
 			
-			// Uses the touch's vertical delta, so a vertical swipe moves the slider within the
+			// Uses the touch's horizontal delta, so a horizontal swipe moves the slider within the
 			// limits.
 			kHorizontalPosition = Mathf.Clamp(kHorizontalPosition + (x * Time.deltaTime) * kSliderTouchSensitivity, kHorizontalMinLimit, kHorizontalMaxLimit);
 			
 			Vector3 position = transform.localPosition;
 			
-			position.y = kHorizontalPosition;
+			position.z = kHorizontalPosition;
 			
 			transform.localPosition = position;
 			

@@ -211,9 +211,9 @@ public sealed class KSwipeControListY: KGUIBaseListElement {
 			kSwipeCtl.maxValue = kOverrideListLengthAsMaxValue ? kMaxValueOfIndex : kListItems.Length - kMaxValueOffset;
 			kSwipeCtl.currentValue = 0;
 			kSwipeCtl.startValue = kListIndexOnStart;
-			// Page size is still measured from kListWidth, so the drag distance per page follows
-			// the width, not the height.
-			kSwipeCtl.partWidth = GetPartWidth(kListWidth);
+			// Page size is measured from kListHeight, so the drag distance per page follows the
+			// height.
+			kSwipeCtl.partWidth = GetPartWidth(kListHeight);
 							
 			kSwipeCtl.CalculateEdgeRectsFromMouseRect();
 			kSwipeCtl.Setup();
@@ -239,7 +239,7 @@ public sealed class KSwipeControListY: KGUIBaseListElement {
 
 		
 		Vector3 _p1 = new Vector3(0, 0, 0);
-		Vector3 _p2 = new Vector3(kListWidth / 76.8f, 0, 0);
+		Vector3 _p2 = new Vector3(itemwidth / 76.8f, 0, 0);
 		Vector3 _p3 = kCamera.WorldToScreenPoint(_p1);
 		Vector3 _p4 = kCamera.WorldToScreenPoint(_p2);
 
@@ -323,7 +323,7 @@ public sealed class KSwipeControListY: KGUIBaseListElement {
 			if(kTotalListItems > 0)
 			{
     			Vector3 _firstItemPosition = kListItems[0].transform.localPosition;
-    			// The start offset is from kListWidth even on this Y axis.
+    			// The start offset is from kListHeight on this Y axis.
     			_firstItemPosition.y = GetFirstItemStartAt();
     			kListItems[0].transform.localPosition = _firstItemPosition;
 			}
@@ -341,11 +341,11 @@ public sealed class KSwipeControListY: KGUIBaseListElement {
 		}
 		else if(kFirstListItemStartAt == KGUIAlign.KGUI_BOTTOM)
 		{
-			return kListWidth / 76.8f;
+			return kListHeight / 76.8f;
 		}
 		else if(kFirstListItemStartAt == KGUIAlign.KGUI_CENTER)
 		{
-			return (kListWidth / 76.8f) / 2;
+			return (kListHeight / 76.8f) / 2;
 		}
 		
 		return 0;

@@ -347,6 +347,48 @@ public class GuiTests
 	}
 
 	[Fact]
+	public void AHorizontalTouchDragMovesTheSliderAlongItsTrackLikeTheMouse()
+	{
+		KGUISlider slider = null;
+		KGUIManager panel = ControlPanel(p =>
+		{
+			slider = Element<KGUISlider>(p.transform, 4, new Vector3(0.0f, -2.0f, 0.0f));
+			slider.kNormal = Look(slider.transform, "_normal");
+			slider.kOver = Look(slider.transform, "_over");
+			slider.kDown = Look(slider.transform, "_down");
+			slider.kDisable = Look(slider.transform, "_disable");
+			slider.kSliderValueRange = new Vector2(0.0f, 1.0f);
+			slider.kSliderTouchSensitivity = 1.0f;
+		});
+
+		Drag(slider.transform.position, slider.transform.position + new Vector3(2.0f, 0.0f, 0.0f), 2);
+
+		Assert.Equal(new Vector3(0.0f, -2.0f, 0.1f), slider.transform.localPosition);
+		Assert.Contains("slider released 4 1.00", panel.GetComponent<RecordingEvents>().kReported);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void AVerticalListPlacesItsFirstItemAndPagesByItsHeight()
+	{
+		KSwipeControListY list = null;
+		ControlPanel(p =>
+		{
+			GameObject go = Scene.Child(p.transform, "List");
+			go.AddComponent<SwipeControlY>();
+			list = go.AddComponent<KSwipeControListY>();
+			list.kListWidth = 384.0f;
+			list.kListHeight = 768.0f;
+			Transform container = Scene.Child(go.transform, "_container").transform;
+			list.kListItems = new[] { Scene.Child(container, "Item0").AddComponent<KGUIListItem>() };
+		});
+
+		Assert.Equal(10.0f, list.kListItems[0].transform.localPosition.y, 3);
+		Assert.Equal(Screen.height, list.GetComponent<SwipeControlY>().partWidth, 1);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void ASwipeSnapsThePagedListToTheNextPageAndAShortDragSnapsBack()
 	{
 		Scene.Fresh();

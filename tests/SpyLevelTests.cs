@@ -400,17 +400,20 @@ public class SpyLevelTests
 	public void PhysicsSpyJumpsBesideAWallAndOnceMoreInTheAirButNoMore()
 	{
 		Scene.Fresh();
-		Scene.Box("Floor", Floor, new Vector3(0, 0, 0), new Vector3(20, 1, 1));
-		Scene.Box("Wall", Wall, new Vector3(1, 1, 0), new Vector3(1, 4, 1));
-		GameObject go = Scene.Box("Spy", Player, new Vector3(0.05f, 0.95f, 0), Vector3.one);
-		go.SetActive(false);
-		Rigidbody body = go.AddComponent<Rigidbody>();
-		HeldInput input = go.AddComponent<HeldInput>();
-		KSimpleSpyController spy = go.AddComponent<KSimpleSpyController>();
-		spy.kMovementDetails = new KBaseCharacterMovementDetails();
-		spy.kJumpDetails = new KBaseCharacterJumpDetails { kCanJump = true, kCanDoubleJump = true, kJumpHeight = 5, kDoubleJumpHeight = 4 };
-		spy.kWallDetails = new KBaseCharacterWallDetails();
-		go.SetActive(true);
+		Rigidbody body = null;
+		HeldInput input = null;
+		EngineHost.Build(() =>
+		{
+			Scene.Box("Floor", Floor, new Vector3(0, 0, 0), new Vector3(20, 1, 1));
+			Scene.Box("Wall", Wall, new Vector3(1, 1, 0), new Vector3(1, 4, 1));
+			GameObject go = Scene.Box("Spy", Player, new Vector3(0.05f, 0.95f, 0), Vector3.one);
+			body = go.AddComponent<Rigidbody>();
+			input = go.AddComponent<HeldInput>();
+			KSimpleSpyController spy = go.AddComponent<KSimpleSpyController>();
+			spy.kMovementDetails = new KBaseCharacterMovementDetails();
+			spy.kJumpDetails = new KBaseCharacterJumpDetails { kCanJump = true, kCanDoubleJump = true, kJumpHeight = 5, kDoubleJumpHeight = 4 };
+			spy.kWallDetails = new KBaseCharacterWallDetails();
+		});
 		float step = Time.fixedDeltaTime;
 		EngineHost.Step(step);
 
